@@ -1,0 +1,21 @@
+using System;
+using System.Timers;
+using System.Net.Http;
+using System.Collections;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Net.Http.Headers;
+using Newtonsoft.Json;
+using System.Net.Security;
+using SOLNOTEC.SDK.Extension;
+
+namespace SOLNOTEC.SDK.Device {
+	public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtension, IDisposable {
+		public virtual IEnumerable<CPLLCSDKExtensionUIButton> getTimers() {
+			if(getTimerInfo().hasStart)
+				yield return getStartButton();
+			if(getTimerInfo().hasStop)
+				yield return getStopButton();
+		}
+	}
+}

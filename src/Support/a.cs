@@ -1,0 +1,9 @@
+using System.Net.Security;
+
+namespace SOLNOTEC.Support
+{
+    internal interface a
+    {
+        j onGetSecureWebSocketStream();
+    }
+}

@@ -1,0 +1,10 @@
+namespace SOLNOTEC.Support
+{
+    internal interface j
+    {
+        bool onIsDataAvailable();
+        object onGetStream();
+        void onFlushStream();
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace SOLNOTEC.Support
+{
+    interface z
+    {
+        void onShutDown();
+    }
+}
