@@ -145,4 +145,31 @@ namespace SOLNOTEC.BaseClass
         leak,
         airQuality
     }
+
+    public enum SOLNOTECApplianceCommandType
+    {
+        boolean
+    }
+
+    public enum SOLNOTECApplianceSettingType
+    {
+        boolean,
+        range
+    }
+
+    public enum SOLNOTECLogicType
+    {
+        And,
+        Or,
+        Xor
+    }
+
+    public enum SOLNOTECSensorKind
+    {
+        none,
+        occupancy,
+        water,
+        proximity,
+        contactClosure
+    }
 }

@@ -281,4 +281,22 @@ namespace SOLNOTEC.BaseClass.EntityModel
         _60,
         _90
     }
+
+    public enum SOLNOTECSchedulingServiceMeetingStatus { }
+
+    public enum SOLNOTECSecuritySystemArmingMode { }
+
+    public enum SOLNOTECSecuritySystemArmingOperation { }
+
+    public enum SOLNOTECSecuritySystemFunctionButtonIcon { }
+
+    public enum SOLNOTECSecuritySystemIndicatorLightState { }
+
+    public enum SOLNOTECSecuritySystemZoneType { }
+
+    public enum SOLNOTECShadeAdvancedMotorControlsRemoteSwitchMode { }
+
+    public enum SOLNOTECShadeLimitSettingsDirection { }
+
+    public enum SOLNOTECTemperatureScaleUnits { }
 }
