@@ -193,7 +193,7 @@ namespace SOLNOTEC.Support
             SOLNOTECHttp client = new SOLNOTECHttp(true, false);
             client.onConsole = onConsole;
             client.onException = onException;
-            client.Link("https://" + hostName + "/", timeout, cForm);
+            client.Link("https://" + hostName + "/", timeout, "*/*");
             if (pageAgent.Length > 0)
                 client.AddDefaultHeader("User-Agent", pageAgent);
             return client;

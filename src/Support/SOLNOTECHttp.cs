@@ -345,6 +345,7 @@ namespace SOLNOTEC.Support
                 {
                     if (!request.Headers.TryAddWithoutValidation(kvp.Key, kvp.Value))
                     {
+                        content?.Headers.Remove(kvp.Key);
                         content?.Headers.TryAddWithoutValidation(kvp.Key, kvp.Value);
                     }
                 }
