@@ -72,12 +72,13 @@ public class NetworkClientTests : IClassFixture<TrustedCertificate>
         Assert.True(refused);
         Assert.Equal(HttpStatusCode.BadGateway, http.Response.StatusCode);
 
-        http.Link(server.Address, 1);
+        http.Link(server.Address);
         Assert.Null(http.getJSON<JObject>("secure", 1));
         Assert.Equal(HttpStatusCode.Unauthorized, http.Response.StatusCode);
         http.AddBearerAuthentication("token");
         Assert.NotNull(http.getJSON<JObject>("secure", 1));
 
+        http.TimeOut = 1;
         http.getString("delay/5", 1);
         Assert.True(timedOut);
         Assert.Equal(HttpStatusCode.RequestTimeout, http.Response.StatusCode);
