@@ -307,7 +307,7 @@ namespace SOLNOTEC.BaseClass {
         }
         
         public override string ToString() {
-            return "WeatherDevice(" + this.ID + ac.ji(-1638849690) + this.Name + "=>" + (this.hasTemperature ? string.Format(ac.ji(-1638848773), this.temperature) : ac.ji(-1638848803)) + ac.ji(-1638849666) + (this.hasHumidity ? string.Format(ac.ji(-1638848773), this.humidity) : ac.ji(-1638848803)) + ac.ji(-1638849910) + (this.hasWind ? string.Format("Wind={0:0}/{1:0} {2}°", this.windSpeed, this.windGust, this.windDirection) : ac.ji(-1638848803)) + ac.ji(-1638848785) + (this.hasRain ? string.Format("Rain={0}/{1:0%}", this.isRaining, this.rainToday) : ac.ji(-1638848803)) + ac.ji(-1638849007) + string.Format(ac.ji(-1638849866), this.hasLightning ? string.Format("Lightning={0}/{1}km", this.lightningCount, this.lightningDistance) : ac.ji(-1638848803), this.forecast.Count);
+            return "WeatherDevice(" + this.ID + ac.ji(-1638849690) + this.Name + "=>" + (this.hasTemperature ? string.Format(ac.ji(-1638848773), this.temperature) : ac.ji(-1638848803)) + ac.ji(-1638849666) + (this.hasHumidity ? string.Format(ac.ji(-1638848773), this.humidity) : ac.ji(-1638848803)) + ac.ji(-1638849910) + (this.hasWind ? string.Format("Wind={0:0}/{1:0} {2}°", this.windSpeed, this.windGust, this.windDirection) : ac.ji(-1638848803)) + ac.ji(-1638848785) + (this.hasRain ? string.Format("Rain={0}/{1:0.0}mm", this.isRaining, this.rainToday) : ac.ji(-1638848803)) + ac.ji(-1638849007) + string.Format(ac.ji(-1638849866), this.hasLightning ? string.Format("Lightning={0}/{1}km", this.lightningCount, this.lightningDistance) : ac.ji(-1638848803), this.forecast.Count);
         }
     }
 }

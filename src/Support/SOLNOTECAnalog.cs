@@ -292,7 +292,7 @@ namespace SOLNOTEC.Support
                             }
                         }
 
-                        repeatingTimer (b);
+                        repeatingTimer (b, counter);
                     };
                     timerChange.Start ();
                 }
@@ -325,13 +325,13 @@ namespace SOLNOTEC.Support
             }
         }
 
-        private void repeatingTimer (bool b)
+        private void repeatingTimer (bool b, int counter)
         {
             lock (isChangeChange)
             {
+                if (counter != timerCounter) return;
                 ushort value = uValue;
                 ushort v;
-                int counter = timerCounter;
                 if (b)
                 {
                     v = (value < Max) ? (ushort) (value + 1) : Max;
@@ -343,7 +343,7 @@ namespace SOLNOTEC.Support
 
                 this.uValue = v;
                 ++isChangeCounter;
-                timerChange = new System.Timers.Timer (uIncrementTimer);
+                timerChange = new System.Timers.Timer (Math.Max ((int) uIncrementTimer, 1));
                 timerChange.AutoReset = false;
                 timerChange.Elapsed += delegate (object o, System.Timers.ElapsedEventArgs ssss)
                 {
@@ -359,7 +359,7 @@ namespace SOLNOTEC.Support
 
                             if (b ? (uValue < Max) : (uValue > Min))
                             {
-                                repeatingTimer (b);
+                                repeatingTimer (b, counter);
                             }
                             else
                             {

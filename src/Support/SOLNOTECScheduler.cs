@@ -94,6 +94,7 @@ namespace SOLNOTEC.Support {
                         name     = name,
                         datetime = datetime
                     };
+                    fregister.RemoveAll(e => e.name == name); fschedule.RemoveAll(e => e.name == name);
                     insert(fregister,aeventx);
                     if (!frunning) {
                         return;
