@@ -18,6 +18,11 @@ namespace SOLNOTEC.BaseClass
     /// </summary>
     public class SOLNOTECGeneratorDevice : SOLNOTECBaseDevice
     {
+        /// <summary>
+        /// The configuration key of the battery low threshold (volts) that the generator page offers.
+        /// </summary>
+        public const string ndBatteryVolts = "batteryVolts";
+
 
         #region Variables
 
