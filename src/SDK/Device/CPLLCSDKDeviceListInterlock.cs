@@ -1,6 +1,6 @@
 using System.Linq;
 using static SOLNOTEC.SDK.Device.CPLLCSDKDeviceButtonList;
-using static SOLNOTEC.SDK.Extension.CPLLCSDKExtensionUIBasic;
+using static SOLNOTEC.SDK.Extension.CPLLCSDKUIX;
 
 using Crestron.SimplSharp;
 using Crestron.DeviceDrivers.SDK;

@@ -14,7 +14,7 @@ using Crestron.DeviceDrivers.SDK.EntityModel;
 using SOLNOTEC.BaseClass;
 using Crestron.DeviceDrivers.EntityModel.Data;
 using SOLNOTEC.SDK.Extension;
-using static SOLNOTEC.SDK.Extension.CPLLCSDKUIExtension;
+using static SOLNOTEC.SDK.Extension.CPLLCSDKUIX;
 namespace SOLNOTEC.SDK.Device
 {
     /// <summary>

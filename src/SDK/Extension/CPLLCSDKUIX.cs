@@ -124,7 +124,7 @@ public static class CPLLCSDKUIX
     {
         var homeString = home.fixedBool();
         var roomString = room.fixedBool();
-        return "<DynamicControl>" + string.Format("<IsContainer> {0}fb:true{1}</IsContainer>", " ", cEOL) + string.Format("   <WhiteSpace>normal</WhiteSpace>{0}{1}", " ", cEOL) + string.Format("   <Control Name='Dynamic'>{0}{1}", " ", cEOL) + string.Format("      <AttributeList Name='Root' IsRoot='fb:true'>{0}         <Attribute Name='Prefix'><Value>fb:{1}fb:{2}</Value></Attribute>{3}", " ", homeString, roomString, cEOL) + string.Format("   </Control>{0}{1}", " ", cEOL);
+        return "<SmartGraphics><DynamicControl>" + string.Format("<IsContainer> {0}fb:true{1}</IsContainer>", " ", cEOL) + string.Format("   <WhiteSpace>normal</WhiteSpace>{0}{1}", " ", cEOL) + string.Format("   <Control Name='Dynamic'>{0}{1}", " ", cEOL) + string.Format("      <AttributeList Name='Root' IsRoot='fb:true'>{0}         <Attribute Name='Prefix'><Value>{1}{2}</Value></Attribute>{3}", " ", homeString, roomString, cEOL) + string.Format("      </AttributeList>{0}   </Control></DynamicControl>{1}  <PageList>{1}", " ", cEOL);
     }
 
     /// <summary>
@@ -153,7 +153,7 @@ public static class CPLLCSDKUIX
         var tileString = !tile ? "      <Tile>fb:false</Tile>" : string.Empty;
         if (!tile && !click) tileString = "      <Tile>fb:false</Tile>";
         var clickString = !click ? string.Empty : "      <SingleClick>fb:true</SingleClick>";
-        return "<DynamicControl>" + string.Format("<IsContainer> {0}fb:true{1}</IsContainer>", " ", cEOL) + string.Format("   <WhiteSpace>normal</WhiteSpace>{0}{1}", " ", cEOL) + string.Format("   <Control Name='Dynamic'>{0}      <AttributeList Name='Root' IsRoot='fb:true'>{1}{2}{3}", " ", tileString, clickString, cEOL) + string.Format("{0}        <Attribute Name='Prefix'><Value>fb:{1}fb:{2}</Value></Attribute>{3}", " ", homeString, roomString, cEOL) + string.Format("   </Control>{0}{1}", " ", cEOL);
+        return "<SmartGraphics><DynamicControl>" + string.Format("<IsContainer> {0}fb:true{1}</IsContainer>", " ", cEOL) + string.Format("   <WhiteSpace>normal</WhiteSpace>{0}{1}", " ", cEOL) + string.Format("   <Control Name='Dynamic'>{0}      <AttributeList Name='Root' IsRoot='fb:true'>{1}{2}{3}", " ", tileString, clickString, cEOL) + string.Format("{0}        <Attribute Name='Prefix'><Value>{1}{2}</Value></Attribute>{3}", " ", homeString, roomString, cEOL) + string.Format("      </AttributeList>{0}   </Control></DynamicControl>{1}  <PageList>{1}", " ", cEOL);
     }
 
     /// <summary>
@@ -251,7 +251,7 @@ public static class CPLLCSDKUIX
     /// <returns></returns>
     public static string uiControlGroupBegin(string visible, int indent = 12)
     {
-        return new string(' ', indent) + "<ControlGroups VisibleProperty='" + uiVisible(visible) + "'>";
+        return new string(' ', indent) + "<ControlGroups " + uiVisible(visible) + ">";
     }
 
     /// <summary>
@@ -270,7 +270,7 @@ public static class CPLLCSDKUIX
     /// <returns></returns>
     public static string uiButtonGroupBegin(string visible, int indent = 15)
     {
-        return new string(' ', indent) + "<Buttons Type='Button' VisibleProperty='" + uiVisible(visible) + "'>";
+        return new string(' ', indent) + "<Buttons Type='Button' " + uiVisible(visible) + ">";
     }
 
     /// <summary>
@@ -731,12 +731,12 @@ public static class CPLLCSDKUIX
 
     public static CPLLCSDKUIXButton openButton(CPLLCSDKDeviceSettings settings)
     {
-        return new CPLLCSDKUIXButton { icon = settings.iconOpen, text = settings.textOpen, uiText = cleanIt(settings.uiOpen), uiFeedback = cleanIt(settings.uiOpenFeedback), uiMoving = cleanIt(settings.uiClosing), active = settings.hasOpen };
+        return new CPLLCSDKUIXButton { icon = settings.iconOpen, text = settings.textOpen, uiText = cleanIt(settings.uiOpen), uiFeedback = cleanIt(settings.uiOpenFeedback), uiMoving = cleanIt(settings.uiOpening), active = settings.hasOpen };
     }
 
     public static CPLLCSDKUIXButton closeButton(CPLLCSDKDeviceSettings settings)
     {
-        return new CPLLCSDKUIXButton { icon = settings.iconClose, text = settings.textClose, uiText = cleanIt(settings.uiClose), uiFeedback = cleanIt(settings.uiCloseFeedback), uiMoving = cleanIt(settings.uiOpening), active = settings.hasClose };
+        return new CPLLCSDKUIXButton { icon = settings.iconClose, text = settings.textClose, uiText = cleanIt(settings.uiClose), uiFeedback = cleanIt(settings.uiCloseFeedback), uiMoving = cleanIt(settings.uiClosing), active = settings.hasClose };
     }
 
     public static CPLLCSDKUIXButton stopButton(SOLNOTECBaseDeviceOpenCloseStop device, CPLLCSDKDeviceSettings settings)
