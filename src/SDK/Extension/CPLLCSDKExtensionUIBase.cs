@@ -166,7 +166,7 @@ public class CPLLCSDKExtensionUIBase : IDisposable
         var action = new SOLNOTECAction(owner, k, label) { onConsole = consoleHandler, onException = onException };
         if (hasValue) action.AddParameter<T>("value");
         action.onExecuted += (n, args) => run(part, () => handler(args));
-        action.Create();
+        action.Create(true, false);
         if (!actionKeys.Contains(k)) actionKeys.Add(k);
     }
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Crestron.DeviceDrivers.EntityModel.Data;
-using SOLNOTEC.SDK.Host;
 
 #endregion
 

@@ -4,7 +4,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using SOLNOTEC.BaseClass;
-using SOLNOTEC.SDK.Host;
 
 #endregion
 

@@ -2,7 +2,6 @@
 
 using System;
 using SOLNOTEC.BaseClass;
-using SOLNOTEC.SDK.Host;
 using SOLNOTEC.Support;
 
 #endregion

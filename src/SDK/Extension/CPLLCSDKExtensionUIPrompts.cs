@@ -1,7 +1,6 @@
 #region
 
 using SOLNOTEC.BaseClass;
-using SOLNOTEC.SDK.Host;
 
 #endregion
 

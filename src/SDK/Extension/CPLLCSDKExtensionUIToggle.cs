@@ -1,7 +1,6 @@
 #region
 
 using System;
-using SOLNOTEC.SDK.Host;
 
 #endregion
 
