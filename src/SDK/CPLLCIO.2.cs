@@ -308,7 +308,7 @@ namespace SOLNOTEC.SDK
         public void addLogin(string username = "", string password = "", string udesc = "Username", string pdesc = "Password", bool required = true)
         {
             this.addString("username", "username", udesc, username, required);
-            this.addString("password", "password", pdesc, password, required);
+            this.addString("password", "password", pdesc, password, required, true);
             this.errorsOn(cErrLogin, "username", "password");
         }
 
@@ -498,7 +498,7 @@ namespace SOLNOTEC.SDK
 
             // add default configuration item
             return this.addConfigurationItem(id, title, description, value
-                , ValueTypes.Values.string_, UsageContexts.UIVisible, required, false);
+                , ValueTypes.Values.string_, UsageContexts.UIVisible, required, secret);
         }
 
         /// <summary>
@@ -768,7 +768,7 @@ namespace SOLNOTEC.SDK
         /// <param name="id">unique key</param>
         /// <param name="title">Title</param>
         /// <param name="value">value</param>
-        /// <param name="usage">usage context</param>
+        /// <param name="usage">help text</param>
         /// <param name="persistant">save value</param>
         /// <param name="readonly">do not change the value</param>
         /// <param name="choices">validator</param>
@@ -788,7 +788,7 @@ namespace SOLNOTEC.SDK
                 Title = title,
 
                 // Description displayed when the help tool-tip (ðŸ›ˆ) icon is hovered (in Toolbox).
-                Description = title,
+                Description = usage,
 
                 // Keep the value across restarts
                 Persistent = persistant,
@@ -806,7 +806,7 @@ namespace SOLNOTEC.SDK
                 ReadOnly = @readonly,
 
                 // The context in which the UI uses the value.  Controls feedback as well.
-                UsageContext = usage,
+                UsageContext = UsageContexts.UIVisible,
 
                 // Can be int, bool or string.  Configuration item meta-data.
                 ValueType = ValueTypes.Values.int_,
@@ -825,7 +825,7 @@ namespace SOLNOTEC.SDK
         /// <param name="id">unique key</param>
         /// <param name="title">Title</param>
         /// <param name="value">value</param>
-        /// <param name="usage">usage context</param>
+        /// <param name="usage">help text</param>
         /// <param name="persistant">save value</param>
         /// <param name="readonly">do not change the value</param>
         /// <param name="choices">validator</param>
@@ -845,7 +845,7 @@ namespace SOLNOTEC.SDK
                 Title = title,
 
                 // Description displayed when the help tool-tip (ðŸ›ˆ) icon is hovered (in Toolbox).
-                Description = title,
+                Description = usage,
 
                 // Keep the value across restarts
                 Persistent = persistant,
@@ -863,7 +863,7 @@ namespace SOLNOTEC.SDK
                 ReadOnly = @readonly,
 
                 // The context in which the UI uses the value.  Controls feedback as well.
-                UsageContext = usage,
+                UsageContext = UsageContexts.UIVisible,
 
                 // Can be int, bool or string.  Configuration item meta-data.
                 ValueType = ValueTypes.Values.string_,

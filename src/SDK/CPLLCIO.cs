@@ -299,9 +299,9 @@ namespace SOLNOTEC.SDK
         public void establishIP(string ipAddress, int ipPort)
         {
             this.addStep("ip");
-            this.addString("address", "IP Address", "IP Address", ipAddress, "Network address of the device");
+            this.addString("address", "IP Address", "Network address of the device", ipAddress);
             this.errorsOn(cErrAddress, "address");
-            ConfigurationItemDefinition port = this.addNumber("port", "Port", "Port", ipPort, "Network port of the device");
+            ConfigurationItemDefinition port = this.addNumber("port", "Port", "Network port of the device", ipPort);
             port.MaxValue = 65535;
             port.MinValue = 1;
         }
@@ -316,8 +316,8 @@ namespace SOLNOTEC.SDK
         public void establishIP(string ipAddress, int ipPort, string username, string password)
         {
             this.establishIP(ipAddress, ipPort);
-            this.addString("ipuser", "username", "username", username, "Account used to log in");
-            this.addString("ippassword", "password", "password", password, "Password used to log in");
+            this.addString("ipuser", "username", "Account used to log in", username);
+            this.addString("ippassword", "password", "Password used to log in", password, true, true);
             this.errorsOn(cErrLogin, "ipuser", "ippassword");
         }
 

@@ -100,6 +100,7 @@ namespace Crestron.DeviceDrivers.EntityModel.Data
             DriverEntityValueRange range, string units, ICollection<DriverEntityAvailableValue> availableValues, object objectDefinition)
         {
             ValueType = valueType; ItemValueType = itemValueType; ItemRefType = itemRefType; Range = range; Units = units; AvailableValues = availableValues;
+            ObjectDefinition = objectDefinition;
         }
         public DriverEntityValueType ValueType { get; }
         public DriverEntityValueType ItemValueType { get; }
@@ -107,6 +108,7 @@ namespace Crestron.DeviceDrivers.EntityModel.Data
         public DriverEntityValueRange Range { get; }
         public string Units { get; }
         public ICollection<DriverEntityAvailableValue> AvailableValues { get; }
+        public object ObjectDefinition { get; }
     }
 
     public class DriverEntityPropertyDefinition

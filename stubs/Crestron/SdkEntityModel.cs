@@ -1,6 +1,6 @@
 // Stand-in of the Crestron Home host's SDK (namespace Crestron.DeviceDrivers.SDK.EntityModel): not the real SDK.
-// It keeps what a driver hands it (properties and their current values, commands, configuration steps and items,
-// saved values, definition changes) so that the host's part can be played and checked.
+// It keeps what a driver hands it (properties and their current values, commands, events, type definitions, children,
+// configuration steps and items, saved values, definition changes) so that the host's part can be played and checked.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -173,25 +173,46 @@ namespace Crestron.DeviceDrivers.SDK.EntityModel
         }
     }
 
-    /// <summary>A driver entity whose properties and commands the host reads and invokes.</summary>
+    /// <summary>A command that a driver registered: its description, parameters, metadata and what runs it.</summary>
+    public class DelegateCommandInstance
+    {
+        public DelegateCommandInstance(string description, IDictionary<string, DriverEntityPropertyDefinition> parameters, DriverEntityPropertyMetadata metadata,
+            Func<IDictionary<string, DriverEntityValue>, object> execute)
+        {
+            Description = description; Parameters = parameters ?? new Dictionary<string, DriverEntityPropertyDefinition>(); Metadata = metadata; Execute = execute;
+        }
+        public string Description { get; }
+        public IDictionary<string, DriverEntityPropertyDefinition> Parameters { get; }
+        public DriverEntityPropertyMetadata Metadata { get; }
+        public Func<IDictionary<string, DriverEntityValue>, object> Execute { get; }
+    }
+
+    /// <summary>A driver entity whose properties, commands, events, type definitions and children the host reads and invokes.</summary>
     public class ReflectedAttributeDriverEntity : BaseDriverEntity
     {
         private readonly Dictionary<string, DriverEntityValue?> notified = new Dictionary<string, DriverEntityValue?>();
-        private readonly Dictionary<string, Action<IDictionary<string, DriverEntityValue>>> commands = new Dictionary<string, Action<IDictionary<string, DriverEntityValue>>>();
+        private readonly Dictionary<string, DelegateCommandInstance> commands = new Dictionary<string, DelegateCommandInstance>();
 
-        public IDictionary<string, DelegatePropertyInstance> Properties { get; } = new Dictionary<string, DelegatePropertyInstance>();
+        public IDictionary<string, DelegatePropertyInstance> PropertyDefinitions { get; } = new Dictionary<string, DelegatePropertyInstance>();
+        public IDictionary<string, DelegateCommandInstance> CommandDefinitions => commands;
         public IEnumerable<string> Commands => commands.Keys;
+        /// <summary>The events a driver offers to sequences: name and description.</summary>
+        public IDictionary<string, string> EventDefinitions { get; } = new Dictionary<string, string>();
+        public IDictionary<string, DriverEntityTypeDefinition> TypeDefinitions { get; } = new Dictionary<string, DriverEntityTypeDefinition>();
+        public IDictionary<string, ConfigurableDriverEntity> Children { get; } = new Dictionary<string, ConfigurableDriverEntity>();
         public event Action<string, DriverEntityValue?> PropertyChanged;
+        /// <summary>Raised when the driver fires one of its events.</summary>
+        public event Action<string> EventRaised;
 
         public void AddProperty(ReflectedAttributeDriverEntity entity, string name, DelegatePropertyInstance instance)
         {
-            Properties[name] = instance;
+            PropertyDefinitions[name] = instance;
             notified.Remove(name);
         }
 
         public void RemoveProperty(string name)
         {
-            Properties.Remove(name);
+            PropertyDefinitions.Remove(name);
             notified.Remove(name);
         }
 
@@ -212,7 +233,7 @@ namespace Crestron.DeviceDrivers.SDK.EntityModel
         public DriverEntityState GetState()
         {
             var values = new Dictionary<string, DriverEntityValue>();
-            foreach (var name in Properties.Keys.Union(notified.Keys))
+            foreach (var name in PropertyDefinitions.Keys.Union(notified.Keys))
             {
                 var v = currentValue(name);
                 if (v.HasValue) values[name] = v.Value;
@@ -223,15 +244,35 @@ namespace Crestron.DeviceDrivers.SDK.EntityModel
         private DriverEntityValue? currentValue(string name)
         {
             if (notified.TryGetValue(name, out var v)) return v;
-            return Properties.TryGetValue(name, out var p) ? p.GetValue?.Invoke(this, null) : null;
+            return PropertyDefinitions.TryGetValue(name, out var p) ? p.GetValue?.Invoke(this, null) : null;
         }
 
-        public void AddCommand(string name, Action<IDictionary<string, DriverEntityValue>> handler) => commands[name] = handler;
+        public void AddCommand(string name, Action<IDictionary<string, DriverEntityValue>> handler)
+            => AddCommand(name, new DelegateCommandInstance(null, null, null, p => { handler(p); return null; }));
+        public void AddCommand(string name, DelegateCommandInstance instance) => commands[name] = instance;
         public void RemoveCommand(string name) => commands.Remove(name);
 
         /// <summary>What the host calls when a user or a sequence runs a command.</summary>
-        public void ExecuteCommand(string name, IDictionary<string, DriverEntityValue> parameters = null)
-            => commands[name](parameters ?? new Dictionary<string, DriverEntityValue>());
+        public object ExecuteCommand(string name, IDictionary<string, DriverEntityValue> parameters = null)
+            => commands[name].Execute(parameters ?? new Dictionary<string, DriverEntityValue>());
+
+        public void AddEvent(string name, string description) => EventDefinitions[name] = description;
+        public void RemoveEvent(string name) => EventDefinitions.Remove(name);
+
+        /// <summary>Fires an event that the driver offered; the host ignores one it does not know.</summary>
+        public void RaiseEvent(string name)
+        {
+            if (EventDefinitions.ContainsKey(name)) EventRaised?.Invoke(name);
+        }
+
+        public void AddTypeDefinition(string name, DriverEntityTypeDefinition definition) => TypeDefinitions[name] = definition;
+
+        /// <summary>Adds and removes the driver's child entities.</summary>
+        public void UpdateChildren(IEnumerable<ConfigurableDriverEntity> added, IEnumerable<string> removed)
+        {
+            foreach (var id in removed ?? Enumerable.Empty<string>()) Children.Remove(id);
+            foreach (var child in added ?? Enumerable.Empty<ConfigurableDriverEntity>()) Children[child.ControllerId] = child;
+        }
     }
 
     public class ConfigurableDriverEntity

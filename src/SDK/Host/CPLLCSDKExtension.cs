@@ -249,11 +249,11 @@ public class CPLLCSDKExtension : CPLLCSDKExtensionBase
 
         if (eDict.Count == 0 && !isLicenseManager)
         {
-            bool found = Attributes.ContainsKey("licenseKey");
-            bool changed = found && Attributes["licenseKey"].Changed;
+            bool found = Attributes.ContainsKey("LicenseKey");
+            bool changed = found && Attributes["LicenseKey"].Changed;
             if (changed)
             {
-                _licenseKey = nd.getString("licenseKey");
+                _licenseKey = nd.getString("LicenseKey");
             }
 
             GetLicenseKey().applyKey(found, changed, _licenseKey);

@@ -267,7 +267,7 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
                     poolController?.Update ();
 
                     // handle onEnd attribute updates
-                    this.onEnd ();
+                    this.onEnd (false);
                     onConsole?.Invoke (Definitions.textExtensionApplied);
                 }
             }
