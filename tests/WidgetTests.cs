@@ -54,6 +54,7 @@ public class WidgetTests
             CPLLCSDKUIX.uiPageEnd(), CPLLCSDKUIX.uiFooter(string.Empty),
         };
         XDocument.Parse(string.Concat(pool));
+        Assert.DoesNotContain("fb:fb:", pool[0]);
         var relays = new CPLLCSDKExtensionUIListRelays(page, "Relay", 100, "Relay", 2);
         relays.setSubItems(0, new List<string> { "Jet" });
         XDocument.Parse(CPLLCSDKUIX.uiHeader(false, true) + CPLLCSDKUIX.uiPageBegin("relays", true) + relays.createUI(12) + CPLLCSDKUIX.uiPageEnd() + relays.createPages() + CPLLCSDKUIX.uiFooter(relays.createAlerts(6)));
@@ -70,6 +71,19 @@ public class WidgetTests
         foreach (var widget in widgets) XDocument.Parse("<r>" + widget.createUI(15) + "</r>");
         var hvac = (CPLLCSDKExtensionUIHVAC)widgets[4];
         XDocument.Parse("<r>" + hvac.createUI(12, true) + hvac.createSyncUI(12) + "</r>");
+    }
+
+    [Fact]
+    public void TriStateShowsTheMovingTextOfItsWay()
+    {
+        var page = new Page();
+        page.Settings.uiOpening = "fr:opening";
+        page.Settings.uiClosing = "fr:closing";
+        var device = new SOLNOTECBaseDeviceOpenCloseStop { state = SOLNOTECMoveState.closing };
+        var triState = new CPLLCSDKExtensionUITriState(page, device, page.Settings, 100, CPLLCSDKUIX.closeButton(page.Settings), CPLLCSDKUIX.openButton(page.Settings), CPLLCSDKUIX.stopButton(device, page.Settings));
+        Assert.Equal("closing", triState.getFB());
+        device.state = SOLNOTECMoveState.opening;
+        Assert.Equal("opening", triState.getFB());
     }
 
     [Fact]
