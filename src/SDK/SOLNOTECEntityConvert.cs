@@ -98,28 +98,11 @@ namespace SOLNOTEC.SDK
         }
 
         /// <summary>
-        /// The entity value of a value: lists and dictionaries item by item, objects property by property
+        /// The entity value of a value: enums by name, lists and dictionaries item by item, objects property by property
         /// </summary>
         public static DriverEntityValue toValue(object value, EntityTypeLookup lookup)
         {
-            switch (value)
-            {
-                case null:
-                    return new DriverEntityValue((object)null);
-                case DriverEntityValue entityValue:
-                    return entityValue;
-                case Enum item:
-                    return new DriverEntityValue(apiName(item));
-                case IDictionary dictionary:
-                    return new DriverEntityValue(dictionary.Keys.Cast<object>().ToDictionary(k => Convert.ToString(k, CultureInfo.InvariantCulture), k => toValue(dictionary[k], lookup)));
-                case IEnumerable list when !(value is string):
-                    return new DriverEntityValue(list.Cast<object>().Select(i => toValue(i, lookup)).ToList());
-            }
-            if (!isObject(value.GetType()))
-            {
-                return new DriverEntityValue(value);
-            }
-            return new DriverEntityValue(readable(value.GetType()).ToDictionary(p => apiName(p), p => toValue(p.GetValue(value), lookup)));
+            return value is DriverEntityValue entityValue ? entityValue : new DriverEntityValue(plain(value));
         }
 
         /// <summary>
@@ -165,6 +148,23 @@ namespace SOLNOTEC.SDK
         internal static IEnumerable<PropertyInfo> readable(Type type)
         {
             return type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanRead && p.GetIndexParameters().Length == 0);
+        }
+
+        private static object plain(object value)
+        {
+            switch (value)
+            {
+                case null:
+                case string _:
+                    return value;
+                case Enum item:
+                    return apiName(item);
+                case IDictionary dictionary:
+                    return dictionary.Keys.Cast<object>().ToDictionary(k => Convert.ToString(k, CultureInfo.InvariantCulture), k => plain(dictionary[k]));
+                case IEnumerable list:
+                    return list.Cast<object>().Select(plain).ToList();
+            }
+            return isObject(value.GetType()) ? readable(value.GetType()).ToDictionary(p => apiName(p), p => plain(p.GetValue(value))) : value;
         }
 
         private static bool isList(Type type)

@@ -154,9 +154,9 @@ namespace Crestron.DeviceDrivers.EntityModel.Data
         public void ApplyTo(List<object> list)
         {
             if (Updates != null) { foreach (var u in Updates) u.ApplyTo(list); return; }
-            if (Insert) list.Insert(Index, Value.Value);
+            if (Insert) list.Insert(Index, Value.Value.RawValue);
             else if (Value == null) list.RemoveAt(Index);
-            else list[Index] = Value.Value;
+            else list[Index] = Value.Value.RawValue;
         }
     }
 

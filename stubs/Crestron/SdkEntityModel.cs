@@ -204,10 +204,11 @@ namespace Crestron.DeviceDrivers.SDK.EntityModel
         /// <summary>Raised when the driver fires one of its events.</summary>
         public event Action<string> EventRaised;
 
+        /// <summary>The host reads the property's value when it is added, then follows what the driver notifies.</summary>
         public void AddProperty(ReflectedAttributeDriverEntity entity, string name, DelegatePropertyInstance instance)
         {
             PropertyDefinitions[name] = instance;
-            notified.Remove(name);
+            notified[name] = instance.GetValue?.Invoke(this, null);
         }
 
         public void RemoveProperty(string name)
@@ -229,7 +230,7 @@ namespace Crestron.DeviceDrivers.SDK.EntityModel
             NotifyPropertyChanged(name, new DriverEntityValue(list));
         }
 
-        /// <summary>The current values: the last one notified, else what the property's getter gives.</summary>
+        /// <summary>The current values: read when each property was added, then the last one notified.</summary>
         public DriverEntityState GetState()
         {
             var values = new Dictionary<string, DriverEntityValue>();

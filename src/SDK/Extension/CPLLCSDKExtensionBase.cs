@@ -153,7 +153,7 @@ namespace SOLNOTEC.SDK.Extension
             }
             if (doLink)
             {
-                nd.addStep(ControllerId);
+                nd.addStep(_module ?? ControllerId);
             }
         }
 
