@@ -219,6 +219,7 @@ namespace SOLNOTEC.SDK.Device
 
 				getOwner().Base.establishPropertiesUI();
 				getOwner().Base.establishPropertiesMain();
+				CPLLCSDKDeviceProperties.establish(getOwner(), "UIHeader", "UIFooter", "UIButtonOne", "UIButtonTwo", "UIIconClose", "BackgroundType");
 
 				// Created with true, so the UI starts out as licensed until
 				// `updateLicenseStateProperty` writes the real value.

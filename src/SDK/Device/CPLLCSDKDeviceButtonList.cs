@@ -205,6 +205,7 @@ namespace SOLNOTEC.SDK.Device
                 parent.Base.establishPropertiesUI();
 
                 parent.Base.establishPropertiesMain();
+                CPLLCSDKDeviceProperties.establish(parent, Keys.Property.UI_ICON, Keys.Property.UI_NAME, Keys.Property.UI_LABEL, Keys.Property.UI_TITLE, Keys.Property.UI_DRIVER, Keys.Property.UI_VISIBLE);
                 // LICENSE starts as true; updateLicense overwrites it later with the licence and
                 // availability result.
                 parent.Properties[Keys.Property.LICENSE] = new SOLNOTECProperty<bool>(parent, Keys.Property.LICENSE) { Value = true };

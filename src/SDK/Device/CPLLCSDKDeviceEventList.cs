@@ -217,6 +217,7 @@ namespace SOLNOTEC.SDK.Device
                 onConsole?.Invoke(Tokens(0x9602) + _device.Name + Tokens(0x9dd7));
                 _owner.Base.establishPropertiesUI();
                 _owner.Base.establishPropertiesMain();
+                CPLLCSDKDeviceProperties.establish(_owner, Tokens(0x9dd6), Tokens(0x9dd5), Tokens(0x9dd4), Tokens(0x9dc3), Tokens(0x9dc2), Tokens(0x9e27));
                 // Replaces any existing entry and starts it at true.
                 _owner.Properties[Tokens(0x9e4a)] = new SOLNOTECProperty<Boolean>(_owner, Tokens(0x9e4a), null, null, null, null, false, true) { Value = true };
                 _ui_enableDisable?.establishProperties();
@@ -281,7 +282,7 @@ namespace SOLNOTEC.SDK.Device
                 if (!_owner.Events.ContainsKey(eventName)) { return false; }
                 _owner.Events[eventName].Trigger();
                 Last = EventName(index);
-                _owner.nd.storeSaved(Tokens(0x9e29), Last, (Int32?)null);
+                _owner.nd.storeSaved(Tokens(0x9e29), Last, null);
                 updateLast();
                 onEventRaised?.Invoke(index, _event[index - 1]);
                 return true;

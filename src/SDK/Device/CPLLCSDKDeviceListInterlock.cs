@@ -31,7 +31,7 @@ namespace SOLNOTEC.SDK.Device
         protected override CPLLCSDKExtensionUIButtonList newList(string item, int number)
         {
             onConsole?.Invoke($"{device.Name} new list loading - [{item}] binding {number}");
-            return new CPLLCSDKExtensionUIListInterlock(GetOwner(), device.coverType, 100, item, number);
+            return new CPLLCSDKExtensionUIListInterlock(parent, devicePrm.coverType, 100, item, number);
         }
 
         /// <summary>

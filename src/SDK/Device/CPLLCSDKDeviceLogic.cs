@@ -319,6 +319,7 @@ namespace SOLNOTEC.SDK.Device
 
                     getOwner().Base.establishPropertiesUI();
                     getOwner().Base.establishPropertiesMain();
+                    CPLLCSDKDeviceProperties.establish(getOwner(), "header", "icon", "secondary_icon", "secondary_text", "ui_cover", "out_enable_disable");
 
                     // isLicensed starts as true and stays so until licenseStateChanged writes
                     // another value.

@@ -359,6 +359,7 @@ namespace SOLNOTEC.SDK.Device
                 this.onConsole?.Invoke($"{SOLNOTECLibrary.libraryName}Device() {device.Name} establish Properties");
                 this.owner.Base.establishPropertiesUI();
                 this.owner.Base.establishPropertiesMain();
+                CPLLCSDKDeviceProperties.establish(this.owner, "SDKBiscuitHTML", "SDKBiscuitDetailed", "SDKBiscuitValue", "SDKBiscuitSimple", "SDKBiscuitCoverType", "SDKBiscuitCoverState");
                 // SDKBiscuitLicensed starts as true; licenseState later overwrites it with the
                 // license and availability combined.
                 this.owner.Properties["SDKBiscuitLicensed"] = new SOLNOTECProperty<bool>(owner, "SDKBiscuitLicensed", null, null, null, null, false, true, false, null, null, null, (DriverEntityValueRange)null, null) { Value = true };

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SOLNOTEC.BaseClass;
+using SOLNOTEC.SDK.Device;
+using Xunit;
+
+// Device pages of issue 9, each created by a driver over its device and run against the host stand-in.
+public class ListPageTests
+{
+    class Button : SOLNOTECButtonDevice
+    {
+        public int presses;
+        public override void setPress() => presses++;
+    }
+
+    [Fact]
+    public void ButtonPressReachesTheDeviceAndFiresItsEvent()
+    {
+        var device = new Button { Name = "Doorbell" };
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceButton(d, device));
+        driver.apply();
+        Assert.Contains("UI30Text", driver.items);
+        driver.markup("UIHeader");
+        driver.run("UI30Press");
+        driver.run("BUTTON-TRIGGER-EVENT");
+        Assert.Equal(2, device.presses);
+        Assert.Equal(new[] { "UI30Pressed" }, driver.raised);
+        device.isAvailable = false;
+        driver.page.update();
+        Assert.Equal(false, driver.value("DriverLicenseState"));
+    }
+
+    [Fact]
+    public void ButtonListPressReachesTheDriverAndItsEntryTheTile()
+    {
+        var device = new SOLNOTECListButtonsDevice { Name = "Scenes" };
+        var pressed = new List<int>();
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceButtonList(d, device, "Scene", 3) { onButtonPressed = pressed.Add });
+        driver.apply(new Dictionary<string, object> { ["Scene1"] = "Movie|icMovie", ["Scene2"] = "Dinner" });
+        Assert.Contains(Keys.Attribute.UI_ICON, driver.items);
+        driver.markup(Keys.Property.UI_DRIVER);
+        Assert.Equal("Dinner", driver.value("UI100Label1"));
+        driver.run("UI100Press1");
+        Assert.Equal(new[] { 1 }, pressed);
+        Assert.Equal("Dinner", driver.value(Keys.Property.UI_LABEL));
+    }
+
+    [Fact]
+    public void ListInterlockShowsTheModeTheDeviceSets()
+    {
+        var device = new SOLNOTECListButtonsDevice { Name = "Modes" };
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceListInterlock(d, device, "Mode", 2) { fromDevice = true });
+        driver.apply();
+        driver.page.setItems(new[] { new[] { "Heat", "icHeat" }, new[] { "Cool", "icCool" } });
+        driver.page.setMode("Cool");
+        Assert.Equal("Cool", driver.page.Current);
+        Assert.Equal(("Cool", "icCool"), (driver.value(Keys.Property.UI_LABEL), driver.value(Keys.Property.UI_ICON)));
+    }
+
+    [Fact]
+    public void EventListRaisesTheNamedEventsAndShowsTheLast()
+    {
+        var device = new SOLNOTECBaseDevice { Name = "Scenes" };
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceEventList(d, device, 4));
+        driver.apply(new Dictionary<string, object> { ["EventList.Event1"] = "Spa On", ["EventList.Event3"] = " Lights " });
+        driver.markup("EventListUI");
+        Assert.Equal(new[] { "EventList.Event1", "EventList.Event3" }, driver.EventDefinitions.Keys.Where(k => k.StartsWith("EventList")));
+        Assert.Equal(2, driver.page.trigger("1,3-4"));
+        Assert.Equal(new[] { "EventList.Event1", "EventList.Event3" }, driver.raised);
+        Assert.Equal("3. Lights", driver.value("EventListStatus"));
+    }
+
+    [Fact]
+    public void EventListTriggersNothingOutOfRangeOrUnlicensed()
+    {
+        var device = new SOLNOTECBaseDevice { Name = "Scenes" };
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceEventList(d, device, 4));
+        driver.apply(new Dictionary<string, object> { ["EventList.Event1"] = "Spa On", ["EventList.Event4"] = "Off" });
+        Assert.False(driver.page.trigger(0));
+        Assert.False(driver.page.trigger(5));
+        driver.isLicensed = false;
+        Assert.False(driver.page.trigger(1));
+        Assert.Empty(driver.raised);
+    }
+
+    [Fact]
+    public void LogicGateFollowsItsSignalsAndFiresOnAndOff()
+    {
+        var device = new SOLNOTECBaseDevice { Name = "Gate" };
+        var outputs = new List<bool>();
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceLogic(d, device, SOLNOTECLogicType.And, 2) { onOutputChanged = outputs.Add });
+        driver.apply(new Dictionary<string, object> { ["UI100Name1"] = "Pump", ["UI100Name2"] = "Heater" });
+        driver.markup("ui_cover");
+        driver.run("UI100Signal1", true);
+        driver.page.setSignal(1, true);
+        Assert.True(driver.page.Active);
+        Assert.Equal(true, driver.value("UI100State2"));
+        driver.run("UI100Signal2", false);
+        Assert.Equal(new[] { true, false }, outputs);
+        Assert.Equal(new[] { "[ON] CPLLCSDK Event", "[OFF] CPLLCSDK Event" }, driver.raised);
+    }
+}
