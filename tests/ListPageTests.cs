@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using SOLNOTEC.BaseClass;
+using SOLNOTEC.SDK;
 using SOLNOTEC.SDK.Device;
 using Xunit;
 
@@ -99,5 +101,107 @@ public class ListPageTests
         driver.run("UI100Signal2", false);
         Assert.Equal(new[] { true, false }, outputs);
         Assert.Equal(new[] { "[ON] CPLLCSDK Event", "[OFF] CPLLCSDK Event" }, driver.raised);
+    }
+
+    class Relay : SOLNOTECRelayDevice
+    {
+        public readonly List<string> sent = new List<string>();
+        public override void setClose() => sent.Add("close");
+        public override void setOpen() => sent.Add("open");
+        public override void setOn() => sent.Add("on");
+        public override void setOff() => sent.Add("off");
+        public override void pulse(int seconds) => sent.Add("pulse");
+    }
+
+    static void relaySettings(CPLLCSDKDeviceSettings s)
+    {
+        (s.hasOpen, s.hasClose, s.textOpen, s.textClose, s.promptPin) = (true, true, "Off", "On", true);
+    }
+
+    [Fact]
+    public void RelayToggleReachesTheDeviceAndItsStateTheHost()
+    {
+        var device = new Relay { Name = "Lights" };
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceRelay(d, device), relaySettings);
+        driver.apply();
+        driver.markup("SDKBiscuitHTML");
+        driver.run("UI100Close");
+        Assert.Equal(new[] { "close" }, device.sent);
+        Assert.Equal("On", driver.value("SDKBiscuitValue"));
+        Assert.Equal(new[] { "UI100Closed" }, driver.raised);
+        driver.page.update();
+        Assert.Equal("Off", driver.value("SDKBiscuitValue"));
+    }
+
+    [Fact]
+    public void RelayDisabledShowsOnlyTheDisabledPage()
+    {
+        var device = new Relay { Name = "Lights" };
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceRelay(d, device), relaySettings);
+        driver.apply();
+        driver.run("UI0Set", false);
+        Assert.Equal(("disabled", "Disabled"), (driver.value("SDKBiscuitDetailed"), driver.value("SDKBiscuitValue")));
+        Assert.DoesNotContain("UI100", (string)driver.value("SDKBiscuitHTML"));
+    }
+
+    [Fact]
+    public void RelayPageUnlocksWithItsPin()
+    {
+        var device = new Relay { Name = "Lights" };
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceRelay(d, device), relaySettings);
+        driver.apply(new Dictionary<string, object> { ["Pin"] = "1234" });
+        Assert.True(driver.Settings.hasPin);
+        driver.run("UI20Unlock", "4321");
+        Assert.True(driver.Settings.hasPin);
+        driver.run("UI20Unlock", "1234");
+        Assert.False(driver.Settings.hasPin);
+        Assert.Equal("Off", driver.value("SDKBiscuitSimple"));
+    }
+
+    [Fact]
+    public void RelayListCommandReachesItsRelayAndTheRelayTheList()
+    {
+        var device = new SOLNOTECBaseDevice { Name = "Panel" };
+        var pump = new Relay { Name = "Pump" };
+        var done = new ManualResetEventSlim();
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceListRelays(d, device, "Relay", 2) { onCommand = (i, c) => done.Set() });
+        driver.apply();
+        driver.markup(SOLNOTECOwnerProperty.CONTENT);
+        driver.page.setRelay(0, pump);
+        driver.run("UI100On0");
+        Assert.True(done.Wait(5000));
+        Assert.Equal(new[] { "on" }, pump.sent);
+        pump.isOn = true;
+        driver.page.update();
+        Assert.Equal((true, "1/2 On"), (driver.value("UI100On0"), driver.value(SOLNOTECOwnerProperty.VALUE)));
+    }
+
+    [Fact]
+    public void RelayListStandbySwitchReachesTheDriver()
+    {
+        var device = new SOLNOTECBaseDevice { Name = "Panel" };
+        var standby = new List<bool>();
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceListRelays(d, device, "Relay", 2) { hasStandby = true, onStandby = standby.Add }, s => s.isDevice = false);
+        driver.apply();
+        driver.run("UI90Toggle", true);
+        Assert.Equal(new[] { true }, standby);
+        Assert.Contains("iStandby", driver.raised);
+    }
+
+    [Fact]
+    public void RelayListThermostatKeepsHeatAndCoolAndDrivesTheHeatRelay()
+    {
+        var device = new SOLNOTECBaseDevice { Name = "Panel" };
+        var sensor = new CPLLCHVACDevice { Name = "Thermostat", currentMode = "heat", currentTemp = 60, modes = new Dictionary<string, string> { ["heat"] = "Heat", ["cool"] = "Cool", ["standby"] = "Standby", ["off"] = "Off" } };
+        sensor.heat.value = 70;
+        var heater = new Relay { Name = "Heater" };
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceListRelays(d, device, "Relay", 2, sensor));
+        driver.page.setRelay(0, heater);
+        Assert.Contains("stateHeatRelay", driver.items);
+        Assert.Contains("stateCoolRelay", driver.items);
+        driver.apply(new Dictionary<string, object> { ["modeOn"] = true, ["modeHeat"] = "1", ["stateStandbyRelay"] = false });
+        Assert.Equal(new[] { "heat", "cool", "off" }, sensor.modes.Keys);
+        driver.page.update();
+        Assert.Equal(new[] { "on" }, heater.sent);
     }
 }

@@ -64,14 +64,14 @@ namespace SOLNOTEC.SDK.Device
     }
 
     /// <summary>
-    /// The commands a relay list row sends.
+    /// The commands a relay list row sends (the names of its buttons).
     /// </summary>
     public static class IOCommand
     {
-        public const string REQUEST_ON = "on";
-        public const string REQUEST_OFF = "off";
-        public const string REQUEST_PRESS = "press";
-        public const string REQUEST_PULSE = "pulse";
+        public const string REQUEST_ON = "On";
+        public const string REQUEST_OFF = "Off";
+        public const string REQUEST_PRESS = "Press";
+        public const string REQUEST_PULSE = "Pulse";
     }
 }
 

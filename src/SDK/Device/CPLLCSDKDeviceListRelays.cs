@@ -246,8 +246,8 @@ namespace SOLNOTEC.SDK.Device
                                 getOwner().nd.addList   ("modeCool"     ,"modeCoolRelay"            ,relayDescription("modeCoolRelay")  ,"None",createRelayArray(),false);
                                 // Each checkbox is added only if the sensor offers a mode with
                                 // that name, compared without regard to case.
-                                addSensorParameter("stateHeatRelay"     ,"modeHeat"                 ,"modeHeat");                                                                                           
-                                addSensorParameter("stateCoolRelay"     ,"modeCool"                 ,"modeCool");
+                                addSensorParameter("stateHeatRelay"     ,"heat"                     ,"modeHeat");                                                                                           
+                                addSensorParameter("stateCoolRelay"     ,"cool"                     ,"modeCool");
                                 addSensorParameter("stateStandbyRelay"  ,"standby"                  ,"Standby");
 								getHVAC().establishAttributes(); }
 			getEnableDisable()?.establishAttributes(); getOwner().endExtension(func); }
@@ -305,13 +305,12 @@ namespace SOLNOTEC.SDK.Device
         private void createModeParameters()
             { onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " createModeParameters ");
 			var l = new List<string>();			
-			// An unchecked box drops that mode from the sensor. Note that the standby box controls
-			// the mode named dual.
+			// An unchecked box drops that mode from the sensor.
 			if(!getOwner().nd.getBool("stateHeatRelay")) l.Add("heat");
 			if(!getOwner().nd.getBool("stateCoolRelay")) l.Add("cool");
-			if(!getOwner().nd.getBool("stateStandbyRelay")) l.Add("dual");
+			if(!getOwner().nd.getBool("stateStandbyRelay")) l.Add("standby");
             hvacSensor.modes.Clear();
-            // Keys are compared in lower case against heat, cool and dual. Every other mode from
+            // Keys are compared in lower case against heat, cool and standby. Every other mode from
             // the snapshot is always kept.
             foreach(var k in sensorModes) { if(!l.Contains(k.Key.ToLower())) { hvacSensor.modes[k.Key] = k.Value; } }
             getHVAC().updateModes(); }
@@ -472,7 +471,7 @@ namespace SOLNOTEC.SDK.Device
             { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}disposeTimer name:{getDevice().Name} device:{device}"); lock (timerLock) { pulseTimers[device]?.Dispose(); pulseTimers[device] = null; } }
 
         private void handleStandby(bool state)
-            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleStandby name:{getDevice().Name} state:{state} isDevice:{getSettings().isDevice}"); getPinCode()?.timerExtend(); updateStatus();
+            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleStandby name:{getDevice().Name} state:{state} isDevice:{getSettings().isDevice}"); getPinCode()?.timerExtend(); updateStatus(); onStandby?.Invoke(state);
             // In simulation only the status and the event are updated. On a device the toggle
             // value is re-applied and a full refresh runs on the thread pool before the event
             // fires.
