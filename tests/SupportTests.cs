@@ -126,4 +126,22 @@ public class SupportTests
         Assert.Equal("> 41 FF", SOLNOTECDump.Hex("> ", SOLNOTECCopy.BytesToString(new byte[] { 0x41, 0xFF })));
         Assert.EndsWith("14;  15", SOLNOTECDump.Hex("", Enumerable.Range(0, 21).Select(i => (byte) (i + 1)).ToArray()));
     }
+
+    [Fact]
+    public void FillInsFileOverridesAConfigurationItemsDefault()
+    {
+        var path = "/USER/" + typeof(SOLNOTEC.SDK.CPLLCIO).Assembly.GetName().Name + ".fillins";
+        Directory.CreateDirectory("/USER");
+        File.WriteAllText(path, "[{\"key\":\"fillInTestHost\",\"value\":\"  pool-host \"}]");
+        try
+        {
+            var items = new System.Collections.Generic.List<Crestron.DeviceDrivers.SDK.EntityModel.ConfigurationItemDefinition>
+                { new() { Id = "fillInTestHost", DefaultValue = "" }, new() { Id = "other", DefaultValue = "x" } };
+            SOLNOTEC.SDK.CPLLCIO.fillIn(items);
+            Assert.Equal("pool-host", items[0].DefaultValue);
+            Assert.Equal("pool-host", items[0].CurrentValue);
+            Assert.Equal("x", items[1].DefaultValue);
+        }
+        finally { File.Delete(path); }
+    }
 }
