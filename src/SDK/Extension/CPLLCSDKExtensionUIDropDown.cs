@@ -75,7 +75,7 @@ public class CPLLCSDKExtensionUIDropDown : CPLLCSDKExtensionUIBase
         for (int i = 0; i < choices.Count; i++)
         {
             var eventKey = key("Choice" + i);
-            choiceEvents[choices[i]] = new SOLNOTECEvent(owner, eventKey, (SequenceName ?? name) + ": " + choices[i], true) { onConsole = onConsole, onException = onException };
+            choiceEvents[choices[i]] = new SOLNOTECEvent(owner, eventKey, (SequenceName ?? name) + ": " + choices[i], true) { onConsole = consoleHandler, onException = onException };
         }
     }
 
