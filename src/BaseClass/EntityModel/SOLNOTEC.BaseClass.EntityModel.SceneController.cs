@@ -16,7 +16,7 @@ namespace SOLNOTEC.BaseClass.EntityModel
     /// from them.
     /// </summary>
     [SOLNOTECApi("sceneController")]
-    public class SOLNOTECSceneController {
+    public partial class SOLNOTECSceneController {
     
         public Action<string> onRecallScene;
         public Func<string,string,SOLNOTECSceneControllerSceneSaveResult> onSaveScene;

@@ -3,7 +3,7 @@ namespace SOLNOTEC.BaseClass.EntityModel {
     
     
     [SOLNOTECApi("cameraBrightness")]
-    public class SOLNOTECCameraBrightness {
+    public partial class SOLNOTECCameraBrightness {
         public System.Action onDisableAutoAdjust;
         
         public System.Action onEnableAutoAdjust;

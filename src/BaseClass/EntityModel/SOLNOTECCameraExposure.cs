@@ -4,7 +4,7 @@ namespace SOLNOTEC.BaseClass.EntityModel {
     
     
     [SOLNOTECApi("cameraExposure")]
-    public class SOLNOTECCameraExposure {
+    public partial class SOLNOTECCameraExposure {
         public System.Action onDisableExposureCompensation;
         
         public System.Action onEnableExposureCompensation;

@@ -3,7 +3,7 @@ using System;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("cameraTrackingFraming")]
-    public class SOLNOTECCameraTrackingFraming
+    public partial class SOLNOTECCameraTrackingFraming
     {
         public Action onDisable;
         public Action onEnable;

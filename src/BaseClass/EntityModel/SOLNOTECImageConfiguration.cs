@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("imageConfiguration")]
-    public class SOLNOTECImageConfiguration
+    public partial class SOLNOTECImageConfiguration
     {
         #region Local Variables
         private bool _hasAspectMode;

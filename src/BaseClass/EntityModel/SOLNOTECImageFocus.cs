@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("imageFocus")]
-    public class SOLNOTECImageFocus
+    public partial class SOLNOTECImageFocus
     {
         public Action<SOLNOTECCommandFunction> onCloser;
         public Action onDisableAutoAdjust;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("imageZoom")]
-    public class SOLNOTECImageZoom
+    public partial class SOLNOTECImageZoom
     {
         public Action<SOLNOTECCommandFunction, double?> onIn;
         public Action<SOLNOTECCommandFunction, double?> onOut;

@@ -3,7 +3,7 @@ using System;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("lightDimmerConfiguration")]
-    public class SOLNOTECLightDimmerConfiguration
+    public partial class SOLNOTECLightDimmerConfiguration
     {
 
         public Action<double> onSetMaximumLevel;

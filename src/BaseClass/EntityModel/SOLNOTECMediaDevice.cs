@@ -8,7 +8,7 @@ using SOLNOTEC.BaseClass.OpenAPI;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("mediaDevice")]
-    public class SOLNOTECMediaDevice
+    public partial class SOLNOTECMediaDevice
     {
         public Action<Dictionary<string, SOLNOTECMediaDeviceActiveRoute>> onRoute;
 

@@ -2,7 +2,7 @@ using System;
 
 namespace SOLNOTEC.BaseClass.EntityModel {
 	[SOLNOTECApi("mediaSignal")]
-	public class SOLNOTECMediaSignal {
+	public partial class SOLNOTECMediaSignal {
 		private bool hasaudioActiveThreshold = true;
 		private double _audioActiveThreshold;
 		private SOLNOTECRange _audioActiveThresholdRange = new SOLNOTECRange();

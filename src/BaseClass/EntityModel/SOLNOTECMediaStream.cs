@@ -4,7 +4,7 @@ using System.Text;
 
 namespace SOLNOTEC.BaseClass.EntityModel {
 	[SOLNOTECApi("mediaStream")]
-	public class SOLNOTECMediaStream {
+	public partial class SOLNOTECMediaStream {
 		private bool hasdecoders = true;
 		private Dictionary<string, SOLNOTECMediaStreamDecoder> _decoders = new Dictionary<string, SOLNOTECMediaStreamDecoder>();
 		private bool hasencoders = true;

@@ -2,7 +2,7 @@ using System;
 
 namespace SOLNOTEC.BaseClass.EntityModel {
 	[SOLNOTECApi("menuButton")]
-	public class SOLNOTECMenuButton {
+	public partial class SOLNOTECMenuButton {
 		private bool hasback = true;
 		private bool hasclear = true;
 		private bool hasdown = true;

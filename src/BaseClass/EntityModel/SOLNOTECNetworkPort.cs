@@ -2,7 +2,7 @@ using System;
 
 namespace SOLNOTEC.BaseClass.EntityModel {
 	[SOLNOTECApi("networkPort")]
-	public class SOLNOTECNetworkPort {
+	public partial class SOLNOTECNetworkPort {
 		private bool hasisEnabled = true;
 		private bool _isEnabled;
 		private bool hasisLinkUp = true;

@@ -3,7 +3,7 @@ namespace SOLNOTEC.BaseClass.EntityModel;
 using System;
 
 [SOLNOTECApi("numericKeypad")]
-public class SOLNOTECNumericKeypad
+public partial class SOLNOTECNumericKeypad
 {
     bool _hasText = true;
     string _text = string.Empty;

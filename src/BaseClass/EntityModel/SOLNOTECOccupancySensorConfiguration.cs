@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 
 [SOLNOTECApi("occupancySensorConfiguration")]
-public class SOLNOTECOccupancySensorConfiguration
+public partial class SOLNOTECOccupancySensorConfiguration
 {
     bool _hasIndicatorOperation = true;
     SOLNOTECOccupancySensorConfigurationIndicatorOperation _indicatorOperation;

@@ -3,7 +3,7 @@ using System;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
 	[SOLNOTECApi ("shadeAdvancedMotorControls")]
-	public class SOLNOTECShadeAdvancedMotorControls {
+	public partial class SOLNOTECShadeAdvancedMotorControls {
 		private bool hasJogTime_ = true;
 		public bool hasJogTime {
 			get { return this.hasJogTime_; }

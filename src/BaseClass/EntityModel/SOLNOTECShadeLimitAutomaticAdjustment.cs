@@ -4,7 +4,7 @@ using SOLNOTEC.Utilities;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("shadeLimitAutomaticAdjustment")]
-    public class SOLNOTECShadeLimitAutomaticAdjustment
+    public partial class SOLNOTECShadeLimitAutomaticAdjustment
     {
         bool _hasIsFindingLimits = true;
         public bool hasIsFindingLimits { get { return this._hasIsFindingLimits; } set { this._hasIsFindingLimits = value; } }

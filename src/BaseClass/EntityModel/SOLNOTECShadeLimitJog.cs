@@ -4,7 +4,7 @@ using SOLNOTEC.Utilities;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("shadeLimitJog")]
-    public class SOLNOTECShadeLimitJog
+    public partial class SOLNOTECShadeLimitJog
     {
         bool _hasClose = true;
         public bool hasClose { get { return this._hasClose; } set { this._hasClose = value; } }

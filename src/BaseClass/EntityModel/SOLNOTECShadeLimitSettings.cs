@@ -4,7 +4,7 @@ using SOLNOTEC.Utilities;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("shadeLimitSettings")]
-    public class SOLNOTECShadeLimitSettings
+    public partial class SOLNOTECShadeLimitSettings
     {
         bool _hasIsCloseLimitSet = true;
         public bool hasIsCloseLimitSet { get { return this._hasIsCloseLimitSet; } set { this._hasIsCloseLimitSet = value; } }

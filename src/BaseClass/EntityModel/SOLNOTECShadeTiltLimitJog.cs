@@ -4,7 +4,7 @@ using SOLNOTEC.Utilities;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("shadeTiltLimitJog")]
-    public class SOLNOTECShadeTiltLimitJog
+    public partial class SOLNOTECShadeTiltLimitJog
     {
         bool _hasTiltDown = true;
         public bool hasTiltDown { get { return this._hasTiltDown; } set { this._hasTiltDown = value; } }

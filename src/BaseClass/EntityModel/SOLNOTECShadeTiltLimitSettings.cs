@@ -4,7 +4,7 @@ using SOLNOTEC.Utilities;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("shadeTiltLimitSettings")]
-    public class SOLNOTECShadeTiltLimitSettings
+    public partial class SOLNOTECShadeTiltLimitSettings
     {
         bool _hasIsUpperLimitSet = true;
         public bool hasIsUpperLimitSet { get { return this._hasIsUpperLimitSet; } set { this._hasIsUpperLimitSet = value; } }

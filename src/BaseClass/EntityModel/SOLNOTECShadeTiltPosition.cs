@@ -4,7 +4,7 @@ using SOLNOTEC.Utilities;
 namespace SOLNOTEC.BaseClass.EntityModel
 {
     [SOLNOTECApi("shadeTiltPosition")]
-    public class SOLNOTECShadeTiltPosition
+    public partial class SOLNOTECShadeTiltPosition
     {
         bool _hasFullyOpenTiltAmount = true;
         public bool hasFullyOpenTiltAmount { get { return this._hasFullyOpenTiltAmount; } set { this._hasFullyOpenTiltAmount = value; } }

@@ -61,6 +61,7 @@ namespace SOLNOTEC.SDK.EntityModel
             if (entity.hasReboot)
             {
                 PublishCallback ("reboot", parameters: null, asyncCallback: (a) => {
+                        entity.onReboot?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
@@ -93,6 +94,7 @@ namespace SOLNOTEC.SDK.EntityModel
             if (entity.hasConfigureProperty)
             {
                 PublishCallback ("configureProperty", parameters: null, asyncCallback: (a) => {
+                        entity.onConfigureProperty?.Invoke(getType<String>(a, "property"), getType<bool?>(a, "disabled"), getType<long?>(a, "interval"), getType<double?>(a, "changeThreshold"));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
@@ -133,26 +135,28 @@ namespace SOLNOTEC.SDK.EntityModel
             if (entity.hasRecallScene)
             {
                 PublishCallback ("recallScene", parameters: null, asyncCallback: (a) => {
-                        entity.RecallScene(SOLNOTECActionHelpers.GetActionValues<Double?>(a["sceneId"]));
+                        entity.RecallScene(SOLNOTECActionHelpers.GetActionValues<String>(a["sceneId"]));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasSaveScene)
             {
                 PublishCallback ("saveScene", parameters: null, asyncCallback: (a) => {
-                        entity.SaveScene(SOLNOTECActionHelpers.GetActionValues<Double?>(a["sceneId"]));
+                        entity.SaveScene(SOLNOTECActionHelpers.GetActionValues<String>(a["sceneId"]));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasStartCycling)
             {
                 PublishCallback ("startCycling", parameters: null, asyncCallback: (a) => {
+                        entity.onStartCycling?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasStopCycling)
             {
                 PublishCallback ("stopCycling", parameters: null, asyncCallback: (a) => {
+                        entity.onStopCycling?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
@@ -239,12 +243,14 @@ namespace SOLNOTEC.SDK.EntityModel
             if (entity.hasDisableAutoUpdate)
             {
                 PublishCallback ("disableAutoUpdate", parameters: null, asyncCallback: (a) => {
+                        entity.onDisableAutoUpdate?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasEnableAutoUpdate)
             {
                 PublishCallback ("enableAutoUpdate", parameters: null, asyncCallback: (a) => {
+                        entity.onEnableAutoUpdate?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
@@ -357,12 +363,14 @@ namespace SOLNOTEC.SDK.EntityModel
             if (entity.hasDisableAutoAdjust)
             {
                 PublishCallback ("disableAutoAdjust", parameters: null, asyncCallback: (a) => {
+                        entity.onDisableAutoAdjust?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasEnableAutoAdjust)
             {
                 PublishCallback ("enableAutoAdjust", parameters: null, asyncCallback: (a) => {
+                        entity.onEnableAutoAdjust?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
@@ -459,12 +467,14 @@ namespace SOLNOTEC.SDK.EntityModel
             if (entity.hasDisableExposureCompensation)
             {
                 PublishCallback ("disableExposureCompensation", parameters: null, asyncCallback: (a) => {
+                        entity.onDisableExposureCompensation?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasEnableExposureCompensation)
             {
                 PublishCallback ("enableExposureCompensation", parameters: null, asyncCallback: (a) => {
+                        entity.onEnableExposureCompensation?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
@@ -628,24 +638,28 @@ namespace SOLNOTEC.SDK.EntityModel
             if (entity.hasDisable)
             {
                 PublishCallback ("disable", parameters: null, asyncCallback: (a) => {
+                        entity.onDisable?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasDisableAutoMode)
             {
                 PublishCallback ("disableAutoMode", parameters: null, asyncCallback: (a) => {
+                        entity.onDisableAutoMode?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasEnable)
             {
                 PublishCallback ("enable", parameters: null, asyncCallback: (a) => {
+                        entity.onEnable?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasEnableAutoMode)
             {
                 PublishCallback ("enableAutoMode", parameters: null, asyncCallback: (a) => {
+                        entity.onEnableAutoMode?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }

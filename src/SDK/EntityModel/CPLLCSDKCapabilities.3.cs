@@ -31,12 +31,12 @@ namespace SOLNOTEC.SDK.EntityModel
             // Action
             if (profile.hasActiveProfile || profile.hasSetProfile)
             {
-                AddEnumCapability("profiles", profile.supportedProfiles);
+                AddEnumCapability("supportedProfiles", profile.supportedProfiles);
             }
 
             if (profile.hasActiveProfile)
             {
-                AddCapability<string>(nameof(profile.activeProfile), null, null, "profiles", null, null);
+                AddCapability<string>(nameof(profile.activeProfile), null, null, "supportedProfiles", null, null);
             }
 
             if (profile.hasAllModes)
@@ -51,12 +51,12 @@ namespace SOLNOTEC.SDK.EntityModel
 
             if (profile.hasDisable)
             {
-                AddAction("Disable", null, (parms) => { return profile.Disable(parms["frameState"]); });
+                AddAction("Disable", null, (parms) => { return profile.Disable(); });
             }
 
             if (profile.hasEnable)
             {
-                AddAction("Enable", null, (parms) => { return profile.Enable(parms["frameState"]); });
+                AddAction("Enable", null, (parms) => { return profile.Enable(); });
             }
 
             if (profile.hasSetModes)
@@ -91,7 +91,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
             if (control.hasActiveProfile || control.hasSetProfile)
             {
-                AddStateEnumCapability("profiles", control.supportedProfiles);
+                AddStateEnumCapability("supportedProfiles", control.supportedProfiles);
             }
 
         }
@@ -102,107 +102,107 @@ namespace SOLNOTEC.SDK.EntityModel
             // Action
             if (profile.hasBrightness || profile.hasSetBrightness)
             {
-                AddRangeCapability("brightness", profile.brightnessRange);
+                AddRangeCapability(nameof(profile.brightnessRange), profile.brightnessRange);
             }
 
             if (profile.hasColorTemperature || profile.hasSetColorTemperature)
             {
-                AddLongRangeCapability("colorTemperature", profile.colorTemperatureRange);
+                AddLongRangeCapability(nameof(profile.colorTemperatureRange), profile.colorTemperatureRange);
             }
 
             if (profile.hasContrast || profile.hasSetContrast)
             {
-                AddRangeCapability("contrast", profile.contrastRange);
+                AddRangeCapability(nameof(profile.contrastRange), profile.contrastRange);
             }
 
             if (profile.hasNoiseReductionLevel || profile.hasSetNoiseReductionLevel)
             {
-                AddRangeCapability("noiseReductionLevel", profile.noiseReductionLevelRange);
+                AddRangeCapability(nameof(profile.noiseReductionLevelRange), profile.noiseReductionLevelRange);
             }
 
             if (profile.hasRelativeColorTemperature || profile.hasSetRelativeColorTemperature)
             {
-                AddRangeCapability("relativeColorTemperature", profile.relativeColorTemperatureRange);
+                AddRangeCapability(nameof(profile.relativeColorTemperatureRange), profile.relativeColorTemperatureRange);
             }
 
             if (profile.hasRelativeTint || profile.hasSetRelativeTint)
             {
-                AddRangeCapability("relativeTint", profile.relativeTintRange);
+                AddRangeCapability(nameof(profile.relativeTintRange), profile.relativeTintRange);
             }
 
             if (profile.hasBlueLevel || profile.hasGreenLevel || profile.hasRedLevel || profile.hasSetBlueLevel || profile.hasSetGreenLevel || profile.hasSetRedLevel)
             {
-                AddRangeCapability("rgbLevel", profile.rgbLevelRange);
+                AddRangeCapability(nameof(profile.rgbLevelRange), profile.rgbLevelRange);
             }
 
             if (profile.hasSaturation || profile.hasSetSaturation)
             {
-                AddRangeCapability("saturation", profile.saturationRange);
+                AddRangeCapability(nameof(profile.saturationRange), profile.saturationRange);
             }
 
             if (profile.hasSharpness || profile.hasSetSharpness)
             {
-                AddRangeCapability("sharpness", profile.sharpnessRange);
+                AddRangeCapability(nameof(profile.sharpnessRange), profile.sharpnessRange);
             }
 
             if (profile.hasAspectMode || profile.hasSetAspectMode)
             {
-                AddEnumCapability("aspectModes", profile.supportedAspectModes);
+                AddEnumCapability(nameof(profile.supportedAspectModes), profile.supportedAspectModes);
             }
 
             if (profile.hasColorMode || profile.hasSetColorMode)
             {
-                AddEnumCapability("colorModes", profile.supportedColorModes);
+                AddEnumCapability(nameof(profile.supportedColorModes), profile.supportedColorModes);
             }
 
             if (profile.hasGammaMode || profile.hasSetGammaMode)
             {
-                AddEnumCapability("gammaModes", profile.supportedGammaModes);
+                AddEnumCapability(nameof(profile.supportedGammaModes), profile.supportedGammaModes);
             }
 
             if (profile.hasWhiteBalanceMode || profile.hasSetWhiteBalanceMode)
             {
-                AddEnumCapability("whiteBalanceModes", profile.supportedWhiteBalanceModes);
+                AddEnumCapability(nameof(profile.supportedWhiteBalanceModes), profile.supportedWhiteBalanceModes);
             }
 
             if (profile.hasAspectMode)
             {
-                AddCapability<string>(nameof(profile.aspectMode), null, null, "aspectModes", null, null);
+                AddCapability<string>(nameof(profile.aspectMode), null, null, nameof(profile.supportedAspectModes), null, null);
             }
 
             if (profile.hasBlueLevel)
             {
-                AddCapability<double>(nameof(profile.blueLevel), null, "rgbLevel", null, null, null, GetRange(0, 1));
+                AddCapability<double>(nameof(profile.blueLevel), null, nameof(profile.rgbLevelRange), null, null, null, GetRange(0, 1));
             }
 
             if (profile.hasBrightness)
             {
-                AddCapability<double>(nameof(profile.brightness), null, "brightness", null, null, null, GetRange(0, 1));
+                AddCapability<double>(nameof(profile.brightness), null, nameof(profile.brightnessRange), null, null, null, GetRange(0, 1));
             }
 
             if (profile.hasColorMode)
             {
-                AddCapability<string>(nameof(profile.colorMode), null, null, "colorModes", null, null);
+                AddCapability<string>(nameof(profile.colorMode), null, null, nameof(profile.supportedColorModes), null, null);
             }
 
             if (profile.hasColorTemperature)
             {
-                AddCapability<Int64>(nameof(profile.colorTemperature), "colorTemperature", null, null, "K");
+                AddCapability<Int64>(nameof(profile.colorTemperature), nameof(profile.colorTemperatureRange), null, null, "K");
             }
 
             if (profile.hasContrast)
             {
-                AddCapability<double>(nameof(profile.contrast), null, "contrast", null, null, null, GetRange(0, 1));
+                AddCapability<double>(nameof(profile.contrast), null, nameof(profile.contrastRange), null, null, null, GetRange(0, 1));
             }
 
             if (profile.hasGammaMode)
             {
-                AddCapability<string>(nameof(profile.gammaMode), null, null, "gammaModes", null, null);
+                AddCapability<string>(nameof(profile.gammaMode), null, null, nameof(profile.supportedGammaModes), null, null);
             }
 
             if (profile.hasGreenLevel)
             {
-                AddCapability<double>(nameof(profile.greenLevel), null, "rgbLevel", null, null, null, GetRange(0, 1));
+                AddCapability<double>(nameof(profile.greenLevel), null, nameof(profile.rgbLevelRange), null, null, null, GetRange(0, 1));
             }
 
             if (profile.hasIsAutoWhiteBalanceEnabled)
@@ -212,37 +212,37 @@ namespace SOLNOTEC.SDK.EntityModel
 
             if (profile.hasNoiseReductionLevel)
             {
-                AddCapability<double>(nameof(profile.noiseReductionLevel), null, "noiseReductionLevel", null, null, null, GetRange(0, 1));
+                AddCapability<double>(nameof(profile.noiseReductionLevel), null, nameof(profile.noiseReductionLevelRange), null, null, null, GetRange(0, 1));
             }
 
             if (profile.hasRedLevel)
             {
-                AddCapability<double>(nameof(profile.redLevel), null, "rgbLevel", null, null, null, GetRange(0, 1));
+                AddCapability<double>(nameof(profile.redLevel), null, nameof(profile.rgbLevelRange), null, null, null, GetRange(0, 1));
             }
 
             if (profile.hasRelativeColorTemperature)
             {
-                AddCapability<double>(nameof(profile.relativeColorTemperature), null, "relativeColorTemperature", null, null, null, GetRange(0, 1));
+                AddCapability<double>(nameof(profile.relativeColorTemperature), null, nameof(profile.relativeColorTemperatureRange), null, null, null, GetRange(0, 1));
             }
 
             if (profile.hasRelativeTint)
             {
-                AddCapability<double>(nameof(profile.relativeTint), null, "relativeTint", null, null, null, GetRange(0, 1));
+                AddCapability<double>(nameof(profile.relativeTint), null, nameof(profile.relativeTintRange), null, null, null, GetRange(0, 1));
             }
 
             if (profile.hasSaturation)
             {
-                AddCapability<double>(nameof(profile.saturation), null, "saturation", null, null, null, GetRange(0, 1));
+                AddCapability<double>(nameof(profile.saturation), null, nameof(profile.saturationRange), null, null, null, GetRange(0, 1));
             }
 
             if (profile.hasSharpness)
             {
-                AddCapability<double>(nameof(profile.sharpness), null, "sharpness", null, null, null, GetRange(0, 1));
+                AddCapability<double>(nameof(profile.sharpness), null, nameof(profile.sharpnessRange), null, null, null, GetRange(0, 1));
             }
 
             if (profile.hasWhiteBalanceMode)
             {
-                AddCapability<string>(nameof(profile.whiteBalanceMode), null, null, "whiteBalanceModes", null, null);
+                AddCapability<string>(nameof(profile.whiteBalanceMode), null, null, nameof(profile.supportedWhiteBalanceModes), null, null);
             }
 
             if (profile.hasDisableAutoWhiteBalance)

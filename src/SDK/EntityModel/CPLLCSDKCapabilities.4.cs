@@ -103,7 +103,7 @@ namespace SOLNOTEC.SDK.EntityModel
 			#endregion
 		
 			#region Values
-			if (entity.hasFieldOfView) { Add<double>(nameof(entity.fieldOfView), nameof(entity.fieldOfViewRange), null, null, nameof(entity.fieldOfViewUnits), null, Add(0, null)); }
+			if (entity.hasFieldOfView) { Add<double>(nameof(entity.fieldOfView), nameof(entity.fieldOfViewRange), null, null, null, null, Add(0, null)); }
 			if (entity.hasLevel) { Add<double>(nameof(entity.level), nameof(entity.levelRange), null, null, null, null, Add(0, null)); }
 			if (entity.hasMode) { Add<SOLNOTECImageZoomZoomMode>(nameof(entity.mode)); }
 			if (entity.hasSupportedModes) { Add<List<SOLNOTECImageZoomZoomMode>>(nameof(entity.supportedModes)); }

@@ -112,7 +112,6 @@ public partial class CPLLCSDKCapabilities : IDisposable
 			return;
 		}
 		List<SOLNOTECBaseDevice> devices = (from it in (controller.pools ?? new List<SOLNOTECBaseDevice>())
-										  where false
 										  select it).ToList();
 		if (des("managedDevices", (object)devices))
 		{
@@ -185,39 +184,39 @@ public partial class CPLLCSDKCapabilities : IDisposable
 			case SOLNOTECPoolValueKind.OnOff:
 				des(value.Property.SetCommand, delegate (SOLNOTECAction cmd)
 				{
-					CPLLCSDKProcessor mSDKProcessor = (CPLLCSDKProcessor)dem.mSDKProcessor;
-					mSDKProcessor.UpdateProperty(cmd.metaSource, propertyName, cmd.boolParam);
+					cmd.AddParameter<bool>(SOLNOTECPoolPartValue.cvValueParameter);
 				},
 				delegate (IDictionary<string, DriverEntityValue> values)
 				{
-					bool capability = dem.GetCapability<bool>("input", "boolParam", values);
-					return new SOLNOTECAction("", action, "", 0.0, capability, "", "", "", "", null);
+					bool capability = getType<bool>(values, SOLNOTECPoolPartValue.cvValueParameter);
+					value.onSetOn?.Invoke(capability);
+					return null;
 				});
 				break;
 			case SOLNOTECPoolValueKind.Number:
 				var dict = value.range != null ? des(value.range.min, value.range.max) : null;
 				des(value.Property.SetCommand, delegate (SOLNOTECAction cmd)
 				{
-					CPLLCSDKProcessor mSDKProcessor = (CPLLCSDKProcessor)dem.mSDKProcessor;
-					mSDKProcessor.UpdateProperty(cmd.metaSource, propertyName, cmd.intParam);
+					cmd.AddParameter<double>(SOLNOTECPoolPartValue.cvValueParameter);
 				},
 				delegate (IDictionary<string, DriverEntityValue> values)
 				{
-					double capability = dem.GetCapability<double>("input", "intParam", values);
-					return new SOLNOTECAction("", action, "", capability, false, "", "", "", "", null);
+					double capability = getType<double>(values, SOLNOTECPoolPartValue.cvValueParameter);
+					value.onSetNumber?.Invoke(capability);
+					return null;
 				});
 				break;
 			default:
 				var text2 = value.available.Count > 0 ? value.Property.Name + "Available" : null;
 				des(value.Property.SetCommand, delegate (SOLNOTECAction cmd)
 				{
-					CPLLCSDKProcessor mSDKProcessor = (CPLLCSDKProcessor)dem.mSDKProcessor;
-					mSDKProcessor.UpdateProperty(cmd.metaSource, propertyName, cmd.stringParam);
+					cmd.AddParameter<string>(SOLNOTECPoolPartValue.cvValueParameter);
 				},
 				delegate (IDictionary<string, DriverEntityValue> values)
 				{
-					string capability = dem.GetCapability<string>("input", "stringParam", values);
-					return new SOLNOTECAction("", action, "", 0.0, false, capability, "", "", "", null);
+					string capability = getType<string>(values, SOLNOTECPoolPartValue.cvValueParameter);
+					value.onSetText?.Invoke(capability);
+					return null;
 				});
 				break;
 		}
@@ -266,19 +265,19 @@ public partial class CPLLCSDKCapabilities : IDisposable
 		}
 		if (service.hasCheckIntoMeeting)
 		{
-			des("Command-CheckIntoMeeting", (SOLNOTECAction cmd) => cmd.CheckIntoMeeting("", "", "", ""), (IDictionary<string, DriverEntityValue> values) => new SOLNOTECAction("", "Command-CheckIntoMeeting", "", 0.0, false, "", "", "", "", null));
+			des("checkIntoMeeting", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpId), (IDictionary<string, DriverEntityValue> values) => { service.onCheckIntoMeeting?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId)); return null; });
 		}
 		if (service.hasEndMeeting)
 		{
-			des("Command-EndMeeting", (SOLNOTECAction cmd) => cmd.EndMeeting("", "", "", ""), (IDictionary<string, DriverEntityValue> values) => new SOLNOTECAction("", "Command-EndMeeting", "", 0.0, false, "", "", "", "", null));
+			des("endMeeting", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpId), (IDictionary<string, DriverEntityValue> values) => { service.onEndMeeting?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId)); return null; });
 		}
 		if (service.hasExtendMeeting)
 		{
-			des("Command-ExtendMeeting", (SOLNOTECAction cmd) => cmd.ExtendMeeting("", "", "", "", 0), (IDictionary<string, DriverEntityValue> values) => new SOLNOTECAction("", "Command-ExtendMeeting", "", 0.0, false, "", "", "", "", null));
+			des("extendMeeting", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpId); cmd.AddParameter<SOLNOTECSchedulingServiceMeetingDuration>(SOLNOTECApiCons.cxpExtensionTime); }, (IDictionary<string, DriverEntityValue> values) => { service.onExtendMeeting?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId), getType<SOLNOTECSchedulingServiceMeetingDuration>(values, SOLNOTECApiCons.cxpExtensionTime)); return null; });
 		}
 		if (service.hasReserveNow)
 		{
-			des("Command-ReserveNow", (SOLNOTECAction cmd) => cmd.ReserveNow("", "", "", ""), (IDictionary<string, DriverEntityValue> values) => new SOLNOTECAction("", "Command-ReserveNow", "", 0.0, false, "", "", "", "", null));
+			des("reserveNow", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpTitle); cmd.AddParameter<string>(SOLNOTECApiCons.cxpOrganizerName); cmd.AddParameter<SOLNOTECSchedulingServiceMeetingDuration>(SOLNOTECApiCons.cxpDuration); }, (IDictionary<string, DriverEntityValue> values) => { service.onReserveNow?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpTitle), getType<string>(values, SOLNOTECApiCons.cxpOrganizerName), getType<SOLNOTECSchedulingServiceMeetingDuration>(values, SOLNOTECApiCons.cxpDuration)); return null; });
 		}
 	}
 
@@ -360,15 +359,15 @@ public partial class CPLLCSDKCapabilities : IDisposable
 		}
 		if (securitySystem.hasSetArmingMode)
 		{
-			des("Command-SetArmingMode", (SOLNOTECAction cmd) => cmd.SetArmingMode("", "", "", null, ""), (IDictionary<string, DriverEntityValue> values) => new SOLNOTECAction("", "Command-SetArmingMode", "", 0.0, false, "", "", "", "", null));
+			des("setArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<SOLNOTECSecuritySystemArmingOperation>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { securitySystem.onSetArmingMode?.Invoke(getType<SOLNOTECSecuritySystemArmingOperation>(values, SOLNOTECApiCons.cxpOperation), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 		if (securitySystem.hasSetCustomArmingMode)
 		{
-			des("Command-SetCustomArmingMode", (SOLNOTECAction cmd) => cmd.SetCustomArmingMode("", "", "", ""), (IDictionary<string, DriverEntityValue> values) => new SOLNOTECAction("", "Command-SetCustomArmingMode", "", 0.0, false, "", "", "", "", null));
+			des("setCustomArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { securitySystem.onSetCustomArmingMode?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpOperation), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 		if (securitySystem.hasTriggerFunctionButton)
 		{
-			des("Command-TriggerFunctionButton", (SOLNOTECAction cmd) => cmd.TriggerFunctionButton("", ""), (IDictionary<string, DriverEntityValue> values) => new SOLNOTECAction("", "Command-TriggerFunctionButton", "", 0.0, false, "", "", "", "", null));
+			des("triggerFunctionButton", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpId), (IDictionary<string, DriverEntityValue> values) => { securitySystem.onTriggerFunctionButton?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId)); return null; });
 		}
 	}
 
@@ -468,11 +467,11 @@ public partial class CPLLCSDKCapabilities : IDisposable
 		}
 		if (container.hasSetArmingMode)
 		{
-			des("Command-SetArmingMode", (SOLNOTECAction cmd) => cmd.SetArmingMode("", "", "", null, ""), (IDictionary<string, DriverEntityValue> values) => new SOLNOTECAction("", "Command-SetArmingMode", "", 0.0, false, "", "", "", "", null));
+			des("setArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<SOLNOTECSecuritySystemArmingOperation>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<List<string>>(SOLNOTECApiCons.cxpAreas); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { container.onSetArmingMode?.Invoke(getType<SOLNOTECSecuritySystemArmingOperation>(values, SOLNOTECApiCons.cxpOperation), getType<List<string>>(values, SOLNOTECApiCons.cxpAreas), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 		if (container.hasSetCustomArmingMode)
 		{
-			des("Command-SetCustomArmingMode", (SOLNOTECAction cmd) => cmd.SetCustomArmingMode("", "", "", ""), (IDictionary<string, DriverEntityValue> values) => new SOLNOTECAction("", "Command-SetCustomArmingMode", "", 0.0, false, "", "", "", "", null));
+			des("setCustomArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<List<string>>(SOLNOTECApiCons.cxpAreas); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { container.onSetCustomArmingMode?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpOperation), getType<List<string>>(values, SOLNOTECApiCons.cxpAreas), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 	}
 
@@ -510,11 +509,11 @@ public partial class CPLLCSDKCapabilities : IDisposable
 		}
 		if (zone.hasBypass)
 		{
-			des("Command-Bypass", (SOLNOTECAction cmd) => cmd.Bypass(""), (IDictionary<string, DriverEntityValue> values) => new SOLNOTECAction("", "Command-Bypass", "", 0.0, false, "", "", "", "", null));
+			des("bypass", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword), (IDictionary<string, DriverEntityValue> values) => { zone.onBypass?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 		if (zone.hasUnbypass)
 		{
-			des("Command-Unbypass", (SOLNOTECAction cmd) => cmd.Unbypass(""), (IDictionary<string, DriverEntityValue> values) => new SOLNOTECAction("", "Command-Unbypass", "", 0.0, false, "", "", "", "", null));
+			des("unbypass", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword), (IDictionary<string, DriverEntityValue> values) => { zone.onUnbypass?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 	}
 

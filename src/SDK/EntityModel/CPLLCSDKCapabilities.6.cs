@@ -112,15 +112,15 @@ namespace SOLNOTEC.SDK.EntityModel
             }
             if (entity.hasJogTime)
             {
-                RegisterProperty<long>(Entities.AdvancedMotorControls.JogTime, Entities.AdvancedMotorControls.JogTimeRange, null, null, @"<unit>", null, null);
+                RegisterProperty<long>(Entities.AdvancedMotorControls.JogTime, Entities.AdvancedMotorControls.JogTimeRange, null, null, null, null, null);
             }
             if (entity.hasLockoutTime)
             {
-                RegisterProperty<long>(Entities.AdvancedMotorControls.LockoutTime, Entities.AdvancedMotorControls.LockoutTimeRange, null, null, @"<unit>", null, null);
+                RegisterProperty<long>(Entities.AdvancedMotorControls.LockoutTime, Entities.AdvancedMotorControls.LockoutTimeRange, null, null, null, null, null);
             }
             if (entity.hasMaximumMovementTime)
             {
-                RegisterProperty<long>(Entities.AdvancedMotorControls.MaximumMovementTime, Entities.AdvancedMotorControls.MovementTimeRange, null, null, @"<movementUnit>", null, null);
+                RegisterProperty<long>(Entities.AdvancedMotorControls.MaximumMovementTime, Entities.AdvancedMotorControls.MovementTimeRange, null, null, null, null, null);
             }
             if (entity.hasRemoteSwitchType)
             {
@@ -129,25 +129,25 @@ namespace SOLNOTEC.SDK.EntityModel
             if (entity.hasSetJogTime)
             {
                 RegisterAction(Entities.AdvancedMotorControls.SetJogTime,
-                    (a) => { if (entity.setJogTime != null) entity.setJogTime(a.Arguments); },
+                    null,
                     (a) => entity.setJogTime?.Invoke(a));
             }
             if (entity.hasSetLockoutTime)
             {
                 RegisterAction(Entities.AdvancedMotorControls.SetLockoutTime,
-                    (a) => { if (entity.setLockoutTime != null) entity.setLockoutTime(a.Arguments); },
+                    null,
                     (a) => entity.setLockoutTime?.Invoke(a));
             }
             if (entity.hasSetMaximumMovementTime)
             {
                 RegisterAction(Entities.AdvancedMotorControls.SetMaximumMovementTime,
-                    (a) => { if (entity.setMaximumMovementTime != null) entity.setMaximumMovementTime(a.Arguments); },
+                    null,
                     (a) => entity.setMaximumMovementTime?.Invoke(a));
             }
             if (entity.hasSetRemoteSwitchType)
             {
                 RegisterAction(Entities.AdvancedMotorControls.SetRemoteSwitchType,
-                    (a) => { if (entity.setRemoteSwitchType != null) entity.setRemoteSwitchType(a.Arguments); },
+                    null,
                     (a) => entity.setRemoteSwitchType?.Invoke(a));
             }
         }
@@ -405,7 +405,7 @@ namespace SOLNOTEC.SDK.EntityModel
             if (entity.hasSetOpenDirection)
             {
                 RegisterAction(Entities.LimitSettings.SetOpenDirection,
-                    (a) => { if (entity.setOpenDirection != null) entity.setOpenDirection(a.Arguments); },
+                    null,
                     (a) => entity.setOpenDirection?.Invoke(a));
             }
             if (entity.hasSetOpenLimit)
@@ -529,11 +529,11 @@ namespace SOLNOTEC.SDK.EntityModel
 
             if (entity.hasPosition || entity.hasSetPosition)
             {
-                RegisterProperty(Entities.TiltPosition.PositionRange, entity.positionRange);
+                createRelativeRangeProperty(Entities.TiltPosition.PositionRange, entity.positionRange);
             }
             if (entity.hasTiltAmount || entity.hasSetTiltAmount)
             {
-                RegisterProperty(Entities.TiltPosition.TiltAmountRange, entity.tiltAmountRange);
+                createRelativeRangeProperty(Entities.TiltPosition.TiltAmountRange, entity.tiltAmountRange);
             }
             if (entity.hasFullyOpenTiltAmount)
             {
@@ -602,13 +602,13 @@ namespace SOLNOTEC.SDK.EntityModel
             if (entity.hasSetPosition)
             {
                 RegisterAction(Entities.TiltPosition.SetPosition,
-                    (a) => { if (entity.setPosition != null) entity.setPosition(a.Arguments); },
+                    null,
                     (a) => entity.setPosition?.Invoke(a));
             }
             if (entity.hasSetTiltAmount)
             {
                 RegisterAction(Entities.TiltPosition.SetTiltAmount,
-                    (a) => { if (entity.setTiltAmount != null) entity.setTiltAmount(a.Arguments); },
+                    null,
                     (a) => entity.setTiltAmount?.Invoke(a));
             }
             if (entity.hasStop)

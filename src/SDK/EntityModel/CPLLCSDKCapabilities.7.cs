@@ -356,7 +356,7 @@ namespace SOLNOTEC.SDK.EntityModel
             onConsole?.Invoke($"Extension({Name}).Dispose({deq.Count})");
             if (deq.Count == 0)
                 return;
-            var keys = deq.Values.Select(c => c.Id).ToList();
+            var keys = deq.Values.Select(c => c.ControllerId).ToList();
             foreach (var child in deq.Values)
                 child.Remove();
             deq.Clear();
@@ -374,6 +374,7 @@ namespace SOLNOTEC.SDK.EntityModel
         private void createNumericProperty<T>(string name, string label, string maxLengthKey, string minValueKey, string maxValueKey,
             string numericValueFormatKey, DriverEntityValueRange suggestedRange)
         {
+            name = qualify(name); label = qualify(label); maxLengthKey = qualify(maxLengthKey); minValueKey = qualify(minValueKey); numericValueFormatKey = qualify(numericValueFormatKey);
             onConsole?.Invoke($"{Name}.createNumericProperty({name})");
             if (!createProperty(name))
                 return;
@@ -390,6 +391,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void createRangeProperty(string name, SOLNOTECRange range)
         {
+            name = qualify(name);
             onConsole?.Invoke($"{Name}.createRangeProperty({name})");
             if (!createProperty(name))
                 return;
@@ -400,6 +402,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void createRelativeRangeProperty(string name, SOLNOTECRange range)
         {
+            name = qualify(name);
             onConsole?.Invoke($"{Name}.createRelativeRangeProperty({name})");
             if (!createProperty(name))
                 return;
@@ -410,6 +413,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void createPropertyList(string name, List<string> values)
         {
+            name = qualify(name);
             onConsole?.Invoke($"{Name}.createPropertyList({name})");
             if (!createProperty(name))
                 return;
@@ -419,6 +423,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void createAction(string name, Action<SOLNOTECAction> setup, Func<IDictionary<string, DriverEntityValue>, object> executor)
         {
+            name = qualify(name);
             onConsole?.Invoke($"{Name}.createAction({name})");
             if (!createProperty(name))
                 return;
@@ -446,6 +451,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void updateProperty<T>(string name, T value)
         {
+            name = qualify(name);
             if (!den.Contains(name))
                 return;
             var property = getOwner().Properties[name] as SOLNOTECProperty<T>;
@@ -463,6 +469,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void updateRangeProperty(string name, SOLNOTECRange range)
         {
+            name = qualify(name);
             if (!den.Contains(name))
                 return;
             if (!shouldUpdate(name, range))
@@ -474,6 +481,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void updateRelativeRangeProperty(string name, SOLNOTECRange range)
         {
+            name = qualify(name);
             if (!den.Contains(name))
                 return;
             if (!shouldUpdate(name, range))
@@ -488,6 +496,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void updatePropertyList(string name, List<string> values)
         {
+            name = qualify(name);
             if (!den.Contains(name))
                 return;
             if (!shouldUpdate(name, values))
@@ -608,6 +617,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void createDevices(string name, List<SOLNOTECBaseDevice> value)
         {
+            name = qualify(name);
             onConsole?.Invoke($"{Name}.createDevices({name})");
             if (!createProperty(name))
                 return;
@@ -617,6 +627,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void updateDevices(string name, List<SOLNOTECBaseDevice> devices)
         {
+            name = qualify(name);
             if (!den.Contains(name))
                 return;
             if (!shouldUpdate(name, devices))

@@ -10,22 +10,22 @@ namespace SOLNOTEC.SDK.EntityModel
 	/// </summary>
 	public partial class CPLLCSDKCapabilities : IDisposable
 	{
-		private readonly HashSet<string> _capabilities = new HashSet<string>();
-		private readonly Dictionary<string, string> _commands = new Dictionary<string, string>();
-		private readonly Dictionary<string, List<string>> _commandsByCapability = new Dictionary<string, List<string>>();
-		private readonly Dictionary<string, CPLLCSDKDeviceChild> _children = new Dictionary<string, CPLLCSDKDeviceChild>();
-		private Action<string> _debug;
+		private readonly HashSet<string> den = new HashSet<string>();
+		private readonly Dictionary<string, string> deo = new Dictionary<string, string>();
+		private readonly Dictionary<string, List<string>> dep = new Dictionary<string, List<string>>();
+		private readonly Dictionary<string, CPLLCSDKDeviceChild> deq = new Dictionary<string, CPLLCSDKDeviceChild>();
+		private Action<string> dek;
 		public Action<string, Exception> onException;
-		private ICPLLCOwner _owner;
-		private SOLNOTEC.BaseClass.SOLNOTECBaseDevice _device;
+		private ICPLLCOwner del;
+		private SOLNOTEC.BaseClass.SOLNOTECBaseDevice dem;
 
 		/// <summary>
 		/// Creates a new instance of the <see cref="CPLLCSDKCapabilities"/> class.
 		/// </summary>
 		public CPLLCSDKCapabilities(ICPLLCOwner owner, SOLNOTEC.BaseClass.SOLNOTECBaseDevice device)
 		{
-			Init(owner);
-			Init(device);
+			setOwner(owner);
+			setDevice(device);
 		}
 
 		/// <summary>
@@ -130,7 +130,7 @@ namespace SOLNOTEC.SDK.EntityModel
 		}
 
 
-		private static readonly Dictionary<Type, System.Reflection.PropertyInfo[]> _batteryInformationProperties = new Dictionary<Type, System.Reflection.PropertyInfo[]>();
+		private static readonly Dictionary<Type, System.Reflection.PropertyInfo[]> der = new Dictionary<Type, System.Reflection.PropertyInfo[]>();
 
 
 		/// <summary>
@@ -406,11 +406,11 @@ namespace SOLNOTEC.SDK.EntityModel
 
 			if(capability.hasAdditionalProperties)
 			{
-				Update("additionalProperties", capability.additionalProperties);
+				Update<List<string>>("additionalProperties", capability.additionalProperties);
 			}
 			if(capability.hasAdditionalUxCategories)
 			{
-				Update("additionalUxCategories", capability.additionalUxCategories);
+				Update<List<string>>("additionalUxCategories", capability.additionalUxCategories);
 			}
 			if(capability.hasFirmwareVersion)
 			{
@@ -635,7 +635,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
 			if(capability.hasIntensity || capability.hasSetIntensity)
 			{
-				Add("intensityRange", capability.intensityRange);
+				Initialize("intensityRange", capability.intensityRange);
 			}
 			if(capability.hasColor || capability.hasSetColor)
 			{

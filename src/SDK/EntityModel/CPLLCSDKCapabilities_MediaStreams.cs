@@ -244,18 +244,18 @@ namespace SOLNOTEC.SDK.EntityModel
             }
             if (b.hasRaiseLowerTime)
             {
-                this.ComponentInterface<System.Int64>("raiseLowerTime", null, null, null, "NoRangeAvailable", null, null);
+                this.ComponentInterface<System.Int64>("raiseLowerTime", null, null, null, null, null, null);
             }
             if (b.hasSetMaximumLevel)
             {
                 this.MethodInterface("SetMaximumLevel", new Action<SOLNOTECAction>(Documentation.SetMaximumLevel), dicttoobj => b.SetMaximumLevel(
-                    dicttoobj["level"].NumberLongValue
+                    dicttoobj["level"].GetValueAs<double>()
                  ));
             }
             if (b.hasSetMinimumLevel)
             {
                 this.MethodInterface("SetMinimumLevel", new Action<SOLNOTECAction>(Documentation.SetMinimumLevel), dicttoobj => b.SetMinimumLevel(
-                    dicttoobj["level"].NumberLongValue
+                    dicttoobj["level"].GetValueAs<double>()
                  ));
             }
             if (b.hasSetRaiseLowerTime)
@@ -386,7 +386,7 @@ namespace SOLNOTEC.SDK.EntityModel
             }
             if (b.hasProgrammaticTimeout)
             {
-                this.ComponentInterface<System.Int64>("programmaticTimeout", "programmaticTimeoutRange", null, null, "NoRangeAvailable", null, null);
+                this.ComponentInterface<System.Int64>("programmaticTimeout", "programmaticTimeoutRange", null, null, null, null, null);
             }
             if (b.hasSupportedIndicatorOperations)
             {

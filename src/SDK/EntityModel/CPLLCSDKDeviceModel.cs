@@ -149,13 +149,13 @@ namespace SOLNOTEC.SDK.EntityModel
         {
             try
             {
-                if (!device.hasPolling)
-                    return;
-
                 onConsole?.Invoke($"{System.Reflection.MethodBase.GetCurrentMethod().Name}: {device.Name} (Testing {owner.isTesting}) (Model {device.Model}) (ID {device.ID})");
                 owner.beginExtension();
-                owner.nd.addStep("Polling");
-                owner.nd.addPolling(device);
+                if (device.hasPolling)
+                {
+                    owner.nd.addStep("Polling");
+                    owner.nd.addPolling(device);
+                }
                 owner.endExtension(func);
             }
             catch (Exception ex)

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using SOLNOTEC.BaseClass;
+
+namespace SOLNOTEC.SDK.EntityModel {
+	public partial class CPLLCSDKDevicePool {
+		// The pool controller's devices that hold pool parts (SDK.EntityModel.CPLLCSDKDevicePool.cs).
+		private IEnumerable<SOLNOTECBaseDevice> getDevices() {
+			return getParts();
+		}
+	}
+}
