@@ -100,6 +100,7 @@ namespace Crestron.DeviceDrivers.EntityModel.Data
             DriverEntityValueRange range, string units, ICollection<DriverEntityAvailableValue> availableValues, object objectDefinition)
         {
             ValueType = valueType; ItemValueType = itemValueType; ItemRefType = itemRefType; Range = range; Units = units; AvailableValues = availableValues;
+            ObjectDefinition = objectDefinition;
         }
         public DriverEntityValueType ValueType { get; }
         public DriverEntityValueType ItemValueType { get; }
@@ -107,6 +108,7 @@ namespace Crestron.DeviceDrivers.EntityModel.Data
         public DriverEntityValueRange Range { get; }
         public string Units { get; }
         public ICollection<DriverEntityAvailableValue> AvailableValues { get; }
+        public object ObjectDefinition { get; }
     }
 
     public class DriverEntityPropertyDefinition
@@ -152,9 +154,9 @@ namespace Crestron.DeviceDrivers.EntityModel.Data
         public void ApplyTo(List<object> list)
         {
             if (Updates != null) { foreach (var u in Updates) u.ApplyTo(list); return; }
-            if (Insert) list.Insert(Index, Value.Value);
+            if (Insert) list.Insert(Index, Value.Value.RawValue);
             else if (Value == null) list.RemoveAt(Index);
-            else list[Index] = Value.Value;
+            else list[Index] = Value.Value.RawValue;
         }
     }
 
