@@ -8,7 +8,7 @@ namespace SOLNOTEC.SDK
     /// <summary>
     /// A command that the driver offers the host: the host runs it from the user interface or from a sequence.
     /// </summary>
-    public class SOLNOTECAction
+    public partial class SOLNOTECAction
     {
         public Action<string> onConsole { get; set; }
         public Action<string, Exception> onException { get; set; }
