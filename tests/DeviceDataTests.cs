@@ -22,4 +22,13 @@ public class DeviceDataTests
         var sensor = new SOLNOTECWeatherSensor { id = "t1", name = "Pool", kind = SOLNOTECWeatherSensorKind.soilMoisture, isPresent = true, temperature = 21, value = 7 };
         Assert.Equal("WeatherSensor(id=>t1 name=>Pool kind=>soilMoisture, temperature=>21, humidity=>-1, value=>7, isWet=>False)", sensor.ToString());
     }
+
+    [Fact]
+    public void WeatherShowsRainInMillimetresAndApplianceItsTimer()
+    {
+        var weather = new SOLNOTECWeatherDevice { hasRain = true, isRaining = true, rainToday = 2.5 };
+        Assert.Contains("Rain=True/2.5mm", weather.ToString());
+        var appliance = new SOLNOTECApplianceDevice { hasTimer = true, secondsRemaining = 90 };
+        Assert.Contains(" Seconds: 90 txt Door: n/a", appliance.ToString());
+    }
 }
