@@ -270,7 +270,7 @@ namespace SOLNOTEC.SDK.Device
                 // All attribute registration must happen between beginExtension and endExtension;
                 // endExtension receives the caller's apply function.
                 onConsole?.Invoke(string.Format("{0}() - {1} - Testing: {2} - UI: {3}", CPLLCSDKDevice.getEntityName(), getDevice().Name, getOwner().isTesting, getSettings().hasUi));
-                getOwner().beginExtension(registerCustomUI: true, dynamicStatus: false);
+                getOwner().beginExtension(true, false);
 				getUIScreen().establishAttributes();
 				getUIPinCode().establishAttributes();
 				getUIHVAC().establishAttributes();
@@ -314,6 +314,7 @@ namespace SOLNOTEC.SDK.Device
                 onConsole?.Invoke(CPLLCSDKDevice.getEntityName() + "() " + getDevice().Name + " properties");
                 getOwner().Base.establishPropertiesUI();
                 getOwner().Base.establishPropertiesMain();
+                CPLLCSDKDeviceProperties.establish(getOwner(), EntityProperty.CPLLCUI, EntityProperty.ModalText, EntityProperty.Header, EntityProperty.Subheader, EntityProperty.Body, ApiProperties.CoverType);
                 // IsLicensed is created with true; later _setLicensed calls overwrite it.
                 getOwner().Properties[EntityProperty.IsLicensed] = new SOLNOTECProperty<Boolean>(getOwner(), EntityProperty.IsLicensed) { Value = true };
 				getUIEnableDisable()?.establishProperties();
@@ -388,25 +389,25 @@ namespace SOLNOTEC.SDK.Device
             for (var i = 0; i < getRelayDevices().Count; i++) { names.Add(CPLLCIO.CreateAvailableValue($"{(i + 1)}", getRelayDevices()[i].Name)); };
             // create property with names for UI
             getOwner().Properties[ApiProperties.RelayNames] = new SOLNOTECProperty<IEnumerable<DriverEntityAvailableValue>>(getOwner(), ApiProperties.RelayNames) { Value = names };
-            // These two actions use one-based selection and no value parameter, so the delegate
-            // always receives 0.0 as its timeout.
-            _createRelayAction(ApiActions.RelayOnFor, ApiParametersActions.RelayDeviceIndex, false, (relayDevice, timeout) => relayDevice.pulse((int)timeout));
-            _createRelayAction(ApiActions.RelayPulse, ApiParametersActions.RelayDeviceIndex, false, (relayDevice, timeout) => relayDevice.toggle((int)timeout));
             // This action takes the extra value parameter and sends it to relayDeviceOnAt.
-            _createRelayAction(ApiActions.ClearRelayTimers, ApiParametersActions.RelayDeviceIndex, true, relayDeviceOnAt);
+            _createRelayAction(ApiActions.RelayOnFor, ApiParametersActions.RelayDeviceIndex, true, relayDeviceOnAt);
+            // These two actions have no value parameter, so the delegate always receives 0.0 as
+            // its timeout.
+            _createRelayAction(ApiActions.RelayPulse, ApiParametersActions.RelayDeviceIndex, false, (relayDevice, timeout) => relayDevice.pulse((int)timeout));
+            _createRelayAction(ApiActions.ClearRelayTimers, ApiParametersActions.RelayDeviceIndex, false, (relayDevice, timeout) => { lock (RelayTimers) { var _idx = getRelayDevices().IndexOf(relayDevice); if (RelayTimers.TryGetValue(_idx, out var _timer)) { _timer.Dispose(); RelayTimers.Remove(_idx); } } });
         }
         // apiName      : name of API function
         // name         : name of disaplay function
-        // indexZero    : is the index base zero? or 1..n
+        // hasValue     : does the action take a value? (the index is 1..n)
         // relayDevice  : reference to delegate function
-        private void _createRelayAction(string apiName, string name, bool indexZero, Action<SOLNOTECRelayDevice, double> delegateRelayDevice)
+        private void _createRelayAction(string apiName, string name, bool hasValue, Action<SOLNOTECRelayDevice, double> delegateRelayDevice)
         {
             onConsole?.Invoke(CPLLCSDKDevice.getEntityName() + "() " + getDevice().Name + " _createRelayAction - " + apiName);
             // Builds one action whose relay parameter takes its choices from the RelayNames
-            // property; the value parameter is added only when indexZero is true.
+            // property; the value parameter is added only when hasValue is true.
             var _act = new SOLNOTECAction(getOwner(), apiName, name);
 			_act.AddParameter<string>(ApiParameters.RelayDeviceName, null, null, ApiProperties.RelayNames, false, false, null, null, null, null, default(DriverEntityValueType));
-			if (indexZero)
+			if (hasValue)
 				_act.AddParameter<double>(ApiParametersActions.RelayDeviceValue, null, null, null, false, false, null, null, null, null, default(DriverEntityValueType));
 			_act.Create(true, false);
             _act.onExecuted += delegate (String _actionName, IDictionary<string, DriverEntityValue> _parameters)
@@ -414,14 +415,14 @@ namespace SOLNOTEC.SDK.Device
                 // The selected choice comes back as a string and is parsed to an int; one-based
                 // choices are shifted down, so "2" selects list position 1.
                 var index = Convert.ToInt32(_parameters[ApiParameters.RelayDeviceName].ToString());
-                if (!indexZero) index -= 1;
+                index -= 1;
                 // Out-of-range positions are ignored without error, which also covers a relay list
                 // that changed after the names were published.
                 if (!(index < 0 || index >= getRelayDevices().Count))
                 {
                     // The raw value is divided by 10, so 25 becomes 2.5; actions without a value
                     // parameter pass 0.0.
-                    var value = indexZero ? Convert.ToDouble(_parameters[ApiParametersActions.RelayDeviceValue].ToString()) / 10 : 0.0;
+                    var value = hasValue ? Convert.ToDouble(_parameters[ApiParametersActions.RelayDeviceValue].ToString()) / 10 : 0.0;
                     delegateRelayDevice(getRelayDevices()[index], value);
                 }
             };
@@ -444,7 +445,7 @@ namespace SOLNOTEC.SDK.Device
                 device.setOn();
                 // The timer callback takes the same lock, removes its own entry and then switches
                 // the relay off, so an entry exists only while a relay is waiting to go off.
-                RelayTimers[_idx] = new SOLNOTECTimer(delegate (SOLNOTECTimer timer) { lock (RelayTimers) { RelayTimers.Remove(_idx); device.setOff(); } }, w, false, false);
+                RelayTimers[_idx] = new SOLNOTECTimer(delegate { lock (RelayTimers) { RelayTimers.Remove(_idx); device.setOff(); } }, w, false, false);
             }
         }
 
@@ -495,12 +496,12 @@ namespace SOLNOTEC.SDK.Device
         private String _getUIEnable()
         {
             onConsole?.Invoke(string.Format("{0}() - {1} - home: {2} - room: {3} - click: {4} - tileOnly: {5} - pin: {6}", CPLLCSDKDevice.getEntityName(), getDevice().Name, getSettings().hasHome, getSettings().hasRoom, getSettings().hasClick, getSettings().hasTileOnly, getSettings().hasPin));
-            return CPLLCSDKUIX.uiHeader(hasHome: getSettings().hasHome, hasRoom: getSettings().hasRoom, hasClick: getSettings().hasClick, hasTileOnly: getSettings().hasTileOnly, hasPin: getSettings().hasPin) +
-			       CPLLCSDKUIX.uiPageBegin(name: Labels.UIHVAC, notopmargin: true) +
+            return CPLLCSDKUIX.uiHeader(getSettings().hasHome, getSettings().hasRoom, getSettings().hasClick, getSettings().hasTileOnly, getSettings().hasPin) +
+			       CPLLCSDKUIX.uiPageBegin(Labels.UIHVAC, true) +
 			       getUIPinCode()?.createUI(15) +
-			       CPLLCSDKUIX.uiControlGroupBegin(name: Labels.HVAC, column: 12) +
+			       CPLLCSDKUIX.uiControlGroupBegin(Labels.HVAC, 12) +
 			       getUIHVAC()?.createUI(15) +
-			       CPLLCSDKUIX.uiControlGroupEnd(column: 12) +
+			       CPLLCSDKUIX.uiControlGroupEnd(12) +
 			       CPLLCSDKUIX.uiPageEnd() +
 			       CPLLCSDKUIX.uiFooter(String.Empty);
 		}
@@ -511,8 +512,8 @@ namespace SOLNOTEC.SDK.Device
         private String _getUIDisable()
         {
             onConsole?.Invoke(CPLLCSDKDevice.getEntityName() + "() " + getDevice().Name + " UI Disabled");
-            return CPLLCSDKUIX.uiHeader(hasHome: getSettings().hasHome, hasRoom: getSettings().hasRoom) +
-			       CPLLCSDKUIX.uiPageBegin(name: Labels.UIHVAC, notopmargin: true) +
+            return CPLLCSDKUIX.uiHeader(getSettings().hasHome, getSettings().hasRoom) +
+			       CPLLCSDKUIX.uiPageBegin(Labels.UIHVAC, true) +
 			       CPLLCSDKUIX.uiPageEnd() +
 			       CPLLCSDKUIX.uiFooter(String.Empty);
 		}

@@ -308,10 +308,10 @@ namespace SOLNOTEC.SDK.Device
             if ( sensor.hasTemperature )
                 {
                 // The scale property is registered before temperature, because temperature names
-                // it as its scaleUnits.
+                // it as its unitsProperty.
                 owner.Properties[ "temperatureScale" ] = new SOLNOTECProperty< TemperatureScaleUnits > ( owner , "temperatureScale" );
                 owner.Properties[ "temperature" ] =
-                    new SOLNOTECProperty< double > ( owner , "temperature" , scaleUnits : "temperatureScale" );
+                    new SOLNOTECProperty< double > ( owner , "temperature" , unitsProperty : "temperatureScale" );
                 }
 
             if ( sensor.hasHumidity )
@@ -323,12 +323,12 @@ namespace SOLNOTEC.SDK.Device
             if ( sensor.hasLightLevel )
                 {
                 // The range value is fixed at link time from lightLevelRange, and lightLevel
-                // refers to it through rangeProperty.
+                // refers to it through range.
                 owner.Properties[ "lightLevelRange" ] = new SOLNOTECProperty< DriverEntityValueRange > ( owner , "lightLevelRange" , units : "Lux" )
                     {
                     Value = ToRange( sensor.lightLevelRange )
                     };
-                owner.Properties[ "lightLevel" ] = new SOLNOTECProperty< long > ( owner , "lightLevel" , rangeProperty : "lightLevelRange" ,
+                owner.Properties[ "lightLevel" ] = new SOLNOTECProperty< long > ( owner , "lightLevel" , range : "lightLevelRange" ,
                                                                                units              : "Lux" );
                 }
 
@@ -343,13 +343,13 @@ namespace SOLNOTEC.SDK.Device
                     Value = ToRange( sensor.colorTemperatureRange )
                     };
                 owner.Properties[ "lightColorTemperature" ] = new SOLNOTECProperty< long > ( owner , "lightColorTemperature" ,
-                                                                                          rangeProperty : "lightColorTemperatureRange" , units : "°K" );
+                                                                                          range : "lightColorTemperatureRange" , units : "°K" );
                 }
 
             if ( sensor.hasPressure )
                 {
                 owner.Properties[ "pressureUnits" ] = new SOLNOTECProperty< string > ( owner , "pressureUnits" );
-                owner.Properties[ "pressure" ] = new SOLNOTECProperty< double > ( owner , "pressure" , scaleUnits : "pressureUnits" );
+                owner.Properties[ "pressure" ] = new SOLNOTECProperty< double > ( owner , "pressure" , unitsProperty : "pressureUnits" );
                 }
 
             if ( sensor.hasInternalPhotosensor )
@@ -403,7 +403,7 @@ namespace SOLNOTEC.SDK.Device
                         Value = warnsings
                         };
                 owner.Properties[ "activeWarnings" ] = new SOLNOTECProperty< List< string > > ( owner , "activeWarnings" ,
-                                                                                             enumProperty : "airQualityWarning" );
+                                                                                             avail : "airQualityWarning" );
                 }
 
             // Power-meter properties are added to the same property table, after the air-quality
@@ -434,10 +434,10 @@ namespace SOLNOTEC.SDK.Device
                 owner.Properties[ "frequency" ] = new SOLNOTECProperty< double > ( owner , "frequency" , units : "Hz" );
 
             // The reset action is offered only when the meter is present and reports reset
-            // support. Executing it calls device.resetEnergy directly.
+            // support. Executing it calls the sensor's setResetEnergy.
             if ( power.isPresent && power.canResetEnergy )
                 SOLNOTECAction.UI( owner , "resetEnergy" )
-                    .onExecuted += delegate( string _ , IDictionary< string , DriverEntityValue > _ ) { device.resetEnergy(); };
+                    .onExecuted += delegate( string _ , IDictionary< string , DriverEntityValue > _ ) { sensor.setResetEnergy(); };
 
             }
 
@@ -661,7 +661,7 @@ namespace SOLNOTEC.SDK.Device
 
                 Debug( $"○ device {device.Name}: establish internal client via delegate {owner.isTesting} {device.Model} {device.ID} {owner}" );
 
-                owner.beginExtension( createClient : false , consoleVerbose : false );
+                owner.beginExtension( false , false );
 
                 owner.nd.addStep( "standard" );
                 owner.nd.addPolling( device );

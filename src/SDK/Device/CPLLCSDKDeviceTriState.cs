@@ -236,6 +236,7 @@ namespace SOLNOTEC.SDK.Device
 			{
 				_owner.Base.establishPropertiesUI();
 				_owner.Base.establishPropertiesMain();
+				CPLLCSDKDeviceProperties.establish(_owner, CPLLCSDKProperties.kPropUIEnabled, CPLLCSDKProperties.kPropClearChoices, CPLLCSDKProperties.kPropOpenCloseStop, CPLLCSDKProperties.kPropStringFB, CPLLCSDKProperties.kPropTriStateGetFB, CPLLCSDKProperties.kPropCoverType);
 				// Starts as true; licensedDevice overwrites it on every update and updateUI.
 				_owner.Properties[CPLLCSDKProperties.kPropIsAvailable] = new SOLNOTECProperty<bool>(_owner, CPLLCSDKProperties.kPropIsAvailable)
 				{

@@ -484,7 +484,7 @@ namespace SOLNOTEC.SDK.Device
             getEnableDisable()?.retrieveAttributes();
             // A missing enable/disable extension counts as enabled.
             enableDisableUI(getEnableDisable()?.State ?? true);
-            getSettings().tempScale = getOwner().nd.getString("tempScale");
+            getSettings().tempScale = getOwner().nd.getString("TempScale");
             // A lightning distance of 0 admits strikes at any distance, and a wind limit of 0
             // turns the wind check off; see updateEvents.
             lightningDistance = getDevice().hasLightning ? getOwner().nd.getLong(Attribute.IO_LIGHTNING_DISTANCE) : 0;
@@ -589,6 +589,7 @@ namespace SOLNOTEC.SDK.Device
                 // core properties
                 getOwner().Base.establishPropertiesUI();
                 getOwner().Base.establishPropertiesMain();
+                CPLLCSDKDeviceProperties.establish(getOwner(), Protocol.SRLOUT_UI_STATE, Protocol.SRLOUT_UI_CLCK, Protocol.IO_UI_ICON, Protocol.IO_UI_NAME, Protocol.IO_UI_FBCK, Protocol.IO_UI_ULOW);
                 getOwner().Properties[Protocol.SIMPLSHARPOUT_LICENSE] = new SOLNOTECProperty<bool>(getOwner(), Protocol.SIMPLSHARPOUT_LICENSE, null, null, null, null, false, true, false, null, null, null, null, null) { Value = true };
                 // extension properties
                 getEnableDisable()?.establishProperties();
@@ -1049,7 +1050,7 @@ namespace SOLNOTEC.SDK.Device
             {
                 // Sensors without a reading are skipped, and kinds not handled by the switch add
                 // no row.
-                foreach (var s in getDevice().sensors.Where(b => b.hasReading))
+                foreach (var s in getDevice().sensors.Where(b => b.isPresent))
                 {
                     switch (s.kind)
                     {
@@ -1185,9 +1186,9 @@ namespace SOLNOTEC.SDK.Device
                 if (seenAlertIds.Add(aa.id ?? string.Empty) && !ff)
                     getAlertIssuedEvent()?.Trigger();
             getAlertActiveEvent()?.Update(eligible.Count > 0);
-            // Per-name events look at every alert in the feed regardless of severity, and names
-            // match ignoring case.
-            var wd = new HashSet<string>(getDevice().alerts.Select(b => b.eventName ?? string.Empty), System.StringComparer.OrdinalIgnoreCase);
+            // Per-name events look at every alert in the feed regardless of severity, an alias
+            // counts as the name it stands for, and names match ignoring case.
+            var wd = new HashSet<string>(getDevice().alerts.Select(b => normalizeAlertName(b.eventName)), System.StringComparer.OrdinalIgnoreCase);
             foreach (var b in alertEvents)
             { b.Value.Update(wd.Contains(b.Key)); }
         }

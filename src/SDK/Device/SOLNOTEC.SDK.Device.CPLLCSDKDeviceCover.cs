@@ -232,16 +232,16 @@ namespace SOLNOTEC.SDK.Device
                     {
                         return;
                     }
-                    timerMove = new SOLNOTECTimer(establishLevelTransition, seconds);
+                    timerMove = new SOLNOTECTimer(establishLevelTransition, seconds, false, true);
                 }
             }
-            device.state = onTransition == true ? SOLNOTECMoveState.Closing : SOLNOTECMoveState.Opening;
+            device.state = onTransition == true ? SOLNOTECMoveState.closing : SOLNOTECMoveState.opening;
         }
 
         private void establishLevelTransition()
         {
             onConsole?.Invoke(string.Format("[SOLNOTEC]  {0} '{1}':  Device attempting to transition to resting multi level state (isOn {2}).", "SOLNOTECDevice", device.Name, device.isOn));
-            device.state = device.isOn == true ? SOLNOTECMoveState.Closed : SOLNOTECMoveState.Open;
+            device.state = device.isOn == true ? SOLNOTECMoveState.closed : SOLNOTECMoveState.opened;
             Update();
         }
 
@@ -352,12 +352,12 @@ namespace SOLNOTEC.SDK.Device
 
         private void onExecutedClose(string name, IDictionary<string, DriverEntityValue> values)
         {
-            establishLevel(false, false);
+            establishLevel(true, false);
         }
 
         private void onExecutedOpen(string name, IDictionary<string, DriverEntityValue> values)
         {
-            establishLevel(true, false);
+            establishLevel(false, false);
         }
 
         private void onExecutedToggle(string name, IDictionary<string, DriverEntityValue> values)
