@@ -630,6 +630,15 @@ namespace SOLNOTEC.BaseClass
             }
         }
 
+        // a setting that holds a number is a range, any other an on/off switch
+        public SOLNOTECApplianceSettingType type
+        {
+            get
+            {
+                return isNumber ? SOLNOTECApplianceSettingType.range : SOLNOTECApplianceSettingType.boolean;
+            }
+        }
+
         public double value
         {
             get

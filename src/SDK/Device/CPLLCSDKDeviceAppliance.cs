@@ -525,6 +525,7 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
             // Establish master and device properties.
             getOwner().Base.establishPropertiesUI();
             getOwner().Base.establishPropertiesMain();
+            CPLLCSDKDeviceProperties.establish(getOwner(), "CC_UI_Device", "CC_UI_Footer", "CC_UI_Header", "CC_UI_Icon", "CC_UI_Info", "CC_UI_Status");
             getOwner().Properties["Device_Available"] = new SOLNOTECProperty<bool>(getOwner(), "Device_Available", null, null, null, null, false, true, false, null, null, null, null, null) { Value = true };
 
             // Add all items.
@@ -1279,6 +1280,50 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
 
         if (getSettings().isDevice)
             getDevice().setProgram(value);
+    }
+
+    private void onCommandPressed(SOLNOTECApplianceCommand command)
+    {
+        onConsole?.Invoke($"iLib Device '{getDevice().Name}' command {command.id} device={getSettings().isDevice}.");
+
+        // Watchdog.
+        getPinCode()?.timerExtend();
+
+        if (getSettings().isDevice)
+            getDevice().setCommand(command.id);
+    }
+
+    private void onToggleChanged(SOLNOTECApplianceSetting setting, bool value)
+    {
+        onConsole?.Invoke($"iLib Device '{getDevice().Name}' toggle {setting.id} value={value} device={getSettings().isDevice}.");
+
+        // Watchdog.
+        getPinCode()?.timerExtend();
+
+        if (getSettings().isDevice)
+            getDevice().setSetting(setting.id, value);
+    }
+
+    private void onSliderChanged(SOLNOTECApplianceSetting setting, double value)
+    {
+        onConsole?.Invoke($"iLib Device '{getDevice().Name}' slider {setting.id} value={value} device={getSettings().isDevice}.");
+
+        // Watchdog.
+        getPinCode()?.timerExtend();
+
+        if (getSettings().isDevice)
+            getDevice().setSettingValue(setting.id, value);
+    }
+
+    private void onModeChanged(CPLLCSDKApplianceMode mode, string value)
+    {
+        onConsole?.Invoke($"iLib Device '{getDevice().Name}' mode {mode.mode.id} value={value} device={getSettings().isDevice}.");
+
+        // Watchdog.
+        getPinCode()?.timerExtend();
+
+        if (getSettings().isDevice)
+            getDevice().setMode(mode.mode.id, value);
     }
 
     /// <summary>

@@ -148,7 +148,7 @@ namespace SOLNOTEC.SDK.Device
 		public void licenseStateChanged(bool state)
 		{
 			onConsole?.Invoke(string.Format("{0} CPLLCSDKDeviceGenerator Device {1} licenseStateChanged {2}", "💫", _solnotecDevice.Name, state));
-			((SOLNOTEC.SDK.Device.SOLNOTECProperty<bool>)_device.Properties["isLicensed"]).Value = state;
+			((SOLNOTECProperty<bool>)_device.Properties["isLicensed"]).Value = state;
 		}
 
 		// Add device and extension attributes.
@@ -217,8 +217,9 @@ namespace SOLNOTEC.SDK.Device
 				onConsole?.Invoke("⚡" + _solnotecDevice.Name + " CPLLCSDKDeviceGenerator Device establishProperties");
 				_device.Base.establishPropertiesUI();
 				_device.Base.establishPropertiesMain();
+				CPLLCSDKDeviceProperties.establish(_device, "uiCommands", "uiDeviceName", "uiDisableReason", "uiIconTile", "uiTile", "uiTitle");
 
-				_device.Properties["isLicensed"] = new SOLNOTEC.SDK.Device.SOLNOTECProperty<bool>(_device, "isLicensed", null, null, null, null, false, true) { Value = true };
+				_device.Properties["isLicensed"] = new SOLNOTECProperty<bool>(_device, "isLicensed", null, null, null, null, false, true) { Value = true };
 
 				_uiEnableDisable?.establishProperties();
 				_uiPinCode?.establishProperties();
@@ -257,7 +258,7 @@ namespace SOLNOTEC.SDK.Device
 					CPLLCSDKDeviceGenerator.ceOffline, CPLLCSDKDeviceGenerator.ceOnline };
 				foreach (string name in eventNames)
 				{
-					SOLNOTEC.SDK.Device.SOLNOTECEvent.Remove(_device, name);
+					SOLNOTECEvent.Remove(_device, name);
 				}
 				_ceRunning = _ceExercising = _ceReady = null;
 				_ceUtilityLost = _ceAlarm = _ceMaintenanceDue = _ceBatteryLow = _ceOffline = null;
@@ -310,8 +311,8 @@ namespace SOLNOTEC.SDK.Device
 			
 			using (_device.Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
-				((SOLNOTEC.SDK.Device.SOLNOTECProperty<string>)_device.Properties["uiCommands"]).Value = txtUICommands;
-				((SOLNOTEC.SDK.Device.SOLNOTECProperty<string>)_device.Properties["uiDisableReason"]).Value = txtUILabel;
+				((SOLNOTECProperty<string>)_device.Properties["uiCommands"]).Value = txtUICommands;
+				((SOLNOTECProperty<string>)_device.Properties["uiDisableReason"]).Value = txtUILabel;
 			}
 
 			updateUITitle(state);
@@ -344,10 +345,10 @@ namespace SOLNOTEC.SDK.Device
 
 			using (_device.Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
-				((SOLNOTEC.SDK.Device.SOLNOTECProperty<string>)_device.Properties["uiIconTile"]).Value = _settings.iconOpen;
-				((SOLNOTEC.SDK.Device.SOLNOTECProperty<string>)_device.Properties["uiTitle"]).Value = _settings.uiTitle;
-				((SOLNOTEC.SDK.Device.SOLNOTECProperty<string>)_device.Properties["uiTile"]).Value = txtTile;
-				((SOLNOTEC.SDK.Device.SOLNOTECProperty<string>)_device.Properties["uiDeviceName"]).Value = txtTile;
+				((SOLNOTECProperty<string>)_device.Properties["uiIconTile"]).Value = _settings.iconOpen;
+				((SOLNOTECProperty<string>)_device.Properties["uiTitle"]).Value = _settings.uiTitle;
+				((SOLNOTECProperty<string>)_device.Properties["uiTile"]).Value = txtTile;
+				((SOLNOTECProperty<string>)_device.Properties["uiDeviceName"]).Value = txtTile;
 			}
 		}
 
@@ -388,7 +389,7 @@ namespace SOLNOTEC.SDK.Device
 			{
 				using (_device.Base.PropertyChangeTracker.StartBatchedUpdate())
 				{
-					((SOLNOTEC.SDK.Device.SOLNOTECProperty<bool>)_device.Properties["isLicensed"]).Value = _solnotecDevice.isAvailable;
+					((SOLNOTECProperty<bool>)_device.Properties["isLicensed"]).Value = _solnotecDevice.isAvailable;
 					_uiTextList.setLines(statusLines());
 				}
 
@@ -471,7 +472,7 @@ namespace SOLNOTEC.SDK.Device
 			onConsole?.Invoke("💫 " + _solnotecDevice.Name + " CPLLCSDKDeviceGenerator Device updateUIInitialize Title " + _settings.uiTitle);
 			using (_device.Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
-				((SOLNOTEC.SDK.Device.SOLNOTECProperty<string>)_device.Properties["uiTitle"]).Value = _settings.uiTitle;
+				((SOLNOTECProperty<string>)_device.Properties["uiTitle"]).Value = _settings.uiTitle;
 				_uiEnableDisable?.initializeUI();
 				_uiPinCode?.initializeUI();
 				_uiTextList.initializeUI();

@@ -398,6 +398,7 @@ namespace SOLNOTEC.SDK.Device
 				onConsole?.Invoke($"CPLLCSDKDeviceMount: {device.Name} [establishProperties]");
 				owner.Base.establishPropertiesUI();
 				owner.Base.establishPropertiesMain();
+				CPLLCSDKDeviceProperties.establish(owner, "DEVICE.MAIN.UI.ENABLE", "DEVICE.MAIN.UI.HIDDEN", "DEVICE.MAIN.UI.OPEN.ICON", "DEVICE.MAIN.UI.OPEN.LABEL", "DEVICE.MAIN.UI.OPEN.VALUE", "DEVICE.MAIN.UI.URL");
 				// This property must exist before setEnable or updateUI run, and it starts true.
 				owner.Properties["DEVICE.MAIN.ENABLE"] = new SOLNOTECProperty<Boolean>(owner, "DEVICE.MAIN.ENABLE", null, null, null, null, false, true, false, null, null, null, null, null) { Value = true };
 				enableDisable?.establishProperties();
@@ -677,6 +678,32 @@ namespace SOLNOTEC.SDK.Device
 		private void ButtonHome()
 		{
 			device.setHome();
+		}
+
+		/// <summary>
+		/// A press extends the PIN timer, and the command is sent only when isDevice is set, the
+		/// same gate as the jog pad and the position sliders.
+		/// </summary>
+		private void Button(Action action)
+		{
+			pinCode?.timerExtend();
+			if (settings.isDevice)
+			{
+				action();
+			}
+		}
+
+		/// <summary>
+		/// Presets are numbered from 1.
+		/// </summary>
+		private void ButtonPreset(Int32 number)
+		{
+			device.setPreset(number);
+		}
+
+		private void ButtonPresetSave(Int32 number)
+		{
+			device.savePreset(number);
 		}
 
 		/// <summary>

@@ -19,7 +19,7 @@ using System.Linq;
 
 namespace SOLNOTEC.SDK.Device
 {
-  public class CPLLCSDKDeviceShower : ICPLLCDevice, ICPLLCDeviceExtension, IDisposable
+  public partial class CPLLCSDKDeviceShower : ICPLLCDevice, ICPLLCDeviceExtension, IDisposable
   {
     /// <summary>
     /// Equal to the number of preset buttons the constructor creates, although the constructor's
@@ -355,12 +355,6 @@ namespace SOLNOTEC.SDK.Device
     /// Yields only the on and off buttons. It is the set used by Dispose, establishProperties,
     /// establishActions, establishEvents and updateUIInitialize.
     /// </summary>
-    private IEnumerable<CPLLCSDKExtensionUIButton> getButtons()
-    {
-      yield return getOnButton();
-      yield return getOffButton();
-    }
-
     public void Dispose()
     {
       getEnableDisable()?.Dispose();
@@ -508,6 +502,7 @@ namespace SOLNOTEC.SDK.Device
         // properties by key and expects them to exist.
         getOwner().Base.establishPropertiesUI();
         getOwner().Base.establishPropertiesMain();
+        CPLLCSDKDeviceProperties.establish(getOwner(), EntityProperty.UserInterface, EntityProperty.UserInterfaceMain, EntityProperty.IconMain, EntityProperty.NameMain, EntityProperty.StatusMain, EntityProperty.ValueMain);
         getOwner().Properties[EntityProperty.Available] = new SOLNOTECProperty<bool>(getOwner(), EntityProperty.Available, null, null, null, null, false, true, false, null, null, null, null, null)
         {
           Value = true

@@ -18,7 +18,7 @@ namespace SOLNOTEC.SDK.Device
     /// Holds no device state of its own; every status value is read live from the device on each
     /// update.
     /// </summary>
-    public class CPLLCSDKDeviceSnowMelt : ICPLLCDevice, ICPLLCDeviceExtension, IDisposable
+    public partial class CPLLCSDKDeviceSnowMelt : ICPLLCDevice, ICPLLCDeviceExtension, IDisposable
     {
         /// <summary>
         /// The getter returns the callback only while the owner is testing, or when no owner is set
@@ -316,10 +316,10 @@ namespace SOLNOTEC.SDK.Device
 
                 getOwner().Base.establishPropertiesUI();
                 getOwner().Base.establishPropertiesMain();
+                CPLLCSDKDeviceProperties.establish(getOwner(), ac.ji(-1638830483), ac.ji(-1638830712), ac.ji(-1638830812), ac.ji(-1638830795), ac.ji(-1638830779), ac.ji(-1638830764));
                 // Starts true; licenseStateChanged writes the license state into it, update writes
                 // isAvailable, and updateUI writes licensed && available.
-                getOwner().Properties[ac.ji(-1638832932)] = new SOLNOTECProperty<bool>(getOwner(), ac.ji(-1638832932),
-                    cat: null, help: null, format: null, input: null)
+                getOwner().Properties[ac.ji(-1638832932)] = new SOLNOTECProperty<bool>(getOwner(), ac.ji(-1638832932))
                 { Value = true };
                 getEnableDisable()?.establishProperties();
                 getPinCode()?.establishProperties();

@@ -17,5 +17,7 @@ namespace SOLNOTEC.SDK.Device {
 			if(getTimerInfo().hasStop)
 				yield return getStopButton();
 		}
+		// the appliance itself tells whether it starts and stops
+		private SOLNOTEC.BaseClass.SOLNOTECApplianceDevice getTimerInfo() => getDevice();
 	}
 }

@@ -27,5 +27,12 @@ namespace SOLNOTEC.SDK.Device {
 			if(getSecondarySlider() != null)
 				yield return getSecondarySlider();
 		}
+		// stop and home, the preset recalls and saves, elevation and orientation
+		private CPLLCSDKExtensionUIButton getPrimaryButton() => buttonStop;
+		private CPLLCSDKExtensionUIButton getSecondaryButton() => buttonHome;
+		private IEnumerable<CPLLCSDKExtensionUIButton> getPresetButtons() => buttonsPreset;
+		private IEnumerable<CPLLCSDKExtensionUIButton> getMoveButtons() => buttonsPresetSave;
+		private CPLLCSDKExtensionUISlider<long> getPrimarySlider() => sliderElevation;
+		private CPLLCSDKExtensionUISlider<long> getSecondarySlider() => sliderAzimuth;
 	}
 }

@@ -17,5 +17,8 @@ namespace SOLNOTEC.SDK.Device {
 			foreach(CPLLCSDKExtensionUIButton item in getPresetButtons())
 				yield return item;
 		}
+		// the power button is the on button, the mode button the off button
+		private CPLLCSDKExtensionUIButton getPowerButton() => getOnButton();
+		private CPLLCSDKExtensionUIButton getModeButton() => getOffButton();
 	}
 }

@@ -15,5 +15,8 @@ namespace SOLNOTEC.SDK.Device {
 			yield return getEnableButton();
 			yield return getDisableButton();
 		}
+		// enabling starts the melt, disabling stops it
+		private CPLLCSDKExtensionUIButton getEnableButton() => getStartButton();
+		private CPLLCSDKExtensionUIButton getDisableButton() => getStopButton();
 	}
 }
