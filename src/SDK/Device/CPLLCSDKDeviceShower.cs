@@ -56,8 +56,8 @@ namespace SOLNOTEC.SDK.Device
     private CPLLCSDKExtensionUISlider<long> temperatureSlider;
 
     /// <summary>
-    /// Preset buttons are kept apart from the on and off buttons. getButtons does not yield them;
-    /// createUI and updatePresets handle them directly.
+    /// Preset buttons are kept apart from the on and off buttons. getButtons yields them after those
+    /// two; createUI and updatePresets handle them directly.
     /// </summary>
     private List<CPLLCSDKExtensionUIButton> presetButtons = new List<CPLLCSDKExtensionUIButton>();
 
