@@ -20,6 +20,9 @@ namespace SOLNOTEC.BaseClass.EntityModel
         public Action<bool> onSetOn;
         public Action<double> onSetNumber;
         public Action<string> onSetText;
+        public void set(bool on) { onSetOn?.Invoke(on); }
+        public void setNumber(double number) { onSetNumber?.Invoke(number); }
+        public void setText(string text) { onSetText?.Invoke(text); }
     
         private string _key = string.Empty;
         public string Key {

@@ -11,7 +11,7 @@ using System.Linq;
 
 namespace SOLNOTEC.SDK.EntityModel
 {
-    public class CPLLCSDKDevicePool : ICPLLCDevice, ICPLLCDeviceExtension, IDisposable
+    public partial class CPLLCSDKDevicePool : ICPLLCDevice, ICPLLCDeviceExtension, IDisposable
     {
         public const string csLayout = "poolLayout";
         public const string ceOffline = "ceOffline";
@@ -186,7 +186,7 @@ namespace SOLNOTEC.SDK.EntityModel
             extension.onException += onException;
 
             if (control.ToggleSwitch != null) control.ToggleSwitch.onValueChanged += obj => postValue(control, p => { if (p.canSet) p.set(obj); }, "[Post bool]");
-            if (control.DropDown != null) control.DropDown.onValueChanged = obj => postValue(control, p => { if (control.Signature.Contains(obj)) p.setText(obj); }, "[Post string]");
+            if (control.DropDown != null) control.DropDown.onValueChanged = obj => postValue(control, p => { if (p.available.Contains(obj)) p.setText(obj); }, "[Post string]");
             if (control.Slider != null) control.Slider.onValueChanged += obj => postValue(control, p => { if (p.range != null && obj >= p.range.min && obj <= p.range.max) p.setNumber(obj); }, "[Post ushort]");
         }
 
@@ -259,7 +259,7 @@ namespace SOLNOTEC.SDK.EntityModel
                 var keys = getOwner().nd.getSaved("SDKDevicePool Keys", string.Empty);
                 if (keys is null) keys = string.Empty;
                 var hasAttributes = false;
-                foreach (var i in keys.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (var i in keys.Split(new[] { '§' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     hasAttributes |= addControl(parseControl(i));
                 }
@@ -416,7 +416,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
                 if (getSettings().hasEvents)
                 {
-                    control.ChangeEvent = createChangeEvent(eventName(control, "ON"), control.Name + " Offline", eventName(control, "OFF"), control.Name + " Online");
+                    control.ChangeEvent = createChangeEvent(eventName(control, "ON"), control.Name + " On", eventName(control, "OFF"), control.Name + " Off");
                 }
             }
 
@@ -439,7 +439,7 @@ namespace SOLNOTEC.SDK.EntityModel
         private IEnumerable<KeyValuePair<SOLNOTECBaseDevice, SOLNOTECPoolPartValue>> getPartValues()
         {
             var controller = getDevice().Capabilities.poolController;
-            return controller.pools.SelectMany(j => j)
+            return controller.pools.SelectMany(j => j.Capabilities.pool.parts)
                    .Concat(controller.parts)
                    .Where(j => j.Capabilities.poolPart != null)
                    .SelectMany(j =>
@@ -451,7 +451,7 @@ namespace SOLNOTEC.SDK.EntityModel
         private List<SOLNOTECBaseDevice> getParts()
         {
             var controller = getDevice().Capabilities.poolController;
-            return controller.pools.SelectMany(j => j).Concat(controller.parts).Where(j => j.Capabilities.poolPart != null).ToList();
+            return controller.pools.SelectMany(j => j.Capabilities.pool.parts).Concat(controller.parts).Where(j => j.Capabilities.poolPart != null).ToList();
         }
 
         private SOLNOTECPoolPartValue getPartValue(PoolControl control)
@@ -1052,7 +1052,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
             internal string toKey()
             {
-                return string.Format("{0}|{1}|{2}", this.Type, this.DeviceId, this.Key);
+                return string.Format("{0}|{1}|{2}|{3}", this.Type, this.DeviceId, this.Key, this.Name);
             }
 
             internal CPLLCSDKExtensionUIBase getExtension()

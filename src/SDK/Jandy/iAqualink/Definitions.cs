@@ -28,7 +28,11 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
         public const string labelDeviceId = "Device Serial Number";
         public const string hintDeviceId = "Serial number of the controller; empty takes the account's first device.";
         public const string nameEmail = "email";
+        public const string labelEmail = "Account Email";
+        public const string hintEmail = "Development only: the account's email, sent with the PIN as proof.";
         public const string namePin = "pin";
+        public const string labelPin = "Account PIN";
+        public const string hintPin = "Development only: the PIN sent with the email as proof.";
         public const string proofiAqualink = "{0}:{1}";       // email, code
         public const string textDelimiter = "\u001F";
         public const string stepWizardPromptPin = "stepWizardPromptPin";

@@ -149,6 +149,11 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
             nd.addString (Definitions.nameServer, Definitions.labelServer, Definitions.hintServer, string.Empty, false, false);
             nd.addString (Definitions.nameApikey, Definitions.labelApikey, Definitions.hintApikey, string.Empty, false, false);
             nd.addString (Definitions.nameDeviceId, Definitions.labelDeviceId, Definitions.hintDeviceId, string.Empty, false, false);
+            if (SOLNOTEC.License.SOLNOTECLicenseFiles.isDevelopment())
+            {
+                nd.addString (Definitions.nameEmail, Definitions.labelEmail, Definitions.hintEmail, string.Empty, false, false);
+                nd.addNumber (Definitions.namePin, Definitions.labelPin, Definitions.hintPin, 0, false, true);
+            }
         }
 
         // load our attributes so that we can hookup iAquaLink appropriately
@@ -267,7 +272,7 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
                     poolController?.Update ();
 
                     // handle onEnd attribute updates
-                    this.onEnd ();
+                    this.onEnd (false);
                     onConsole?.Invoke (Definitions.textExtensionApplied);
                 }
             }
