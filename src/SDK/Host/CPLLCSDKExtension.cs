@@ -316,7 +316,7 @@ public class CPLLCSDKExtension : CPLLCSDKExtensionBase
     /// toConsole
     /// </summary>
     /// <param name="text"></param>
-    private void toConsole(String text)
+    protected new void toConsole(String text)
     {
         GetDebugSwitch().Log(text);
     }

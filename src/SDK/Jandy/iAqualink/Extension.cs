@@ -157,7 +157,7 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
         }
 
         // load our attributes so that we can hookup iAquaLink appropriately
-        private void loadAttributes ()
+        private bool loadAttributes ()
         {
             onConsole?.Invoke (Definitions.textLoadingAttributes);
             string server = (nd.getString (Definitions.nameServer) ?? string.Empty).Trim ();
@@ -173,7 +173,7 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
             {
                 if (key == this.lastKey)
                 {
-                    return;
+                    return false;
                 }
 
                 this.lastKey = key;
@@ -183,7 +183,7 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
             if (server.Length == 0 || apikey.Length == 0)
             {
                 onConsole?.Invoke (Definitions.textiAqualink);
-                return;
+                return false;
             }
 
             ThreadPool.QueueUserWorkItem (o =>
@@ -197,6 +197,7 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
                 }
                 aqualink.Configuration.start ();
             });
+            return true;
         }
 
         private void waitForLoaded ()
@@ -239,16 +240,17 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
                 }
 
                 // did we get any issues
+                bool started = false;
                 if (eDict.Count == 0)
                 {
-                    loadAttributes ();
+                    started = loadAttributes ();
                 }
 
                 // did we get any issues
                 if (eDict.Count == 0)
                 {
                     // give the device a moment to load before adding its controls
-                    if (pool != null && !aqualink.isLoaded)
+                    if (pool != null && started && !aqualink.isLoaded)
                     {
                         waitForLoaded ();
                         pool.addControls ();
