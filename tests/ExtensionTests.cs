@@ -16,7 +16,8 @@ using Stubs.iAqualink;
 using Xunit;
 
 // The plug-in as the host drives it (example/Host.cs), against the iAqualink stand-in on a free 127.0.0.1 port.
-// Each test starts as on a new processor: no trial start is stored yet. The client polls every second here.
+// Each test starts as on a new processor: no trial start is stored yet (this machine's is put back after). The client
+// polls every second here.
 [Collection("Extension")]
 public class ExtensionTests : IAsyncLifetime
 {
@@ -24,11 +25,13 @@ public class ExtensionTests : IAsyncLifetime
     static string trialFile => Path.Combine(LicenseKey.licenseDirectory, Definitions.licenseKey + LicenseKey.trialExtension);
 
     iAqualinkService service;
+    string storedTrial;
     Host host;
     readonly List<string> log = new List<string>();
 
     public async Task InitializeAsync()
     {
+        storedTrial = File.Exists(trialFile) ? File.ReadAllText(trialFile) : null;
         File.Delete(trialFile);
         service = await iAqualinkService.StartAsync(0, key);
     }
@@ -38,6 +41,7 @@ public class ExtensionTests : IAsyncLifetime
         host?.Dispose();
         await service.DisposeAsync();
         File.Delete(trialFile);
+        if (storedTrial != null) File.WriteAllText(trialFile, storedTrial);
     }
 
     Host start(string apikey = key, params string[] more)
