@@ -26,6 +26,7 @@ namespace Example
 
         public Extension Driver { get; private set; }
         public List<string> Events { get; } = new List<string>();
+        public bool Fired(string text) { lock (Events) return Events.Contains(text); }
 
         // created: what else the host does with each new plug-in before configuring it
         public Host(IDictionary<string, string> items, Action<Extension> created = null)

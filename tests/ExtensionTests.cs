@@ -156,13 +156,13 @@ public class ExtensionTests : IAsyncLifetime
     public async Task OnlineOfflineAndOnOffEventsFire()
     {
         started();
-        Assert.Contains("iAqualink Online", host.Events);
-        Assert.Contains("Pool Pump On", host.Events);
-        Assert.DoesNotContain("Pool Pump Offline", host.Events);
+        Assert.True(host.Fired("iAqualink Online"));
+        Assert.True(host.Fired("Pool Pump On"));
+        Assert.False(host.Fired("Pool Pump Offline"));
         spaPumpOnThrough();
-        Assert.Contains("Spa Pump On", host.Events);
+        Assert.True(host.Fired("Spa Pump On"));
         await service.StopAsync();
-        Assert.True(host.WaitFor(() => !host.isAvailable && host.Events.Contains("iAqualink Offline")));
+        Assert.True(host.WaitFor(() => !host.isAvailable && host.Fired("iAqualink Offline")));
     }
 
     [Fact] // P9

@@ -207,19 +207,19 @@ namespace Crestron.DeviceDrivers.SDK.EntityModel
         /// <summary>The host reads the property's value when it is added, then follows what the driver notifies.</summary>
         public void AddProperty(ReflectedAttributeDriverEntity entity, string name, DelegatePropertyInstance instance)
         {
-            PropertyDefinitions[name] = instance;
-            notified[name] = instance.GetValue?.Invoke(this, null);
+            var value = instance.GetValue?.Invoke(this, null);
+            lock (notified) { PropertyDefinitions[name] = instance; notified[name] = value; }
         }
 
         public void RemoveProperty(string name)
         {
-            PropertyDefinitions.Remove(name);
-            notified.Remove(name);
+            lock (notified) { PropertyDefinitions.Remove(name); notified.Remove(name); }
         }
 
+        // a driver notifies from its own threads while the host reads
         public void NotifyPropertyChanged(string name, DriverEntityValue? value)
         {
-            notified[name] = value;
+            lock (notified) notified[name] = value;
             PropertyChanged?.Invoke(name, value);
         }
 
@@ -234,11 +234,12 @@ namespace Crestron.DeviceDrivers.SDK.EntityModel
         public DriverEntityState GetState()
         {
             var values = new Dictionary<string, DriverEntityValue>();
-            foreach (var name in PropertyDefinitions.Keys.Union(notified.Keys))
-            {
-                var v = currentValue(name);
-                if (v.HasValue) values[name] = v.Value;
-            }
+            lock (notified)
+                foreach (var name in PropertyDefinitions.Keys.Union(notified.Keys))
+                {
+                    var v = currentValue(name);
+                    if (v.HasValue) values[name] = v.Value;
+                }
             return new DriverEntityState(values);
         }
 
