@@ -149,10 +149,15 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
             nd.addString (Definitions.nameServer, Definitions.labelServer, Definitions.hintServer, string.Empty, false, false);
             nd.addString (Definitions.nameApikey, Definitions.labelApikey, Definitions.hintApikey, string.Empty, false, false);
             nd.addString (Definitions.nameDeviceId, Definitions.labelDeviceId, Definitions.hintDeviceId, string.Empty, false, false);
+            if (SOLNOTEC.License.SOLNOTECLicenseFiles.isDevelopment())
+            {
+                nd.addString (Definitions.nameEmail, Definitions.labelEmail, Definitions.hintEmail, string.Empty, false, false);
+                nd.addNumber (Definitions.namePin, Definitions.labelPin, Definitions.hintPin, 0, false, true);
+            }
         }
 
         // load our attributes so that we can hookup iAquaLink appropriately
-        private void loadAttributes ()
+        private bool loadAttributes ()
         {
             onConsole?.Invoke (Definitions.textLoadingAttributes);
             string server = (nd.getString (Definitions.nameServer) ?? string.Empty).Trim ();
@@ -168,7 +173,7 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
             {
                 if (key == this.lastKey)
                 {
-                    return;
+                    return false;
                 }
 
                 this.lastKey = key;
@@ -178,7 +183,7 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
             if (server.Length == 0 || apikey.Length == 0)
             {
                 onConsole?.Invoke (Definitions.textiAqualink);
-                return;
+                return false;
             }
 
             ThreadPool.QueueUserWorkItem (o =>
@@ -192,6 +197,7 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
                 }
                 aqualink.Configuration.start ();
             });
+            return true;
         }
 
         private void waitForLoaded ()
@@ -234,16 +240,17 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
                 }
 
                 // did we get any issues
+                bool started = false;
                 if (eDict.Count == 0)
                 {
-                    loadAttributes ();
+                    started = loadAttributes ();
                 }
 
                 // did we get any issues
                 if (eDict.Count == 0)
                 {
                     // give the device a moment to load before adding its controls
-                    if (pool != null && !aqualink.isLoaded)
+                    if (pool != null && started && !aqualink.isLoaded)
                     {
                         waitForLoaded ();
                         pool.addControls ();
