@@ -22,14 +22,13 @@ class PageDriver : CPLLCSDKExtension
     public readonly List<string> raised = new List<string>();
     private readonly string id;
 
-    public PageDriver(SOLNOTECBaseDevice device, Func<PageDriver, object> create, Action<CPLLCSDKDeviceSettings> configure = null, string id = null)
-        : this(device, create, settings(configure), id ?? "test." + Guid.NewGuid().ToString("N")) { }
+    public PageDriver(SOLNOTECBaseDevice device, Func<PageDriver, object> create, Action<CPLLCSDKDeviceSettings> configure = null)
+        : this(device, create, settings(configure, "test." + Guid.NewGuid().ToString("N"))) { }
 
-    private PageDriver(SOLNOTECBaseDevice device, Func<PageDriver, object> create, CPLLCSDKDeviceSettings settings, string id)
-        : base(new DriverControllerCreationArgs(), new DriverImplementationResources(), device, settings, id)
+    private PageDriver(SOLNOTECBaseDevice device, Func<PageDriver, object> create, CPLLCSDKDeviceSettings settings)
+        : base(new DriverControllerCreationArgs(), new DriverImplementationResources(), device, settings, settings.licenseKey)
     {
-        this.id = id;
-        settings.licenseKey = id;
+        id = settings.licenseKey;
         EventRaised += raised.Add;
         page = create(this);
         page.onException = (Action<string, Exception>)((area, e) => errors.Add(area + ": " + e));
@@ -38,9 +37,10 @@ class PageDriver : CPLLCSDKExtension
         call("Link");
     }
 
-    private static CPLLCSDKDeviceSettings settings(Action<CPLLCSDKDeviceSettings> configure)
+    // the licence key names the driver's own trial
+    private static CPLLCSDKDeviceSettings settings(Action<CPLLCSDKDeviceSettings> configure, string id)
     {
-        var s = new CPLLCSDKDeviceSettings { isExtension = true, isDevice = true, hasActions = true, hasEvents = true, hasEnableDisable = true };
+        var s = new CPLLCSDKDeviceSettings { isExtension = true, isDevice = true, hasActions = true, hasEvents = true, hasEnableDisable = true, licenseKey = id };
         configure?.Invoke(s);
         return s;
     }
