@@ -205,6 +205,17 @@ public class ExtensionTests : IAsyncLifetime
         Assert.Equal("78", host.Find("Pool Water Temperature °F").Value);
     }
 
+    [Fact] // P11, a start after the trial has run out
+    public void StartAfterTheTrialHasRunOutShowsTheDeviceUnavailable()
+    {
+        File.WriteAllText(trialFile, DateTime.UtcNow.AddHours(-3).ToString("o"));
+        start();
+        var client = (CPLLCiAqualink)typeof(Extension).GetField("aqualink", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Driver);
+        Assert.True(host.WaitFor(() => client.isLoaded && client.isOnline));
+        Assert.False(host.Driver.isLicensed);
+        Assert.False(host.Driver.Device.isAvailable);
+    }
+
     [Fact] // P12
     public void DebugSwitchTurnsLoggingOnAndOffWhileRunning()
     {

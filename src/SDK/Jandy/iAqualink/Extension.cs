@@ -27,6 +27,7 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
         {
             try
             {
+                licensed = isLicensed;
                 onConsole?.Invoke (string.Format (Definitions.textDebug, Definitions.namespaceExtension, isTesting, useNativePool));
                 device = (SOLNOTECPoolControllerDevice) Device;
                 aqualink = new CPLLCiAqualink (device);
