@@ -79,8 +79,8 @@ public class FrameworkCoreTests : IDisposable
         Assert.True(items["ippassword"].Masked);
         Assert.Contains("LicenseKey", steps.Steps[2].Items);
 
-        Assert.Null(apply("192.168.1.20"));
-        Assert.Equal(("192.168.1.20", 8080L, "pool"), (driver.nd.getString("address"), driver.nd.getLong("port"), driver.nd.getString("ipuser")));
+        Assert.Null(apply("127.0.0.1"));
+        Assert.Equal(("127.0.0.1", 8080L, "pool"), (driver.nd.getString("address"), driver.nd.getLong("port"), driver.nd.getString("ipuser")));
 
         driver.nd.storeSaved("Runs", 3L);
         Assert.Equal("3", host.SavedValues["Runs"].Value.StringValue);
