@@ -174,10 +174,7 @@ public partial class CPLLCSDKCapabilities : IDisposable
 
 	private void des(SOLNOTECPoolPartValue value)
 	{
-		var propertyName = value.Property.Name;
 		onConsole?.Invoke($"[{Name}] Building 'Input' command for {value.Property.SetCommand}");
-
-		var action = "";
 
 		switch (value.Kind)
 		{
