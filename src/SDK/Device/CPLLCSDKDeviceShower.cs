@@ -351,10 +351,6 @@ namespace SOLNOTEC.SDK.Device
       return value * 9.0 / 5.0 + 32.0;
     }
 
-    /// <summary>
-    /// Yields only the on and off buttons. It is the set used by Dispose, establishProperties,
-    /// establishActions, establishEvents and updateUIInitialize.
-    /// </summary>
     public void Dispose()
     {
       getEnableDisable()?.Dispose();
