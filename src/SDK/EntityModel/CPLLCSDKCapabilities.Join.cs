@@ -17,11 +17,11 @@ namespace SOLNOTEC.SDK.EntityModel
     {
         // The capability being linked or updated: its [SOLNOTECApi] name qualifies the bare member names (capability:member).
         private object currentCapability;
+        private string currentApi;
 
         private string qualify(string name)
         {
-            var api = currentCapability?.GetType().GetCustomAttribute<SOLNOTECApiAttribute>()?.name;
-            return string.IsNullOrEmpty(name) || api == null || name.Contains(":") ? name : api + ":" + name;
+            return string.IsNullOrEmpty(name) || currentApi == null || name.Contains(":") ? name : currentApi + ":" + name;
         }
 
         // The pieces that name commands in PascalCase or by their on<X> delegate: the host ids are camelCase members.
@@ -41,6 +41,7 @@ namespace SOLNOTEC.SDK.EntityModel
         private void joinCapability(object capability, bool link)
         {
             currentCapability = capability;
+            currentApi = capability?.GetType().GetCustomAttribute<SOLNOTECApiAttribute>()?.name;
             try
             {
                 switch (capability)
@@ -112,6 +113,7 @@ namespace SOLNOTEC.SDK.EntityModel
             finally
             {
                 currentCapability = null;
+                currentApi = null;
             }
         }
 
