@@ -375,6 +375,4 @@ namespace SOLNOTEC.SDK.EntityModel
     }
 }
 
-namespace SOLNOTEC.SDK.Definitions { }
-
 namespace SOLNOTEC.SDK.EntityModel.Entities { }
