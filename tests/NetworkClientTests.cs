@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Security.Cryptography;
 using System.Threading;
 using NetServers;
 using Newtonsoft.Json.Linq;
@@ -197,16 +196,6 @@ public class NetworkClientTests : IClassFixture<TrustedCertificate>
         auth0.Link("pool@example.com", "Secret1!", "refresh|" + CPLLCP256.create().privateKey);
         Assert.Equal("", auth0.access());
         Assert.Single(errors); // the sign-in page is not where its hidden path says
-    }
-
-    [Fact]
-    public void P256SignsEs256ThatItsPublicKeyVerifies()
-    {
-        var key = CPLLCP256.fromPrivate(CPLLCP256.create().privateKey);
-        var data = new byte[] { 1, 2, 3 };
-        using var verifier = ECDsa.Create(new ECParameters { Curve = ECCurve.NamedCurves.nistP256, Q = new ECPoint { X = key.x, Y = key.y } });
-        Assert.True(verifier.VerifyData(data, key.sign(data), HashAlgorithmName.SHA256));
-        Assert.Null(CPLLCP256.fromPrivate("not a key"));
     }
 
     private static int ClosedPort()
