@@ -35,6 +35,25 @@ public class iAqualinkClientTests
     }
 
     [Fact]
+    public async Task LoadsPoolsPartsAndValuesFromTheService()
+    {
+        await using var service = await iAqualinkService.StartAsync(0, key);
+        service.Controller.PoolTemp = 79;
+        using var aqualink = client(service, key, out var device);
+        aqualink.Configuration.start();
+        waitFor(() => aqualink.isLoaded && aqualink.isOnline);
+
+        Assert.Equal(new[] { SOLNOTECPoolType.Pool, SOLNOTECPoolType.Spa }, device.Capabilities.poolController.pools.Select(j => j.Capabilities.pool.type));
+        var water = part(device, "pool_water");
+        Assert.Equal(79, water.value("waterTemperature").number);
+        Assert.Equal("°F", water.value("waterTemperature").units);
+        Assert.Equal(82, water.value("desiredWaterTemperature").number);
+        Assert.True(part(device, "pool_pump").value("value").isOn);
+        Assert.Equal(72, part(device, "air_temp").value("value").number);
+        Assert.Equal("Pool Light", device.Capabilities.poolController.parts.Single(j => j.ID == "aux_3").Name);
+    }
+
+    [Fact]
     public async Task CommandsReachTheServiceAndComeBackOnTheNextRead()
     {
         await using var service = await iAqualinkService.StartAsync(0, key);
@@ -57,5 +76,33 @@ public class iAqualinkClientTests
         Assert.Equal(82, service.Controller.PoolSetPoint);
         Assert.Equal(3, service.Controller.Aux[2].Light);
         Assert.Equal("requesting heat", part(device, "pool_water").value("poolControllerStatus").text);
+    }
+
+    [Fact]
+    public async Task WrongKeyFiresInvalidLogin()
+    {
+        await using var service = await iAqualinkService.StartAsync(0, key);
+        using var invalid = new ManualResetEventSlim();
+        using var aqualink = client(service, "wrong", out _);
+        aqualink.onInvalidLogin = invalid.Set;
+        aqualink.Configuration.start();
+
+        Assert.True(invalid.Wait(10000));
+        Assert.False(aqualink.isOnline);
+        Assert.False(aqualink.isLoaded);
+    }
+
+    [Fact]
+    public async Task StoppedServiceTurnsOfflineAndFiresUpdate()
+    {
+        await using var service = await iAqualinkService.StartAsync(0, key);
+        using var offline = new ManualResetEventSlim();
+        using var aqualink = client(service, key, out _);
+        aqualink.Configuration.start();
+        waitFor(() => aqualink.isLoaded && aqualink.isOnline);
+        aqualink.onUpdate = _ => { if (!aqualink.isOnline) offline.Set(); };
+
+        await service.StopAsync();
+        Assert.True(offline.Wait(10000));
     }
 }
