@@ -25,6 +25,36 @@ public class LicenseTests : IDisposable
     private void setTrialBack() => File.WriteAllText(trialFile, DateTime.UtcNow.AddHours(-3).ToString("o"));
 
     [Fact]
+    public void NewStartIsLicensedByTheTrial()
+    {
+        using var key = start();
+        Assert.True(key.isLicensed);
+    }
+
+    [Fact]
+    public void RestartKeepsTheStoredTrialStart()
+    {
+        start().Dispose();
+        setTrialBack();
+        string stored = File.ReadAllText(trialFile);
+        using var key = start();
+        Assert.False(key.isLicensed);
+        Assert.Equal(stored, File.ReadAllText(trialFile));
+    }
+
+    [Fact]
+    public void TrialRunOutUnlicensesAndFiresOnLicensed()
+    {
+        using var key = start();
+        int fired = 0;
+        key.onLicensed = () => fired++;
+        setTrialBack();
+        key.applyKey(false, false, null);
+        Assert.False(key.isLicensed);
+        Assert.Equal(1, fired);
+    }
+
+    [Fact]
     public async Task KeyIsRefusedByTheLicenseServer()
     {
         var server = Stubs.License.LicenseServer.Start(0, out string url);
