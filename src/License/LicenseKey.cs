@@ -30,7 +30,6 @@ namespace SOLNOTEC.License
         private class Answer
         {
             public bool licensed { get; set; }
-            public string reason { get; set; }
         }
 
         public LicenseKey(Assembly assembly, int seconds)
