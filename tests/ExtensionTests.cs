@@ -18,7 +18,6 @@ using Xunit;
 // The plug-in as the host drives it (example/Host.cs), against the iAqualink stand-in on a free 127.0.0.1 port.
 // Each test starts as on a new processor: no trial start is stored yet (this machine's is put back after). The client
 // polls every second here.
-[Collection("Extension")]
 public class ExtensionTests : IAsyncLifetime
 {
     const string key = "test-key";
@@ -27,6 +26,7 @@ public class ExtensionTests : IAsyncLifetime
     iAqualinkService service;
     string storedTrial;
     Host host;
+    CPLLCiAqualink client;
     readonly List<string> log = new List<string>();
 
     public async Task InitializeAsync()
@@ -50,7 +50,7 @@ public class ExtensionTests : IAsyncLifetime
         foreach (var item in more) items[item.Split('=')[0]] = item.Split('=')[1];
         host = new Host(items, driver =>
         {
-            var client = (CPLLCiAqualink)typeof(Extension).GetField("aqualink", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(driver);
+            client = (CPLLCiAqualink)typeof(Extension).GetField("aqualink", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(driver);
             client.pollingSeconds = 1;
             driver.onConsole = text => { lock (log) log.Add(text); };
         });
@@ -210,7 +210,6 @@ public class ExtensionTests : IAsyncLifetime
     {
         File.WriteAllText(trialFile, DateTime.UtcNow.AddHours(-3).ToString("o"));
         start();
-        var client = (CPLLCiAqualink)typeof(Extension).GetField("aqualink", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Driver);
         Assert.True(host.WaitFor(() => client.isLoaded && client.isOnline));
         Assert.False(host.Driver.isLicensed);
         Assert.False(host.Driver.Device.isAvailable);
