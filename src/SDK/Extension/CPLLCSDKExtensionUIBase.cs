@@ -31,7 +31,6 @@ public class CPLLCSDKExtensionUIBase : IDisposable
     protected readonly ICPLLCOwner owner;
     protected readonly string name;
     protected readonly int group;
-    protected bool isTesting;
 
     /// <summary>
     /// the host properties and actions this widget made
@@ -55,9 +54,11 @@ public class CPLLCSDKExtensionUIBase : IDisposable
         set { consoleHandler = value; }
     }
 
+    /// <summary>
+    /// Link: the widget's tracing follows its owner (onConsole), so a widget of its own has nothing to link
+    /// </summary>
     public virtual void Link(bool isTesting)
     {
-        this.isTesting = isTesting;
     }
 
     public virtual void establishAttributes()
