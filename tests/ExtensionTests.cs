@@ -103,9 +103,8 @@ public class ExtensionTests : IAsyncLifetime
         Assert.Equal("78°F to 82°F", host.Tile);
         service.Controller.PoolHeater = true;
         service.Controller.PoolTemp = 80;
-        Assert.True(host.WaitFor(() => host.Tile == "80°F to 82°F<br>Heating"));
-        Assert.Equal("true", host.Find("Pool Heater").Value);
-        Assert.Contains("Pool Heater set to: ON", host.StatusLines());
+        Assert.True(host.WaitFor(() => host.Tile == "80°F to 82°F<br>Heating" && host.Find("Pool Heater").Value == "true"
+            && host.StatusLines().Contains("Pool Heater set to: ON")));
         Assert.Contains("Jandy iAqualink 1.0", host.StatusLines());
     }
 
@@ -156,11 +155,10 @@ public class ExtensionTests : IAsyncLifetime
     public async Task OnlineOfflineAndOnOffEventsFire()
     {
         started();
-        Assert.True(host.Fired("iAqualink Online"));
-        Assert.True(host.Fired("Pool Pump On"));
+        Assert.True(host.WaitFor(() => host.Fired("iAqualink Online") && host.Fired("Pool Pump On")));
         Assert.False(host.Fired("Pool Pump Offline"));
         spaPumpOnThrough();
-        Assert.True(host.Fired("Spa Pump On"));
+        Assert.True(host.WaitFor(() => host.Fired("Spa Pump On")));
         await service.StopAsync();
         Assert.True(host.WaitFor(() => !host.isAvailable && host.Fired("iAqualink Offline")));
     }
