@@ -1,5 +1,6 @@
-// A TLS certificate for the stand-in servers: self-signed for 127.0.0.1 and localhost, made at run time, and
-// trusted by this user's .NET runs (its public part sits in the CurrentUser Root store) until it is disposed.
+// A TLS certificate for the stand-in servers: self-signed for 127.0.0.1 and localhost, made at run time with a
+// subject of its own (two stand-ins running at once each find their own), and trusted by this user's .NET runs (its
+// public part sits in the CurrentUser Root store) until it is disposed.
 using System;
 using System.Net;
 using System.Security.Cryptography;
@@ -18,7 +19,7 @@ namespace NetServers
         {
             using (var key = ECDsa.Create(ECCurve.NamedCurves.nistP256))
             {
-                var request = new CertificateRequest("CN=127.0.0.1, O=NetServers stand-in", key, HashAlgorithmName.SHA256);
+                var request = new CertificateRequest("CN=127.0.0.1, O=NetServers stand-in, OU=" + Guid.NewGuid().ToString("N"), key, HashAlgorithmName.SHA256);
                 var names = new SubjectAlternativeNameBuilder();
                 names.AddIpAddress(IPAddress.Loopback);
                 names.AddDnsName("localhost");
