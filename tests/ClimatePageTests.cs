@@ -43,10 +43,11 @@ public class ClimatePageTests
         Assert.Equal(77.0, driver.value("UI100Temp"));
         driver.run("UI100Heat", 72.0);
         Assert.Equal(22.0, device.heatSet);
-        device.currentTemp = 20;
+        (device.currentTemp, device.currentMode) = (20, "off");
         shown.refresh();
         driver.page.update();
-        Assert.Equal("68°F Heat", driver.value(EntityProperty.Body));
+        Assert.Equal("68°F Off", driver.value(EntityProperty.Body));
+        Assert.Equal(new[] { "Spa: Heat", "Spa: Off" }, driver.raised.Select(e => driver.EventDefinitions[e]));
     }
 
     [Fact]

@@ -43,8 +43,11 @@ public class ListPageTests
         Assert.Contains(Keys.Attribute.UI_ICON, driver.items);
         driver.markup(Keys.Property.UI_DRIVER);
         Assert.Equal("Dinner", driver.value("UI100Label1"));
+        Assert.Equal("Scene: Movie", driver.EventDefinitions["UI100Pressed0"]);
+        Assert.False(driver.EventDefinitions.ContainsKey("UI100Pressed2"));
         driver.run("UI100Press1");
         Assert.Equal(new[] { 1 }, pressed);
+        Assert.Equal(new[] { "Scene: Dinner" }, driver.raised.Select(e => driver.EventDefinitions[e]));
         Assert.Equal("Dinner", driver.value(Keys.Property.UI_LABEL));
     }
 
@@ -140,6 +143,7 @@ public class ListPageTests
         using var driver = new PageDriver(device, d => new CPLLCSDKDeviceRelay(d, device), relaySettings);
         driver.apply();
         driver.run("UI0Set", false);
+        Assert.Equal(new[] { "Enable Disabled" }, driver.raised.Select(e => driver.EventDefinitions[e]));
         Assert.Equal(("disabled", "Disabled"), (driver.value("SDKBiscuitDetailed"), driver.value("SDKBiscuitValue")));
         Assert.DoesNotContain("UI100", (string)driver.value("SDKBiscuitHTML"));
     }
@@ -156,6 +160,8 @@ public class ListPageTests
         driver.run("UI20Unlock", "1234");
         Assert.False(driver.Settings.hasPin);
         Assert.Equal("Off", driver.value("SDKBiscuitSimple"));
+        driver.run("UI20Lock");
+        Assert.Equal(new[] { "Lights Unlocked", "Lights Locked" }, driver.raised.Select(e => driver.EventDefinitions[e]));
     }
 
     [Fact]
@@ -174,6 +180,10 @@ public class ListPageTests
         pump.isOn = true;
         driver.page.update();
         Assert.Equal((true, "1/2 On"), (driver.value("UI100On0"), driver.value(SOLNOTECOwnerProperty.VALUE)));
+        Assert.Equal(new[] { "Relay 1 On" }, driver.raised.Select(e => driver.EventDefinitions[e]));
+        driver.page.setDeviceName(1, "Jets");
+        driver.page.refreshNames();
+        Assert.Equal("Jets Off", driver.EventDefinitions["UI100OffEvent1"]);
     }
 
     [Fact]

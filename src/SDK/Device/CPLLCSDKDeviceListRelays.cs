@@ -400,7 +400,7 @@ namespace SOLNOTEC.SDK.Device
             onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}refreshNames name{getDevice().Name} initialize:{namesRetrieved}");
 			// Names are pushed and re-read under nameLock. Actions and events are then
 			// re-established so they pick up the new labels before the page is rebuilt.
-			try { lock (nameLock) { if(!namesRetrieved) return; updateDefaultNames(); getListRelays().retrieveAttributes(); } getListRelays().establishActions(); getListRelays().establishEvents(); updateIODevices(); enableDisableUI(getEnableDisable()?.State ?? true); }
+			try { lock (nameLock) { if(!namesRetrieved) return; updateDefaultNames(); getListRelays().retrieveAttributes(); } getListRelays().establishActions(); if(getSettings().hasEvents) getListRelays().establishEvents(); updateIODevices(); enableDisableUI(getEnableDisable()?.State ?? true); }
             catch(Exception e) { onException?.Invoke("Refresh Names Error:" + getDevice().Name + " device",e); } }
 
 		private void updateDefaultNames() { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}updateDefaultNames name{getDevice().Name} count:{defaultNames.Count}");

@@ -24,12 +24,14 @@ public class CPLLCSDKExtensionUIButtonList : CPLLCSDKExtensionUIBase
     public Action<string, string> onStateChanged;
 
     /// <summary>
-    /// coverType (the icon without one of its own), item (the configuration name), number of buttons
+    /// coverType (the icon without one of its own), item (the configuration name), number of buttons,
+    /// the selected entry and the events of the entries
     /// </summary>
     private readonly string coverType;
     private readonly string item;
     private readonly int number;
     protected int current = -1;
+    private readonly List<SOLNOTECEvent> pressedEvents = new List<SOLNOTECEvent>();
 
     public CPLLCSDKExtensionUIButtonList(ICPLLCOwner owner, string coverType, int group, string item, int number) : base(owner, item, group)
     {
@@ -86,6 +88,12 @@ public class CPLLCSDKExtensionUIButtonList : CPLLCSDKExtensionUIBase
         }
     }
 
+    public override void establishEvents()
+    {
+        removeEvents();
+        for (int i = 0; i < Values.Count; i++) pressedEvents.Add(new SOLNOTECEvent(owner, key("Pressed" + i), name + ": " + entryLabel(i), true) { onConsole = consoleHandler, onException = onException });
+    }
+
     public override void initializeUI()
     {
         show();
@@ -112,6 +120,7 @@ public class CPLLCSDKExtensionUIButtonList : CPLLCSDKExtensionUIBase
     public void press(int index)
     {
         if (index < 0 || index >= Values.Count) return;
+        if (index < pressedEvents.Count) pressedEvents[index].Trigger();
         if (Repeat > 0 && index == Repeat - 1)
         {
             onButtonRepeat?.Invoke(index, current);
@@ -156,6 +165,18 @@ public class CPLLCSDKExtensionUIButtonList : CPLLCSDKExtensionUIBase
         current = index;
         show();
         onStateChanged?.Invoke(getIcon(), getLabel());
+    }
+
+    public override void Dispose()
+    {
+        removeEvents();
+        base.Dispose();
+    }
+
+    private void removeEvents()
+    {
+        for (int i = 0; i < pressedEvents.Count; i++) SOLNOTECEvent.Remove(owner, key("Pressed" + i));
+        pressedEvents.Clear();
     }
 
     private string entryLabel(int i)

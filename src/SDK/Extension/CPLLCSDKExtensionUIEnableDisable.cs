@@ -17,6 +17,11 @@ public class CPLLCSDKExtensionUIEnableDisable : CPLLCSDKExtensionUIBase
     /// </summary>
     public Action<bool> onValueChanged;
 
+    /// <summary>
+    /// stateEvent: the enabled and disabled events for sequences
+    /// </summary>
+    private SOLNOTECChangeEvent stateEvent;
+
     public CPLLCSDKExtensionUIEnableDisable(ICPLLCOwner owner, string name, int group) : base(owner, name, group)
     {
     }
@@ -49,6 +54,12 @@ public class CPLLCSDKExtensionUIEnableDisable : CPLLCSDKExtensionUIBase
         addSequence<bool>("Set", name, true, args => setState(parameter(args, !State)));
     }
 
+    public override void establishEvents()
+    {
+        removeEvents();
+        stateEvent = new SOLNOTECChangeEvent(owner, key("EnabledEvent"), name + " Enabled", key("DisabledEvent"), name + " Disabled") { onConsole = consoleHandler, onException = onException };
+    }
+
     public override void initializeUI()
     {
         setProperty("Label", name);
@@ -65,6 +76,19 @@ public class CPLLCSDKExtensionUIEnableDisable : CPLLCSDKExtensionUIBase
         owner.isEnabled = state;
         owner.nd.updateSaveEnabled(state);
         setProperty("Value", state);
+        stateEvent?.Update(state);
         onValueChanged?.Invoke(state);
+    }
+
+    public override void Dispose()
+    {
+        if (stateEvent != null) removeEvents();
+        base.Dispose();
+    }
+
+    private void removeEvents()
+    {
+        SOLNOTECEvent.Remove(owner, key("EnabledEvent"));
+        SOLNOTECEvent.Remove(owner, key("DisabledEvent"));
     }
 }

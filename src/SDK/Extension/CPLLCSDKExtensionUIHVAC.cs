@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using SOLNOTEC.BaseClass;
@@ -23,9 +24,11 @@ public class CPLLCSDKExtensionUIHVAC : CPLLCSDKExtensionUIBase
     public Action<string, string> onStateChanged;
 
     /// <summary>
-    /// device
+    /// device, the last mode shown and the events of the modes
     /// </summary>
     private readonly CPLLCHVACDevice device;
+    private string mode;
+    private readonly Dictionary<string, SOLNOTECEvent> modeEvents = new Dictionary<string, SOLNOTECEvent>();
 
     public CPLLCSDKExtensionUIHVAC(ICPLLCOwner owner, CPLLCHVACDevice device, CPLLCSDKDeviceSettings settings, int group, bool flag) : base(owner, device?.Name, group)
     {
@@ -59,6 +62,12 @@ public class CPLLCSDKExtensionUIHVAC : CPLLCSDKExtensionUIBase
         addAction("Auto", args => press(() => device.setAutoTemp(parameter(args, device.auto.value))));
         addAction("Fan", args => press(() => device.sendFanCommand(parameter(args, device.currentFanMode))));
         if (device.hasSync) addAction("Sync", args => press(device.sync));
+    }
+
+    public override void establishEvents()
+    {
+        removeEvents();
+        foreach (var m in device.modes) modeEvents[m.Key] = new SOLNOTECEvent(owner, key("ModeEvent" + modeEvents.Count), name + ": " + (string.IsNullOrEmpty(m.Value) ? m.Key : m.Value), true) { onConsole = consoleHandler, onException = onException };
     }
 
     public override void initializeUI()
@@ -140,6 +149,8 @@ public class CPLLCSDKExtensionUIHVAC : CPLLCSDKExtensionUIBase
             setProperty(p + "Min", range(p).min);
             setProperty(p + "Max", range(p).max);
         }
+        if (device.currentMode != mode && modeEvents.TryGetValue(device.currentMode ?? string.Empty, out var modeEvent)) modeEvent.Trigger();
+        mode = device.currentMode;
         onStateChanged?.Invoke(getLabel(), getFB());
     }
 
@@ -149,6 +160,18 @@ public class CPLLCSDKExtensionUIHVAC : CPLLCSDKExtensionUIBase
     public void updateModes()
     {
         setProperty("Modes", device.modes.Select(m => CPLLCIO.CreateAvailableValue(m.Key, m.Value)).ToList());
+    }
+
+    public override void Dispose()
+    {
+        removeEvents();
+        base.Dispose();
+    }
+
+    private void removeEvents()
+    {
+        for (int i = 0; i < modeEvents.Count; i++) SOLNOTECEvent.Remove(owner, key("ModeEvent" + i));
+        modeEvents.Clear();
     }
 
     private SOLNOTECRange range(string which)

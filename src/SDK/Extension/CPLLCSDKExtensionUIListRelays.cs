@@ -28,7 +28,7 @@ public class CPLLCSDKExtensionUIListRelays : CPLLCSDKExtensionUIBase
     public Action<int, int, string> onSubCommand;
 
     /// <summary>
-    /// the relays' state, default names and secondary relays
+    /// the relays' state, default names, secondary relays and on/off events
     /// </summary>
     private readonly string coverType;
     private readonly bool[] on;
@@ -38,6 +38,7 @@ public class CPLLCSDKExtensionUIListRelays : CPLLCSDKExtensionUIBase
     private readonly Dictionary<int, List<bool[]>> subStates = new Dictionary<int, List<bool[]>>();
     private bool hasProperties;
     private bool hasActions;
+    private SOLNOTECChangeEvent[] relayEvents;
 
     public CPLLCSDKExtensionUIListRelays(ICPLLCOwner owner, string coverType, int group, string item, int number) : base(owner, item, group)
     {
@@ -100,6 +101,12 @@ public class CPLLCSDKExtensionUIListRelays : CPLLCSDKExtensionUIBase
         hasActions = true;
     }
 
+    public override void establishEvents()
+    {
+        removeEvents();
+        relayEvents = Enumerable.Range(0, Count).Select(i => new SOLNOTECChangeEvent(owner, key("OnEvent" + i), ioLabel(i) + " On", key("OffEvent" + i), ioLabel(i) + " Off") { onConsole = consoleHandler, onException = onException }).ToArray();
+    }
+
     public override void initializeUI()
     {
         show();
@@ -149,6 +156,7 @@ public class CPLLCSDKExtensionUIListRelays : CPLLCSDKExtensionUIBase
     public void setState(int index, bool on, bool available)
     {
         if (index < 0 || index >= Count) return;
+        if (this.on[index] != on) relayEvents?[index].Update(on);
         this.on[index] = on;
         this.available[index] = available;
         setProperty("On" + index, on);
@@ -197,6 +205,21 @@ public class CPLLCSDKExtensionUIListRelays : CPLLCSDKExtensionUIBase
     public void clearDefaultNames()
     {
         defaultNames.Clear();
+    }
+
+    public override void Dispose()
+    {
+        if (relayEvents != null) removeEvents();
+        base.Dispose();
+    }
+
+    private void removeEvents()
+    {
+        for (int i = 0; i < Count; i++)
+        {
+            SOLNOTECEvent.Remove(owner, key("OnEvent" + i));
+            SOLNOTECEvent.Remove(owner, key("OffEvent" + i));
+        }
     }
 
     private string nameKey(int index)

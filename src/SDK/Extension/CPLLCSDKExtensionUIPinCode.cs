@@ -26,7 +26,7 @@ public class CPLLCSDKExtensionUIPinCode : CPLLCSDKExtensionUIBase
     public Action onPinUnLocked;
 
     /// <summary>
-    /// settings, the configured PIN, its timeout and the lock state
+    /// settings, the configured PIN, its timeout, the lock state and its events
     /// </summary>
     private readonly CPLLCSDKDeviceSettings settings;
     private string pin = string.Empty;
@@ -34,6 +34,7 @@ public class CPLLCSDKExtensionUIPinCode : CPLLCSDKExtensionUIBase
     private bool locked;
     private SOLNOTECTimer lockTimer;
     private readonly object timerLock = new object();
+    private SOLNOTECChangeEvent lockEvent;
 
     public CPLLCSDKExtensionUIPinCode(ICPLLCOwner owner, SOLNOTECBaseDevice device, CPLLCSDKDeviceSettings settings, int group) : this(owner, device?.Name, settings, group)
     {
@@ -79,6 +80,12 @@ public class CPLLCSDKExtensionUIPinCode : CPLLCSDKExtensionUIBase
         addAction("Lock", args => lockPage());
     }
 
+    public override void establishEvents()
+    {
+        removeEvents();
+        if (pin.Length > 0) lockEvent = new SOLNOTECChangeEvent(owner, key("LockedEvent"), name + " Locked", key("UnlockedEvent"), name + " Unlocked") { onConsole = consoleHandler, onException = onException };
+    }
+
     public override void initializeUI()
     {
         setProperty("Locked", hasPinCode);
@@ -112,6 +119,7 @@ public class CPLLCSDKExtensionUIPinCode : CPLLCSDKExtensionUIBase
     public override void Dispose()
     {
         stopTimer();
+        if (lockEvent != null) removeEvents();
         base.Dispose();
     }
 
@@ -134,6 +142,7 @@ public class CPLLCSDKExtensionUIPinCode : CPLLCSDKExtensionUIBase
         }
         setProperty("Message", string.Empty);
         setProperty("Locked", false);
+        lockEvent?.Update(false);
         onPinUnLocked?.Invoke();
     }
 
@@ -146,7 +155,15 @@ public class CPLLCSDKExtensionUIPinCode : CPLLCSDKExtensionUIBase
         if (pin.Length == 0 || locked) return;
         locked = true;
         setProperty("Locked", true);
+        lockEvent?.Update(true);
         onPinLocked?.Invoke();
+    }
+
+    private void removeEvents()
+    {
+        lockEvent = null;
+        SOLNOTECEvent.Remove(owner, key("LockedEvent"));
+        SOLNOTECEvent.Remove(owner, key("UnlockedEvent"));
     }
 
     private void stopTimer()
