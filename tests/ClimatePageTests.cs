@@ -157,14 +157,19 @@ public class ClimatePageTests
     public void ShadeLevelOpensPartwayAndStopsOnArrival()
     {
         var device = new Blind { Name = "Blind", Category = SOLNOTECCoverCat.shade, transitionOpen = 100 };
-        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceShade(d, device), s => s.promptShadeStop = true);
-        driver.apply();
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceShade(d, device), s => (s.promptShadeStop, s.promptShadeTime, s.promptDrapeType, s.canLeftToRight) = (true, true, true, "Left"));
+        driver.apply(new Dictionary<string, object> { ["DrapeType"] = "Left", ["Stop"] = true, ["ShadeTime"] = 2L });
         var arrived = new ManualResetEventSlim();
-        driver.PropertyChanged += (name, value) => { if (name == "{!transitional_level_target!}" && value?.RawValue is 0.5) arrived.Set(); };
+        long took = 0;
+        driver.PropertyChanged += (name, value) => { if (name == "{!transitional_level_target!}" && value?.RawValue is 0.5) arrived.Set(); if (value?.RawValue is LevelTransition t) took = t.Duration; };
         driver.run("{!transitional_level_target!}", 0.5, "{!Value!}");
         Assert.True(arrived.Wait(5000));
+        Assert.Equal(1000, took); // half of ShadeTime's 2 s, not of transitionOpen
         Assert.Equal(new[] { "open", "stop" }, device.sent);
-        Assert.Equal("Shade", driver.value("{!type!}").ToString());
+        Assert.Equal(("Shade", "LeftToRight"), (driver.value("{!type!}").ToString(), driver.value("{!direction!}").ToString()));
+        driver.run("{!open!}");
+        driver.run("{!stop!}");
+        Assert.Equal(new[] { "open", "stop", "open", "stop" }, device.sent);
     }
 
     [Fact]

@@ -336,9 +336,18 @@ namespace SOLNOTEC.SDK.Device
             ((SOLNOTECProperty<bool>)getOwner().Properties["{!is_available!}"]).Value = state;
         }
 
+        /// <summary>
+        /// When the shade time is offered, its stored seconds become the device's travel times in
+        /// milliseconds.
+        /// </summary>
         public void RetrieveAttributes()
         {
             onConsole?.Invoke("{!has_started!}: " + getDevice().Name + "{$dynamic_configuration_propogation$}");
+
+            if (getSettings().promptTransition || getSettings().promptShadeTime)
+            {
+                getDevice().transitionOpen = getDevice().transitionClose = getOwner().nd.getLong("ShadeTime") * 1000;
+            }
         }
 
         /// <summary>
@@ -454,7 +463,7 @@ namespace SOLNOTEC.SDK.Device
         /// </summary>
         private ShadeMovementDirection getDrapeDirection()
         {
-            string value = getOwner().nd.getString("device_direction");
+            string value = getOwner().nd.getString("DrapeType");
 
             if (string.IsNullOrEmpty(value))
             {
@@ -573,7 +582,7 @@ namespace SOLNOTEC.SDK.Device
                 return;
             }
 
-            if (getSettings().promptShadeStop && !getOwner().nd.getBool("device_stop"))
+            if (getSettings().promptShadeStop && !getOwner().nd.getBool("Stop"))
             {
                 onConsole?.Invoke("{!has_started!}: " + getDevice().Name + "{$ignoring_stop$}");
 
