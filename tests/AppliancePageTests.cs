@@ -28,7 +28,8 @@ public class AppliancePageTests
         device.modes.Add(new SOLNOTECApplianceMode { id = "spin", name = "Spin", choices = new List<string> { "Low", "High" } });
         using var driver = new PageDriver(device, d => new CPLLCSDKDeviceAppliance(d, device));
         driver.apply();
-        driver.markup("CC_UI_Device");
+        Assert.DoesNotContain("UI41", driver.markup("CC_UI_Device").ToString()); // no Stop button without hasStop
+        Assert.DoesNotContain("UI41Press", driver.Commands);
         driver.run("UI42Press");
         driver.run("UI60Toggle", true);
         driver.run("UI70Set", 60.0);

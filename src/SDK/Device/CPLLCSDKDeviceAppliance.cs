@@ -570,7 +570,7 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
 
         getEnableDisable()?.establishActions();
         getPinCode()?.establishActions();
-        foreach (var button in getStartStopButtons())
+        foreach (var button in getTimers())
         {
             button.establishActions();
         }
@@ -631,7 +631,7 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
                 return;
 
             // Add all items.
-            foreach (var command in getStartStopButtons())
+            foreach (var command in getTimers())
                 command.establishEvents();
             foreach (var command in _commandGroups)
                 command.button.establishEvents();
@@ -798,7 +798,7 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
         if (hasStartStop())
         {
             htmlButtons += CPLLCSDKUIX.uiButtonGroupBegin(15);
-            foreach (var button in getStartStopButtons())
+            foreach (var button in getTimers())
                 htmlButtons += button.createUI(18);
             htmlButtons += CPLLCSDKUIX.uiButtonGroupEnd(15);
         }
