@@ -121,9 +121,10 @@ public class AppliancePageTests
         driver.run("UI101Press");
         driver.run("UI50Set", 40L);
         Assert.Equal(new[] { "on", "preset2", "target40" }, device.sent);
-        (device.mode, device.isRunning, device.currentTemp) = (SOLNOTECShowerMode.ready, true, 37);
+        (device.mode, device.isRunning, device.currentTemp, device.hasTimer, device.timeRemaining) = (SOLNOTECShowerMode.ready, true, 37, true, 125);
         driver.page.update();
         Assert.Equal("Ready 37°C", driver.value(EntityProperty.StatusMain));
+        Assert.Equal("2:05 left", driver.value("UI30Line4"));
         Assert.Contains("Shower ready", driver.raised);
     }
 

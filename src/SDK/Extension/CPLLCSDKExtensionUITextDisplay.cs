@@ -13,14 +13,14 @@ namespace SOLNOTEC.SDK.Extension;
 public class CPLLCSDKExtensionUITextDisplay : CPLLCSDKExtensionUIBase
 {
     /// <summary>
-    /// rows: how many lines it shows
+    /// rows: how many lines it shows, the count its callers pass and one more
     /// </summary>
     private readonly int rows;
     private readonly string[] lines = { string.Empty, string.Empty, string.Empty, string.Empty };
 
     public CPLLCSDKExtensionUITextDisplay(ICPLLCOwner owner, string name, int group, int textRowCount) : base(owner, name, group)
     {
-        rows = Math.Max(1, Math.Min(4, textRowCount));
+        rows = Math.Max(1, Math.Min(4, textRowCount + 1));
     }
 
     public override void establishProperties()

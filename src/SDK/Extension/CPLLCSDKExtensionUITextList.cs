@@ -22,8 +22,8 @@ public partial class CPLLCSDKExtensionUITextList : CPLLCSDKExtensionUIBase
 
     public CPLLCSDKExtensionUITextList(ICPLLCOwner owner, string name, int group, int rows, bool hasHeader, bool hasPaging) : base(owner, name, group)
     {
-        Rows = Enumerable.Range(1, Math.Max(1, rows)).Select(i => new CPLLCSDKExtensionUITextDisplay(owner, string.Empty, group * 1000 + i, 1)).ToList();
-        if (hasHeader) Header = new CPLLCSDKExtensionUITextDisplay(owner, name, group * 1000, 1);
+        Rows = Enumerable.Range(1, Math.Max(1, rows)).Select(i => new CPLLCSDKExtensionUITextDisplay(owner, string.Empty, group * 1000 + i, 0)).ToList();
+        if (hasHeader) Header = new CPLLCSDKExtensionUITextDisplay(owner, name, group * 1000, 0);
         if (!hasPaging) return;
         Previous = new CPLLCSDKExtensionUIButton(owner, name, group * 1000 + 998, new CPLLCSDKUIXButton { text = "Previous", uiText = "Previous", icon = "Previous", active = true, noAttributes = true });
         Next = new CPLLCSDKExtensionUIButton(owner, name, group * 1000 + 999, new CPLLCSDKUIXButton { text = "Next", uiText = "Next", icon = "Next", active = true, noAttributes = true });
