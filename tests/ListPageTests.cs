@@ -20,9 +20,13 @@ public class ListPageTests
     public void ButtonPressReachesTheDeviceAndFiresItsEvent()
     {
         var device = new Button { Name = "Doorbell" };
-        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceButton(d, device));
+        using var driver = new PageDriver(device, d => new CPLLCSDKDeviceButton(d, device), s => s.textClose = "Press");
         driver.apply();
         Assert.Contains("UI30Text", driver.items);
+        driver.apply(new Dictionary<string, object> { ["UI30Text"] = "Ring" });
+        Assert.Equal("Ring", driver.value("UI30Label"));
+        driver.apply(new Dictionary<string, object> { ["UI30Text"] = "" }); // cleared: the button's own text again
+        Assert.Equal("Press", driver.value("UI30Label"));
         driver.markup("UIHeader");
         driver.run("UI30Press");
         driver.run("BUTTON-TRIGGER-EVENT");

@@ -22,9 +22,15 @@ public class CPLLCSDKExtensionUIButton : CPLLCSDKExtensionUIBase
     /// </summary>
     private SOLNOTECEvent pressedEvent;
 
+    /// <summary>
+    /// defaultText: the button's own text, shown again when the Text item is cleared
+    /// </summary>
+    private readonly (string text, string uiText) defaultText;
+
     public CPLLCSDKExtensionUIButton(ICPLLCOwner owner, string name, int group, CPLLCSDKUIXButton button) : base(owner, name ?? button?.text, group)
     {
         Value = button ?? new CPLLCSDKUIXButton();
+        defaultText = (Value.text, Value.uiText);
     }
 
     /// <summary>
@@ -44,7 +50,7 @@ public class CPLLCSDKExtensionUIButton : CPLLCSDKExtensionUIBase
         if (Value.noAttributes) return;
         var text = owner.nd.getString(key("Text"));
         var icon = owner.nd.getString(key("Icon"));
-        if (!string.IsNullOrEmpty(text)) Value.text = Value.uiText = text;
+        (Value.text, Value.uiText) = string.IsNullOrEmpty(text) ? defaultText : (text, text);
         if (!string.IsNullOrEmpty(icon)) Value.icon = icon;
     }
 
