@@ -28,7 +28,8 @@ public class AppliancePageTests
         device.modes.Add(new SOLNOTECApplianceMode { id = "spin", name = "Spin", choices = new List<string> { "Low", "High" } });
         using var driver = new PageDriver(device, d => new CPLLCSDKDeviceAppliance(d, device));
         driver.apply();
-        driver.markup("CC_UI_Device");
+        Assert.DoesNotContain("UI41", driver.markup("CC_UI_Device").ToString()); // no Stop button without hasStop
+        Assert.DoesNotContain("UI41Press", driver.Commands);
         driver.run("UI42Press");
         driver.run("UI60Toggle", true);
         driver.run("UI70Set", 60.0);
@@ -120,9 +121,10 @@ public class AppliancePageTests
         driver.run("UI101Press");
         driver.run("UI50Set", 40L);
         Assert.Equal(new[] { "on", "preset2", "target40" }, device.sent);
-        (device.mode, device.isRunning, device.currentTemp) = (SOLNOTECShowerMode.ready, true, 37);
+        (device.mode, device.isRunning, device.currentTemp, device.hasTimer, device.timeRemaining) = (SOLNOTECShowerMode.ready, true, 37, true, 125);
         driver.page.update();
         Assert.Equal("Ready 37°C", driver.value(EntityProperty.StatusMain));
+        Assert.Equal("2:05 left", driver.value("UI30Line4"));
         Assert.Contains("Shower ready", driver.raised);
     }
 
