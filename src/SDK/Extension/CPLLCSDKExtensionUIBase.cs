@@ -33,10 +33,11 @@ public class CPLLCSDKExtensionUIBase : IDisposable
     protected readonly int group;
 
     /// <summary>
-    /// the host properties and actions this widget made
+    /// the host properties, actions and events this widget made
     /// </summary>
     private readonly List<string> propertyKeys = new List<string>();
     private readonly List<string> actionKeys = new List<string>();
+    private readonly List<string> eventKeys = new List<string>();
 
     public CPLLCSDKExtensionUIBase(ICPLLCOwner owner, string name, int group)
     {
@@ -114,6 +115,7 @@ public class CPLLCSDKExtensionUIBase : IDisposable
         }
         propertyKeys.Clear();
         actionKeys.Clear();
+        removeEvents();
     }
 
     /// <summary>
@@ -169,6 +171,33 @@ public class CPLLCSDKExtensionUIBase : IDisposable
         action.onExecuted += (n, args) => run(part, () => handler(args));
         action.Create(true, false);
         if (!actionKeys.Contains(k)) actionKeys.Add(k);
+    }
+
+    /// <summary>
+    /// addEvent: an event of this widget that sequences start from
+    /// </summary>
+    protected SOLNOTECEvent addEvent(string part, string text)
+    {
+        if (!eventKeys.Contains(key(part))) eventKeys.Add(key(part));
+        return new SOLNOTECEvent(owner, key(part), text, true) { onConsole = consoleHandler, onException = onException };
+    }
+
+    /// <summary>
+    /// addChangeEvent: a pair of events of this widget, for a state turning true and turning false
+    /// </summary>
+    protected SOLNOTECChangeEvent addChangeEvent(string onPart, string onText, string offPart, string offText)
+    {
+        foreach (var part in new[] { onPart, offPart }) if (!eventKeys.Contains(key(part))) eventKeys.Add(key(part));
+        return new SOLNOTECChangeEvent(owner, key(onPart), onText, key(offPart), offText) { onConsole = consoleHandler, onException = onException };
+    }
+
+    /// <summary>
+    /// removeEvents: takes the events this widget made off the host
+    /// </summary>
+    protected void removeEvents()
+    {
+        foreach (var k in eventKeys) SOLNOTECEvent.Remove(owner, k);
+        eventKeys.Clear();
     }
 
     /// <summary>

@@ -70,8 +70,8 @@ public class CPLLCSDKExtensionUIButton : CPLLCSDKExtensionUIBase
 
     public override void establishEvents()
     {
-        SOLNOTECEvent.Remove(owner, key("Pressed"));
-        pressedEvent = new SOLNOTECEvent(owner, key("Pressed"), name + " Pressed", true) { onConsole = consoleHandler, onException = onException };
+        removeEvents();
+        pressedEvent = addEvent("Pressed", name + " Pressed");
     }
 
     public override void initializeUI()
@@ -110,12 +110,6 @@ public class CPLLCSDKExtensionUIButton : CPLLCSDKExtensionUIBase
     public void triggerEvent()
     {
         pressedEvent?.Trigger();
-    }
-
-    public override void Dispose()
-    {
-        if (pressedEvent != null) SOLNOTECEvent.Remove(owner, key("Pressed"));
-        base.Dispose();
     }
 
     private string label()

@@ -91,7 +91,8 @@ public class CPLLCSDKExtensionUIButtonList : CPLLCSDKExtensionUIBase
     public override void establishEvents()
     {
         removeEvents();
-        for (int i = 0; i < Values.Count; i++) pressedEvents.Add(new SOLNOTECEvent(owner, key("Pressed" + i), name + ": " + entryLabel(i), true) { onConsole = consoleHandler, onException = onException });
+        pressedEvents.Clear();
+        for (int i = 0; i < Values.Count; i++) pressedEvents.Add(addEvent("Pressed" + i, name + ": " + entryLabel(i)));
     }
 
     public override void initializeUI()
@@ -165,18 +166,6 @@ public class CPLLCSDKExtensionUIButtonList : CPLLCSDKExtensionUIBase
         current = index;
         show();
         onStateChanged?.Invoke(getIcon(), getLabel());
-    }
-
-    public override void Dispose()
-    {
-        removeEvents();
-        base.Dispose();
-    }
-
-    private void removeEvents()
-    {
-        for (int i = 0; i < pressedEvents.Count; i++) SOLNOTECEvent.Remove(owner, key("Pressed" + i));
-        pressedEvents.Clear();
     }
 
     private string entryLabel(int i)

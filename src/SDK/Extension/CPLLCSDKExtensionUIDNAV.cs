@@ -55,7 +55,7 @@ public class CPLLCSDKExtensionUIDNAV : CPLLCSDKExtensionUIBase
     public override void establishEvents()
     {
         removeEvents();
-        if (hasEvent) keyEvents = keys.Select(k => new SOLNOTECEvent(owner, key(k + "Pressed"), name + " " + k, true) { onConsole = consoleHandler, onException = onException }).ToArray();
+        keyEvents = hasEvent ? keys.Select(k => addEvent(k + "Pressed", name + " " + k)).ToArray() : null;
     }
 
     public override void initializeUI()
@@ -68,22 +68,9 @@ public class CPLLCSDKExtensionUIDNAV : CPLLCSDKExtensionUIBase
         return uiElement("DNav", space, CPLLCSDKUIX.uiLabel(key("Label")) + string.Concat(keys.Select(k => CPLLCSDKUIX.uiDNAVAction(k + "Action", key(k)))));
     }
 
-    public override void Dispose()
-    {
-        removeEvents();
-        base.Dispose();
-    }
-
     private void press(long number)
     {
         onKeyPressed?.Invoke(number);
         keyEvents?[number - 1].Trigger();
-    }
-
-    private void removeEvents()
-    {
-        if (keyEvents == null) return;
-        foreach (var k in keys) SOLNOTECEvent.Remove(owner, key(k + "Pressed"));
-        keyEvents = null;
     }
 }

@@ -71,12 +71,9 @@ public class CPLLCSDKExtensionUIDropDown : CPLLCSDKExtensionUIBase
     public override void establishEvents()
     {
         removeEvents();
+        choiceEvents.Clear();
         if (!hasChoiceEvents) return;
-        for (int i = 0; i < choices.Count; i++)
-        {
-            var eventKey = key("Choice" + i);
-            choiceEvents[choices[i]] = new SOLNOTECEvent(owner, eventKey, (SequenceName ?? name) + ": " + choices[i], true) { onConsole = consoleHandler, onException = onException };
-        }
+        for (int i = 0; i < choices.Count; i++) choiceEvents[choices[i]] = addEvent("Choice" + i, (SequenceName ?? name) + ": " + choices[i]);
     }
 
     public void initializeUI(string label)
@@ -121,12 +118,6 @@ public class CPLLCSDKExtensionUIDropDown : CPLLCSDKExtensionUIBase
         if (changed && choiceEvents.TryGetValue(value, out var choiceEvent)) choiceEvent.Trigger();
     }
 
-    public override void Dispose()
-    {
-        removeEvents();
-        base.Dispose();
-    }
-
     /// <summary>
     /// change: a choice from the page or a sequence
     /// </summary>
@@ -140,11 +131,5 @@ public class CPLLCSDKExtensionUIDropDown : CPLLCSDKExtensionUIBase
     private List<DriverEntityAvailableValue> available()
     {
         return choices.Select(c => CPLLCIO.CreateAvailableValue(c, c)).ToList();
-    }
-
-    private void removeEvents()
-    {
-        for (int i = 0; i < choiceEvents.Count; i++) SOLNOTECEvent.Remove(owner, key("Choice" + i));
-        choiceEvents.Clear();
     }
 }

@@ -57,7 +57,7 @@ public class CPLLCSDKExtensionUIEnableDisable : CPLLCSDKExtensionUIBase
     public override void establishEvents()
     {
         removeEvents();
-        stateEvent = new SOLNOTECChangeEvent(owner, key("EnabledEvent"), name + " Enabled", key("DisabledEvent"), name + " Disabled") { onConsole = consoleHandler, onException = onException };
+        stateEvent = addChangeEvent("EnabledEvent", name + " Enabled", "DisabledEvent", name + " Disabled");
     }
 
     public override void initializeUI()
@@ -78,17 +78,5 @@ public class CPLLCSDKExtensionUIEnableDisable : CPLLCSDKExtensionUIBase
         setProperty("Value", state);
         stateEvent?.Update(state);
         onValueChanged?.Invoke(state);
-    }
-
-    public override void Dispose()
-    {
-        if (stateEvent != null) removeEvents();
-        base.Dispose();
-    }
-
-    private void removeEvents()
-    {
-        SOLNOTECEvent.Remove(owner, key("EnabledEvent"));
-        SOLNOTECEvent.Remove(owner, key("DisabledEvent"));
     }
 }

@@ -67,7 +67,8 @@ public class CPLLCSDKExtensionUIHVAC : CPLLCSDKExtensionUIBase
     public override void establishEvents()
     {
         removeEvents();
-        foreach (var m in device.modes) modeEvents[m.Key] = new SOLNOTECEvent(owner, key("ModeEvent" + modeEvents.Count), name + ": " + (string.IsNullOrEmpty(m.Value) ? m.Key : m.Value), true) { onConsole = consoleHandler, onException = onException };
+        modeEvents.Clear();
+        foreach (var m in device.modes) modeEvents[m.Key] = addEvent("ModeEvent" + modeEvents.Count, name + ": " + (string.IsNullOrEmpty(m.Value) ? m.Key : m.Value));
     }
 
     public override void initializeUI()
@@ -160,18 +161,6 @@ public class CPLLCSDKExtensionUIHVAC : CPLLCSDKExtensionUIBase
     public void updateModes()
     {
         setProperty("Modes", device.modes.Select(m => CPLLCIO.CreateAvailableValue(m.Key, m.Value)).ToList());
-    }
-
-    public override void Dispose()
-    {
-        removeEvents();
-        base.Dispose();
-    }
-
-    private void removeEvents()
-    {
-        for (int i = 0; i < modeEvents.Count; i++) SOLNOTECEvent.Remove(owner, key("ModeEvent" + i));
-        modeEvents.Clear();
     }
 
     private SOLNOTECRange range(string which)

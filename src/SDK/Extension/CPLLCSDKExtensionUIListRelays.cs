@@ -104,7 +104,7 @@ public class CPLLCSDKExtensionUIListRelays : CPLLCSDKExtensionUIBase
     public override void establishEvents()
     {
         removeEvents();
-        relayEvents = Enumerable.Range(0, Count).Select(i => new SOLNOTECChangeEvent(owner, key("OnEvent" + i), ioLabel(i) + " On", key("OffEvent" + i), ioLabel(i) + " Off") { onConsole = consoleHandler, onException = onException }).ToArray();
+        relayEvents = Enumerable.Range(0, Count).Select(i => addChangeEvent("OnEvent" + i, ioLabel(i) + " On", "OffEvent" + i, ioLabel(i) + " Off")).ToArray();
     }
 
     public override void initializeUI()
@@ -205,21 +205,6 @@ public class CPLLCSDKExtensionUIListRelays : CPLLCSDKExtensionUIBase
     public void clearDefaultNames()
     {
         defaultNames.Clear();
-    }
-
-    public override void Dispose()
-    {
-        if (relayEvents != null) removeEvents();
-        base.Dispose();
-    }
-
-    private void removeEvents()
-    {
-        for (int i = 0; i < Count; i++)
-        {
-            SOLNOTECEvent.Remove(owner, key("OnEvent" + i));
-            SOLNOTECEvent.Remove(owner, key("OffEvent" + i));
-        }
     }
 
     private string nameKey(int index)

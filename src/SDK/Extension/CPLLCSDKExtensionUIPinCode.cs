@@ -83,7 +83,7 @@ public class CPLLCSDKExtensionUIPinCode : CPLLCSDKExtensionUIBase
     public override void establishEvents()
     {
         removeEvents();
-        if (pin.Length > 0) lockEvent = new SOLNOTECChangeEvent(owner, key("LockedEvent"), name + " Locked", key("UnlockedEvent"), name + " Unlocked") { onConsole = consoleHandler, onException = onException };
+        lockEvent = pin.Length > 0 ? addChangeEvent("LockedEvent", name + " Locked", "UnlockedEvent", name + " Unlocked") : null;
     }
 
     public override void initializeUI()
@@ -119,7 +119,6 @@ public class CPLLCSDKExtensionUIPinCode : CPLLCSDKExtensionUIBase
     public override void Dispose()
     {
         stopTimer();
-        if (lockEvent != null) removeEvents();
         base.Dispose();
     }
 
@@ -157,13 +156,6 @@ public class CPLLCSDKExtensionUIPinCode : CPLLCSDKExtensionUIBase
         setProperty("Locked", true);
         lockEvent?.Update(true);
         onPinLocked?.Invoke();
-    }
-
-    private void removeEvents()
-    {
-        lockEvent = null;
-        SOLNOTECEvent.Remove(owner, key("LockedEvent"));
-        SOLNOTECEvent.Remove(owner, key("UnlockedEvent"));
     }
 
     private void stopTimer()

@@ -62,7 +62,7 @@ public class CPLLCSDKExtensionUIToggle : CPLLCSDKExtensionUIBase
     public override void establishEvents()
     {
         removeEvents();
-        changeEvent = new SOLNOTECChangeEvent(owner, key("Closed"), name + " " + close.text, key("Opened"), name + " " + open.text) { onConsole = consoleHandler, onException = onException };
+        changeEvent = addChangeEvent("Closed", name + " " + close.text, "Opened", name + " " + open.text);
     }
 
     public override void initializeUI()
@@ -114,18 +114,6 @@ public class CPLLCSDKExtensionUIToggle : CPLLCSDKExtensionUIBase
         setProperty("CloseActive", value);
         setProperty("OpenActive", !value);
         setProperty("Feedback", getFB());
-    }
-
-    public override void Dispose()
-    {
-        if (changeEvent != null) removeEvents();
-        base.Dispose();
-    }
-
-    private void removeEvents()
-    {
-        SOLNOTECEvent.Remove(owner, key("Closed"));
-        SOLNOTECEvent.Remove(owner, key("Opened"));
     }
 
     /// <summary>
