@@ -56,7 +56,7 @@ namespace SOLNOTEC.SDK
         /// <param name="logger">Logging Helper</param>
         public CPLLCIO(Dictionary<string, ICPLLCAttribute> attributes, string model, string id, IComponentLogger logger)
         {
-            // attempt to not crash
+            // build the configuration arguments
             try
             {
                 // initialize to zero
@@ -86,7 +86,8 @@ namespace SOLNOTEC.SDK
              }
              catch (Exception)
              {
-                    // dead to me
+                    // let the caller see why construction failed
+                    throw;
              }
         }
 
