@@ -68,6 +68,7 @@ namespace SOLNOTEC.SDK.Device
 			catch (Exception exception)
 			{
 				onException?.Invoke("Ctor Exception[" + getDevice().Name + "]", exception);
+				throw;
 			}
 		}
 
