@@ -188,7 +188,12 @@ namespace SOLNOTEC.SDK.Device
 
             this._list.retrieveAttributes();
             enable?.retrieveAttributes();
-            // Without an enable switch the tile is always built in its enabled form.
+            // Without an enable switch the tile is always built in its enabled form. Until
+            // establishProperties has created the UI properties, Link builds it instead.
+            if (!parent.Properties.ContainsKey(Keys.Property.UI_DRIVER))
+            {
+                return;
+            }
             if(enable!= null)
             enableDisableUI(enable.State);
             else
@@ -471,7 +476,7 @@ namespace SOLNOTEC.SDK.Device
             {
                 onConsole?.Invoke("SOLNOTEC.SDK.Device:iAqualinkDevice()::Link::" + device.Name + " isTesting " + devicePrm.isTesting);
 
-                // Without an enable switch, the enabled UI is built here at once.
+                // The UI is built here at once: from the switch state, or enabled without a switch.
                 if (enable != null)
                 {
                     enable.onConsole = ceh;
@@ -481,6 +486,7 @@ namespace SOLNOTEC.SDK.Device
                     // and so replaced.
                     enable.onException += onException;
                     enable.onValueChanged += londEnable;
+                    enableDisableUI(enable.State);
                 }
                 else
                 {
