@@ -108,6 +108,9 @@ public class ListPageTests
         driver.run("UI100Signal2", false);
         Assert.Equal(new[] { true, false }, outputs);
         Assert.Equal(new[] { "[ON] CPLLCSDK Event", "[OFF] CPLLCSDK Event" }, driver.raised);
+        driver.run("UI0Set", false);
+        driver.run("UI100Signal2", true);
+        Assert.Equal("off", driver.value("secondary_text"));
     }
 
     class Relay : SOLNOTECRelayDevice

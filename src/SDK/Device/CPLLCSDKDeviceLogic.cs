@@ -169,7 +169,7 @@ namespace SOLNOTEC.SDK.Device
                 setPrompts(new CPLLCSDKExtensionUIPrompts(getOwner(), getDevice(), getSettings(), 30, false));
                 setSignalList(new CPLLCSDKExtensionUISignalList(getOwner(), getSettings().coverType, 100, number));
             }
-            catch(Exception e) { onException?.Invoke("[2. CPLLCSDKDeviceLogic]: [" + getDevice().Name + "] has caused Constructor Exception.", e); }
+            catch(Exception e) { onException?.Invoke("[2. CPLLCSDKDeviceLogic]: [" + getDevice().Name + "] has caused Constructor Exception.", e); throw; }
         }
 
         #endregion
@@ -484,12 +484,13 @@ namespace SOLNOTEC.SDK.Device
 
         /// <summary>
         /// Pushes the open or closed icon, the status word and the header in one batched update.
-        /// Both secondary_text and secondary_icon receive the same Active/Inactive word.
+        /// Both secondary_text and secondary_icon receive the same Active/Inactive word, or off
+        /// while the switch is disabled.
         /// </summary>
         private void updateStatus()
         {
             string icon     = Active ? getIconOpen() : getIconClose();
-            string status   = Active ? "Active" : "Inactive";
+            string status   = !(getEnableDisable()?.State ?? true) ? "off" : Active ? "Active" : "Inactive";
             onConsole?.Invoke("[2. CPLLCSDKDeviceLogic]: [" + getDevice().Name + "] Icon: " + icon + " - Status: " + status);
 
             using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
