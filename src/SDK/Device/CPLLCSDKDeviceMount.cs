@@ -556,12 +556,14 @@ namespace SOLNOTEC.SDK.Device
 		{
 			onConsole?.Invoke($"CPLLCSDKDeviceMount: {device.Name} [PinLocked]");
 			settings.hasPin = pinCode.hasPinCode;
+			enableDisableUI(enableDisable?.State ?? true);
 		}
 
 		private void PinUnLocked()
 		{
 			onConsole?.Invoke($"CPLLCSDKDeviceMount: {device.Name} [PinUnLocked]");
 			settings.hasPin = pinCode.hasPinCode;
+			enableDisableUI(enableDisable?.State ?? true);
 		}
 
 		/// <summary>
