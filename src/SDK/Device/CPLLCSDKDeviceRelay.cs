@@ -178,6 +178,7 @@ namespace SOLNOTEC.SDK.Device
             catch (Exception ex)
             {
                 this.onException?.Invoke($"Exception in class {this.device.Name} function Constructor", ex);
+                throw;
             }
         }
 
