@@ -171,6 +171,9 @@ public class ClimatePageTests
         driver.run("{!open!}");
         driver.run("{!stop!}");
         Assert.Equal(new[] { "open", "stop", "open", "stop" }, device.sent);
+        device.state = SOLNOTECMoveState.closing; // moving on its own, with no timed move running
+        driver.run("{!stop!}");
+        Assert.Equal(new[] { "open", "stop", "open", "stop", "stop" }, device.sent);
     }
 
     [Fact]

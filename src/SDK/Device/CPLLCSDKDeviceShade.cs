@@ -351,16 +351,16 @@ namespace SOLNOTEC.SDK.Device
         }
 
         /// <summary>
-        /// Stopping polling last means no poll arrives while capabilities and the timer are still
-        /// alive.
+        /// Stopping polling first means no poll arrives after capabilities and the timer are
+        /// disposed.
         /// </summary>
         public void Dispose()
         {
+            getOwner().stopPolling();
+
             disposeCapabilities();
 
             getTimer()?.Dispose();
-
-            getOwner().stopPolling();
         }
 
         /// <summary>
@@ -606,9 +606,9 @@ namespace SOLNOTEC.SDK.Device
                         return;
                     }
 
-                    // With local tracking, a stop is sent to the device only when a timed move is
-                    // running.
-                    if (r)
+                    // With local tracking, a stop is sent to the device when a timed move is
+                    // running or the device reports movement.
+                    if (r || getDevice().isMoving)
                     {
                         getDevice().setStop();
                     }
