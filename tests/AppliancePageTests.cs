@@ -152,6 +152,10 @@ public class AppliancePageTests
         (device.mode, device.isMelting) = (SOLNOTECSnowMeltMode.melting, true);
         driver.page.update();
         Assert.Contains(ji(-1638822166), driver.raised);
+        driver.raised.Clear();
+        (device.mode, device.isMelting) = (SOLNOTECSnowMeltMode.off, false);
+        driver.page.update();
+        Assert.Contains(ji(-1638822146), driver.raised);
     }
 
     [Fact]

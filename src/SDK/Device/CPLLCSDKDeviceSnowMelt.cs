@@ -504,9 +504,9 @@ namespace SOLNOTEC.SDK.Device
 
                 updateInfoHeader(getEnableDisable()?.State ?? true);
 
-                // The melt event is not fed while the mode is off, so moving into off sends it
-                // nothing; it only sees changes of isMelting while idle or melting.
-                if (getDevice().mode != SOLNOTECSnowMeltMode.off) getMeltEvent()?.Update(getDevice().isMelting);
+                // The melt event is fed on every update, so it sees every change of isMelting,
+                // including a move into off.
+                getMeltEvent()?.Update(getDevice().isMelting);
             }
             catch (Exception e) 
             { onException?.Invoke(ac.ji(-1638821944) + getDevice().Name + 
