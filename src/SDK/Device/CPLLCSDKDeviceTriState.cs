@@ -98,6 +98,7 @@ namespace SOLNOTEC.SDK.Device
 			catch (Exception e)
 			{
 				onException?.Invoke("device(" + _device.Name + ") constructor", e);
+				throw;
 			}
 		}
 
