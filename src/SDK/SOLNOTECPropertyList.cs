@@ -192,7 +192,17 @@ namespace SOLNOTEC.SDK
         /// </summary>
         public void Add(T item) {
             onConsole?.Invoke($"{this.Name}: Add");
-            Insert(this.Count, item);
+            try {
+                Int32 index;
+                lock (clocker) {
+                    index = mirror.Count;
+                    mirror.Insert(index, item);
+                }
+                sendu(DriverEntityValueUpdate.CreateListInsertion(index, converto(item)));
+            }
+            catch (Exception o) {
+                onException?.Invoke($"{this.Name}: Add", o);
+            }
         }
 
         /// <summary>
