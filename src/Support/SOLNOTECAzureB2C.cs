@@ -270,7 +270,7 @@ namespace SOLNOTEC.Support
                         { "X-CSRF-TOKEN", csrf }, { "X-Requested-With", "XMLHttpRequest" }, { "Sec-Fetch-Mode", "cors" },
                         { "Origin", "https://" + hostName }, { "Referer", auth }
                     };
-                    string answer = client.postString("https://" + hostName + self + "?tx=" + transIdEscaped + "&p=" + confirm, form("request_type", "RESPONSE", "signInName", loginName, "password", loginPassword), headers, cForm);
+                    string answer = client.postString("https://" + hostName + self + "?tx=" + transIdEscaped + "&p=" + policy, form("request_type", "RESPONSE", "signInName", loginName, "password", loginPassword), headers, cForm);
                     HttpStatusCode? status = client.Response?.StatusCode;
                     int code = (int)(status ?? 0);
                     string signIn = "";
@@ -282,7 +282,7 @@ namespace SOLNOTEC.Support
                         onError?.Invoke($"SOLNOTECAzureB2C::login login status={code} answer={answer}");
                         return false;
                     }
-                    client.getString("https://" + hostName + self + "/" + policy + "?rememberMe=true&csrf_token=" + Uri.EscapeDataString(csrf) + "&tx=" + transIdEscaped + "&p=" + confirm, 1);
+                    client.getString("https://" + hostName + self + "/" + confirm + "?rememberMe=true&csrf_token=" + Uri.EscapeDataString(csrf) + "&tx=" + transIdEscaped + "&p=" + policy, 1);
                     Uri location = client.Location;
                     if (location == null)
                         return failLogin("Login did not return authorization redirect.");

@@ -4,7 +4,7 @@
 //        transId, api:{self, confirmed}, policy}" and the transaction's cookies
 //   POST {api.self}?tx=&p=  (form signInName, password; X-CSRF-TOKEN header and cookie checked)
 //        -> 200 {"status":"200"}, or 400 {"status":"400"} for a wrong name or password
-//   GET  {api.self}/{policy}?rememberMe=&csrf_token=&tx=&p=  -> 302 to redirect_uri?state=&code=
+//   GET  {api.self}/{api.confirmed}?rememberMe=&csrf_token=&tx=&p=  -> 302 to redirect_uri?state=&code=
 //   POST /{tenant}/{policy}/oauth2/v2.0/token  (authorization_code with code_verifier, or refresh_token)
 //        -> id_token and access_token (signed JWTs with exp), refresh_token, expires_in; 400 invalid_grant
 using System;
@@ -65,8 +65,8 @@ namespace NetServers
             {
                 ["csrf"] = transaction.Csrf,
                 ["transId"] = transId,
-                ["api"] = new JsonObject { ["self"] = "/" + tenant + "/" + policy + "/SelfAsserted", ["confirmed"] = policy },
-                ["policy"] = ConfirmSegment
+                ["api"] = new JsonObject { ["self"] = "/" + tenant + "/" + policy + "/SelfAsserted", ["confirmed"] = ConfirmSegment },
+                ["policy"] = policy
             };
             return Results.Content("<!DOCTYPE html><html><head><title>Sign in</title><script>var SETTINGS = " + settings.ToJsonString() + ";</script></head>"
                 + "<body><form id=\"localAccountForm\"><input id=\"signInName\"/><input id=\"password\" type=\"password\"/></form></body></html>", "text/html");
