@@ -166,7 +166,7 @@ namespace SOLNOTEC.Support
             {
                 AutomaticDecompression = DecompressionMethods.GZip,
                 ServerCertificateCustomValidationCallback = (message, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None
-            });
+            }) { Timeout = Timeout.InfiniteTimeSpan };
         }
 
         /// <summary>
@@ -483,6 +483,12 @@ namespace SOLNOTEC.Support
 
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
+                    try
+                    {
+                        if (!response.Content.LoadIntoBufferAsync().Wait(TimeSpan.FromSeconds(seconds)))
+                            response.Dispose();
+                    }
+                    catch { response.Dispose(); }
                     Response = response;
                     onConsole?.Invoke($"Stream rejected: {(int)response.StatusCode} {response.ReasonPhrase}");
                     cts.Dispose();
