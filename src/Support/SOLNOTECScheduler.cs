@@ -90,11 +90,12 @@ namespace SOLNOTEC.Support {
                     if (fclosed) {
                         return;
                     }
+                    fregister.RemoveAll(e => e.name == name);
+                    fschedule.RemoveAll(e => e.name == name);
                     var aeventx = new SOLNOTECScheduleEvent() {
                         name     = name,
                         datetime = datetime
                     };
-                    fregister.RemoveAll(e => e.name == name); fschedule.RemoveAll(e => e.name == name);
                     insert(fregister,aeventx);
                     if (!frunning) {
                         return;
