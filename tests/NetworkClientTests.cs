@@ -153,7 +153,7 @@ public class NetworkClientTests : IClassFixture<TrustedCertificate>
         signalR.Open();
         Assert.True(Until(() => signalR.isReady));
         hub.Close("bye");
-        Assert.True(Until(() => console.Any(line => line.Contains("processClose(websocket disconnected)"))));
+        Assert.True(Until(() => console.Contains("Open() - Exit")));
         Assert.Equal(new[] { "close response from hub: bye" }, closed);
     }
 

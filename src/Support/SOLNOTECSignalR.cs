@@ -32,7 +32,6 @@ namespace SOLNOTEC.Support {
         private CPLLCWS fsocket;                                        // the underlying WebSocket (null when closed)
         private readonly object flock = new object();                   // general lock (for open/close)
         private bool fready = false;                                    // true once the success response has been received
-        private bool fclosed = false;                                   // true once onClosed has been raised for the open connection
         private DateTime fexpires = DateTime.MaxValue;                  // access token 'exp', or 55 minutes out; MaxValue until linked
 
         /// <summary>
@@ -173,7 +172,6 @@ namespace SOLNOTEC.Support {
         /// </summary>
         private void transmitHandshake() {
             onConsole?.Invoke("CPLLCWS.xmitHandshake()");
-            lock (flock) { fclosed = false; }
             transmitRequest(new JObject { ["protocol"] = "json",["version"] = 1 });
         }
 
@@ -197,8 +195,6 @@ namespace SOLNOTEC.Support {
             onConsole?.Invoke($"SOLNOTECSignalR.processClose({preason??"<null>"})");
             lock(flock) {
                 fready = false; // no longer ready
-                if (fclosed) { return; } // a hub close is followed by the socket's close: report it once
-                fclosed = true;
             }
             onClosed?.Invoke(preason);
         }
@@ -248,6 +244,7 @@ namespace SOLNOTEC.Support {
                         transmitRequest(new JObject { ["type"] = 6 }); // stateless from the hub's perspective
                         break;
                     case 7:       // Close request from the hub
+                        Close();
                         processClose("close response from hub: " + (string)response["error"]);
                         break;
                     default:
