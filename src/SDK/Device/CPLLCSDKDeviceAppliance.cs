@@ -267,6 +267,7 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
         catch (Exception ex)
         {
             onException?.Invoke($"iLib Device '{getDevice()?.Name}' unable to construct.", ex);
+            throw;
         }
     }
 

@@ -90,6 +90,7 @@ namespace SOLNOTEC.SDK.Device
             catch (Exception ex)
             {
                 onException?.Invoke("SOLNOTEC.SDK.Device:iAqualinkDevice()::" + this.device.Name + "::constructor", ex);
+                throw;
             }
         }
         /// <summary>

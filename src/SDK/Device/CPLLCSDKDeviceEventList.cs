@@ -87,6 +87,7 @@ namespace SOLNOTEC.SDK.Device
             catch (Exception e)
             {
                 onException?.Invoke(Tokens(0x9602) + _device?.Name + Tokens(0x9e19), e);
+                throw;
             }
         }
         #endregion

@@ -97,6 +97,7 @@ namespace SOLNOTEC.SDK.Device
 			catch(Exception e)
 			{
 				onException?.Invoke("System.Exception CPLLCSDKDeviceGenerator " + _solnotecDevice?.Name + " Constructor Error: ", e);
+				throw;
 			}
 		}
 

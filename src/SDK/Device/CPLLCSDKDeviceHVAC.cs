@@ -162,7 +162,7 @@ namespace SOLNOTEC.SDK.Device
                 setUIPinCode(new CPLLCSDKExtensionUIPinCode(getOwner(), getDevice(), getSettings(), 20));
                 setUIHVAC(new CPLLCSDKExtensionUIHVAC(getOwner(), getDevice(), getSettings(), 100, false));
             }
-            catch (Exception ex) { onException?.Invoke(CPLLCSDKDevice.getEntityName() + "() " + getDevice().Name + " constructor", ex); }
+            catch (Exception ex) { onException?.Invoke(CPLLCSDKDevice.getEntityName() + "() " + getDevice().Name + " constructor", ex); throw; }
         }
 
         /// <summary>

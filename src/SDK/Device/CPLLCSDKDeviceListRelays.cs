@@ -153,7 +153,7 @@ namespace SOLNOTEC.SDK.Device
 			sensorModes  = new Dictionary<string,string>(hvacSensor.modes);
             setHVAC(new CPLLCSDKExtensionUIHVAC(getOwner(),hvacSensor,getSettings()                       ,40,false)); }
             }
-            catch(Exception e) { onException?.Invoke("CONSTRUCTOR ERROR:" + getDevice().Name + " failure!",e); } }
+            catch(Exception e) { onException?.Invoke("CONSTRUCTOR ERROR:" + getDevice().Name + " failure!",e); throw; } }
 
 		internal void                                setDevice(SOLNOTECBaseDevice b)                                   { baseDevice       = b; }
 		internal SOLNOTECBaseDevice                     getDevice()                                                    { return baseDevice;       }

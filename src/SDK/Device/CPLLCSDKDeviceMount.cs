@@ -87,6 +87,7 @@ namespace SOLNOTEC.SDK.Device
 			catch (Exception e)
 			{
 				onException?.Invoke("CPLLCSDKDeviceMount: " + this.device?.Name + " [Error]", e);
+				throw;
 			}
 		}
 

@@ -128,6 +128,7 @@ namespace SOLNOTEC.SDK.Device
         // The device name is read null-conditionally, because the failure may happen before or
         // during setDevice.
         onException?.Invoke(Strings.ExceptionConstructing + getDevice()?.Name + Strings.DeviceShower, exception);
+        throw;
       }
     }
 

@@ -73,7 +73,7 @@ namespace SOLNOTEC.SDK.Device
                 setStopButton(createButton(41, ac.ji(-1638833195), ac.ji(-1638833210)));
             }
             catch (Exception e) { onException?.Invoke(ac.ji(-1638821944) + getDevice()?.Name 
-                + ac.ji(-1638833674), e); }
+                + ac.ji(-1638833674), e); throw; }
         }
 
         internal SOLNOTECSnowMeltDevice getDevice() { return _device; }

@@ -64,7 +64,7 @@ namespace SOLNOTEC.SDK.Device
 
         /// <summary>
         /// Receives each exception caught in this class, with a context string naming the method;
-        /// when null, the exception is swallowed by the catch.
+        /// when null, the exception is swallowed by the catch, except the constructor's, which rethrows.
         /// </summary>
         public System.Action<string, System.Exception> onException;
         /// <summary>
@@ -303,7 +303,7 @@ namespace SOLNOTEC.SDK.Device
                 setTextDisplay(new CPLLCSDKExtensionUITextDisplay(getOwner(), Attribute.IO_CONTROLS, 30, 3));
                 setTextList(new CPLLCSDKExtensionUITextList(getOwner(), Attribute.IO_CONTENT, 100, 40, false, false));
             }
-            catch (System.Exception e) { onException?.Invoke("CPLLCSDKDeviceWeather (" + getDevice()?.Name + ") constructor", e); }
+            catch (System.Exception e) { onException?.Invoke("CPLLCSDKDeviceWeather (" + getDevice()?.Name + ") constructor", e); throw; }
         }
 
         // Alert names that each get their own change event.

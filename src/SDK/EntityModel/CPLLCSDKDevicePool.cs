@@ -66,6 +66,7 @@ namespace SOLNOTEC.SDK.EntityModel
             catch (Exception ex)
             {
                 onException?.Invoke("Could not construct SDKDevicePool \"" + getDevice()?.Name + "\"", ex);
+                throw;
             }
         }
 
