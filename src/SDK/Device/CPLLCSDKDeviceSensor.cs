@@ -188,7 +188,7 @@ namespace SOLNOTEC.SDK.Device
             }
 
         /// <summary>
-        /// Dispose calls this before polling is stopped.
+        /// Dispose calls this after polling is stopped.
         /// </summary>
         private void TearDown_Capabilities()
             {
@@ -269,9 +269,9 @@ namespace SOLNOTEC.SDK.Device
 
         public void Dispose()
             {
-            TearDown_Capabilities();
-
             owner.stopPolling();
+
+            TearDown_Capabilities();
             }
 
         /// <summary>

@@ -115,9 +115,9 @@ namespace SOLNOTEC.SDK.Device
 
         public void Dispose()
         {
+            owner.stopPolling();
             resetEntity();
             timerMove?.Dispose();
-            owner.stopPolling();
         }
 
         public void establishAttributes(DelegateDataDrivenConfigurationController.ApplyConfigurationItemValuesFunc func)
