@@ -7,7 +7,7 @@ namespace SOLNOTEC.SDK
     {
         /// <summary>
         /// Declares the action's parameters as the method's that carries the command out: one parameter of the same
-        /// name and type for each of the method's (CPLLCSDKCapabilities.3.cs).
+        /// name and type for each of the method's (CPLLCSDKCapabilities.CameraFramingAndImage.cs).
         /// </summary>
         public static void Execute(SOLNOTECAction action, Delegate method)
         {

@@ -7,13 +7,13 @@ namespace SOLNOTEC.SDK.EntityModel
 {
     /// <summary>
     /// The names and command helpers that the pieces of the capabilities use: the entity names of
-    /// CPLLCSDKCapabilities.6.cs, the telemetry names of CPLLCSDKCapabilities.8.cs, the parameter declarations of
-    /// CPLLCSDKCapabilities_MediaStreams.cs, and the command classes of SOLNOTEC.SDK.EntityModel.cs.
+    /// CPLLCSDKCapabilities.Shade.cs, the telemetry names of CPLLCSDKCapabilities.Telemetry.cs, the parameter declarations of
+    /// CPLLCSDKCapabilities_MediaStreams.cs, and the command classes of CPLLCSDKCapabilities.PowerAndPlatform.cs.
     /// </summary>
     public partial class CPLLCSDKCapabilities : IDisposable
     {
         /// <summary>
-        /// The shade entities (see CPLLCSDKCapabilities.6.cs), under their host ids.
+        /// The shade entities (see CPLLCSDKCapabilities.Shade.cs), under their host ids.
         /// </summary>
         private static class Entities
         {
@@ -289,7 +289,7 @@ namespace SOLNOTEC.SDK.EntityModel
     }
 
     /// <summary>
-    /// Reads a command's parameter values and gives its result (CPLLCSDKCapabilities.2.cs).
+    /// Reads a command's parameter values and gives its result (CPLLCSDKCapabilities.SystemAndCamera.cs).
     /// </summary>
     public static class SOLNOTECActionHelpers
     {

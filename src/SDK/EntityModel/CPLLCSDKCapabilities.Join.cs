@@ -10,8 +10,8 @@ using Crestron.DeviceDrivers.SDK.EntityModel;
 namespace SOLNOTEC.SDK.EntityModel
 {
     /// <summary>
-    /// Joins the pieces of the capabilities: the dispatch of CPLLCSDKCapabilities.7.cs to the create and update
-    /// bodies of the other pieces, and each piece's helper names to the helpers of CPLLCSDKCapabilities.7.cs.
+    /// Joins the pieces of the capabilities: the dispatch of CPLLCSDKCapabilities.LinkAndUpdate.cs to the create and update
+    /// bodies of the other pieces, and each piece's helper names to the helpers of CPLLCSDKCapabilities.LinkAndUpdate.cs.
     /// </summary>
     public partial class CPLLCSDKCapabilities : IDisposable
     {
@@ -201,7 +201,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         #endregion
 
-        #region CPLLCSDKCapabilities.2.cs
+        #region CPLLCSDKCapabilities.SystemAndCamera.cs
 
         private void PublishAttribute<T>(string name, string rangeProperty = null, string relativeRangeProperty = null, string allowableValues = null, string unit = null,
             string unitProperty = null, DriverEntityValueRange valueRange = null) { createNumericProperty<T>(name, rangeProperty, relativeRangeProperty, allowableValues, unit, unitProperty, valueRange); }
@@ -226,7 +226,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         #endregion
 
-        #region CPLLCSDKCapabilities.3.cs
+        #region CPLLCSDKCapabilities.CameraFramingAndImage.cs
 
         private void AddCapability<T>(string name, string rangeProperty = null, string relativeRangeProperty = null, string availableValues = null, string units = null,
             string unitsProperty = null, DriverEntityValueRange range = null) { createNumericProperty<T>(name, rangeProperty, relativeRangeProperty, availableValues, units, unitsProperty, range); }
@@ -247,7 +247,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         #endregion
 
-        #region CPLLCSDKCapabilities.4.cs
+        #region CPLLCSDKCapabilities.ImageAndMedia.cs
 
         private void Initialize(string name, SOLNOTECRange range) { createRelativeRangeProperty(name, range); }
 
@@ -263,7 +263,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void UpdateRange(string name, SOLNOTECRange range) { updateRange(name, range); }
 
-        // The parameters of the commands that CPLLCSDKCapabilities.4.cs creates; the capabilities' <Command>_GetValue read them.
+        // The parameters of the commands that CPLLCSDKCapabilities.ImageAndMedia.cs creates; the capabilities' <Command>_GetValue read them.
         private static Action<SOLNOTECAction> onCloser() { return action => action.AddParameter<SOLNOTECCommandFunction>(SOLNOTECApiCons.cxpAction); }
 
         private static Action<SOLNOTECAction> onFarther() { return action => action.AddParameter<SOLNOTECCommandFunction>(SOLNOTECApiCons.cxpAction); }
@@ -288,7 +288,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         #endregion
 
-        #region CPLLCSDKCapabilities.5.cs
+        #region CPLLCSDKCapabilities.PoolSchedulingAndSecurity.cs
 
         private void des<T>(string name, string rangeProperty, string relativeRangeProperty, string availableValues, string units, string unitsProperty,
             DriverEntityValueRange range) { createNumericProperty<T>(name, rangeProperty, relativeRangeProperty, availableValues, units, unitsProperty, range); }
@@ -313,7 +313,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         #endregion
 
-        #region CPLLCSDKCapabilities.6.cs and SOLNOTEC.SDK.EntityModel.cs
+        #region CPLLCSDKCapabilities.Shade.cs and CPLLCSDKCapabilities.PowerAndPlatform.cs
 
         private void RegisterProperty<T>(string name, string rangeProperty = null, string relativeRangeProperty = null, string availableValues = null, string units = null,
             string unitsProperty = null, DriverEntityValueRange range = null) { createNumericProperty<T>(name, rangeProperty, relativeRangeProperty, availableValues, units, unitsProperty, range); }
@@ -343,7 +343,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
         #endregion
 
-        #region CPLLCSDKCapabilities.8.cs
+        #region CPLLCSDKCapabilities.Telemetry.cs
 
         private void PublishTelemetry<T>(string name, string rangeProperty, string relativeRangeProperty, string availableValues, string units, string unitsProperty,
             DriverEntityValueRange range) { createNumericProperty<T>(name, rangeProperty, relativeRangeProperty, availableValues, units, unitsProperty, range); }

@@ -10,7 +10,7 @@ namespace SOLNOTEC.SDK.Extension;
 
 /// <summary>
 /// CPLLCSDKExtensionUITextList: lines of text shown one a row, with an optional header and, when
-/// paging, Previous and Next buttons that turn the rows over. (getItems is in SDK.Extension.UITextList.cs.)
+/// paging, Previous and Next buttons that turn the rows over. (getItems is in CPLLCSDKExtensionUITextList.Items.cs.)
 /// </summary>
 public partial class CPLLCSDKExtensionUITextList : CPLLCSDKExtensionUIBase
 {

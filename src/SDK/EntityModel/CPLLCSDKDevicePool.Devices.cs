@@ -3,7 +3,7 @@ using SOLNOTEC.BaseClass;
 
 namespace SOLNOTEC.SDK.EntityModel {
 	public partial class CPLLCSDKDevicePool {
-		// The pool controller's devices that hold pool parts (SDK.EntityModel.CPLLCSDKDevicePool.cs).
+		// The pool controller's devices that hold pool parts (CPLLCSDKDevicePool.SettableValues.cs).
 		private IEnumerable<SOLNOTECBaseDevice> getDevices() {
 			return getParts();
 		}
