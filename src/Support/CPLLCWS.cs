@@ -42,7 +42,7 @@ namespace SOLNOTEC.Support
         private sealed class ConnectionRun
         {
             public readonly CancellationTokenSource Cts = new CancellationTokenSource();
-            public c Client;                 // either manual or native
+            public ICPLLCWSClient Client;    // either manual or native
             public int ClosedFired;          // 0/1 Interlocked
         }
         private ConnectionRun _run;
@@ -149,15 +149,15 @@ namespace SOLNOTEC.Support
                     attempt++;
                     onConsole?.Invoke($"Open #{attempt} to {url} - Connect - Own Client : {UseOwnClient}");
 
-                    c client;
+                    ICPLLCWSClient client;
                     if (!UseOwnClient)
                     {
-                        var native = new f(onConsole);
+                        var native = new CPLLCWSNativeClient(onConsole);
                         client = native;
                     }
                     else
                     {
-                        var manual = new k(onConsole);
+                        var manual = new CPLLCWSOwnClient(onConsole);
                         client = manual;
                     }
 
@@ -214,7 +214,7 @@ namespace SOLNOTEC.Support
             finally
             {
                 // Detach run (only if we're still the current one)
-                c clientToClose = null;
+                ICPLLCWSClient clientToClose = null;
 
                 lock (locker)
                 {
@@ -242,7 +242,7 @@ namespace SOLNOTEC.Support
 
             }
         }
-        private void onDisposeClient(ConnectionRun run, c client)
+        private void onDisposeClient(ConnectionRun run, ICPLLCWSClient client)
         {
             lock (locker)
             {
@@ -275,7 +275,7 @@ namespace SOLNOTEC.Support
 
         public void Send(string message)
         {
-            c local;
+            ICPLLCWSClient local;
             ConnectionRun run;
 
             lock (locker)
@@ -321,7 +321,7 @@ namespace SOLNOTEC.Support
 
         private void onInboundLoop(ConnectionRun run)
         {
-            c client;
+            ICPLLCWSClient client;
             lock (locker) client = run.Client;
             if (client == null) return;
 
@@ -415,7 +415,7 @@ namespace SOLNOTEC.Support
         }
         private void onDisconnectRun(ConnectionRun run, Thread thread)
         {
-            c client;
+            ICPLLCWSClient client;
             lock (locker) { client = run.Client; }
 
             // give any in-flight Send() a chance to finish (connection still alive here)

@@ -9,13 +9,13 @@ namespace SOLNOTEC.Support
     /// <summary>
     /// Native WebSocket client for CPLLCWS: hands on to the runtime's ClientWebSocket.
     /// </summary>
-    internal class f : c
+    internal class CPLLCWSNativeClient : ICPLLCWSClient
     {
         private readonly Action<string> fconsole;
         private readonly ClientWebSocket fsocket = new ClientWebSocket();
         private readonly byte[] fbuffer = new byte[8192];
 
-        public f(Action<string> onConsole)
+        public CPLLCWSNativeClient(Action<string> onConsole)
         {
             fconsole = onConsole;
         }

@@ -14,7 +14,7 @@ namespace SOLNOTEC.Support
     /// Own WebSocket client for CPLLCWS (UseOwnClient): RFC 6455 over a TCP stream, or a TLS stream for wss.
     /// Text frames out (masked), whole messages in; pings are answered, a close frame ends the message loop.
     /// </summary>
-    internal class k : c, a, j, z
+    internal class CPLLCWSOwnClient : ICPLLCWSClient, ICPLLCWSSecureStreamProvider, ICPLLCWSStream, ICPLLCWSShutDown
     {
         private const string cAcceptGuid = "258EAFA5-E914-47DA-95CA-C5AB0DC85B11";
         private const int cOpen = 1, cCloseReceived = 2, cCloseSent = 3, cClosed = 4;
@@ -25,14 +25,14 @@ namespace SOLNOTEC.Support
         private Stream fstream;                 // NetworkStream, or the SslStream over it
         private volatile int fstate;
 
-        public k(Action<string> onConsole)
+        public CPLLCWSOwnClient(Action<string> onConsole)
         {
             fconsole = onConsole;
         }
 
-        // ---- a / j / z ----
+        // ---- ICPLLCWSSecureStreamProvider / ICPLLCWSStream / ICPLLCWSShutDown ----
 
-        public j onGetSecureWebSocketStream()
+        public ICPLLCWSStream onGetSecureWebSocketStream()
         {
             return this;
         }
@@ -52,7 +52,7 @@ namespace SOLNOTEC.Support
             fstream.Flush();
         }
 
-        // ---- c ----
+        // ---- ICPLLCWSClient ----
 
         public void Connect(Uri uri, Dictionary<string, string> headers, int timeoutSeconds, CancellationToken canceler)
         {

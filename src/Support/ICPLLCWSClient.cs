@@ -4,7 +4,7 @@ using System.Threading;
 
 namespace SOLNOTEC.Support
 {
-    interface c : System.IDisposable
+    interface ICPLLCWSClient : System.IDisposable
     {
         void Connect(System.Uri uri, Dictionary<string,string> headers, int timeoutSeconds, CancellationToken canceler);
         void Send(byte[] bytes, int timeoutSeconds, CancellationToken canceler);

@@ -2,8 +2,8 @@ using System.Net.Security;
 
 namespace SOLNOTEC.Support
 {
-    internal interface a
+    internal interface ICPLLCWSSecureStreamProvider
     {
-        j onGetSecureWebSocketStream();
+        ICPLLCWSStream onGetSecureWebSocketStream();
     }
 }

@@ -1,6 +1,6 @@
 namespace SOLNOTEC.Support
 {
-    interface z
+    interface ICPLLCWSShutDown
     {
         void onShutDown();
     }

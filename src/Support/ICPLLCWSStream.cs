@@ -1,6 +1,6 @@
 namespace SOLNOTEC.Support
 {
-    internal interface j
+    internal interface ICPLLCWSStream
     {
         bool onIsDataAvailable();
         object onGetStream();
