@@ -152,13 +152,11 @@ namespace SOLNOTEC.Support
                     ICPLLCWSClient client;
                     if (!UseOwnClient)
                     {
-                        var native = new CPLLCWSNativeClient(onConsole);
-                        client = native;
+                        client = new CPLLCWSNativeClient(onConsole);
                     }
                     else
                     {
-                        var manual = new CPLLCWSOwnClient(onConsole);
-                        client = manual;
+                        client = new CPLLCWSOwnClient(onConsole);
                     }
 
                     // Publish client so Send()/Close() can use it
