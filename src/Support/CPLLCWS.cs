@@ -452,11 +452,11 @@ namespace SOLNOTEC.Support
             catch (Exception ex) { onException?.Invoke("onError()", ex); }
         }
 
-        private void onActionSafe(Action a, string title)
+        private void onActionSafe(Action action, string title)
         {
-            if (a != null)
+            if (action != null)
             {
-                try { a(); }
+                try { action(); }
                 catch (Exception ex) { onException?.Invoke(title, ex); }
             }
         }
