@@ -42,7 +42,7 @@ namespace SOLNOTEC.Support
 
         private bool _cookies = false;
         private CookieContainer _cookieContainer = null;
-        private Uri _lastRequestUri = null;
+        private Uri _baseUri = null;
 
         #endregion
 
@@ -280,7 +280,7 @@ namespace SOLNOTEC.Support
             {
                 var uri = new Uri(baseUrl);
                 BaseURL = baseUrl;
-                _lastRequestUri = uri;
+                _baseUri = uri;
 
                 if (seconds > 0) this.TimeOut = seconds;
 
@@ -320,13 +320,13 @@ namespace SOLNOTEC.Support
                 return absolute;
             }
 
-            if (_lastRequestUri == null)
+            if (_baseUri == null)
             {
                 throw new InvalidOperationException(
                     "Relative URL used but no base URL is configured. Call Link() first.");
             }
 
-            return new Uri(_lastRequestUri, path ?? string.Empty);
+            return new Uri(_baseUri, path ?? string.Empty);
         }
 
         #region SendCore
@@ -706,7 +706,7 @@ namespace SOLNOTEC.Support
 
             try
             {
-                Uri requestUri = _lastRequestUri;
+                Uri requestUri = _baseUri;
                 if (requestUri == null)
                     return;
 
@@ -744,7 +744,7 @@ namespace SOLNOTEC.Support
 
             if (uri == null)
             {
-                uri = _lastRequestUri;
+                uri = _baseUri;
             }
 
             if (uri == null)
@@ -960,16 +960,16 @@ namespace SOLNOTEC.Support
 
             bool retry = shouldRetry && (RetriesRemaining != 1);
 
-            Exception is2 = ex.GetBaseException();
+            Exception baseException = ex.GetBaseException();
 
-            if (is2 is TaskCanceledException || is2 is TimeoutException)
+            if (baseException is TaskCanceledException || baseException is TimeoutException)
             {
                 onTimeout?.Invoke();
                 setResponseStatus(HttpStatusCode.RequestTimeout);
                 return retry;
             }
 
-            if (is2 is OperationCanceledException)
+            if (baseException is OperationCanceledException)
             {
                 if (retry) return true;
                 onException?.Invoke("Request cancelled - " + CallerMessage, ex);
@@ -1025,13 +1025,13 @@ namespace SOLNOTEC.Support
             {
                 try
                 {
-                    HttpResponseMessage task = SendCore(HttpMethod.Get, url, null, null);
+                    HttpResponseMessage response = SendCore(HttpMethod.Get, url, null, null);
 
-                    onConsole?.Invoke($"Request (retries = {runs}) sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                    onConsole?.Invoke($"Request (retries = {runs}) sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                    Response = task;
+                    Response = response;
 
-                    var contentTask = task.Content.ReadAsStringAsync();
+                    var contentTask = response.Content.ReadAsStringAsync();
                     contentTask.Wait();
 
                     //Trim to remove CR/LF, if it's a string.
@@ -1075,13 +1075,13 @@ namespace SOLNOTEC.Support
             {
                 try
                 {
-                    HttpResponseMessage task = SendCore(HttpMethod.Get, url, null, null);
+                    HttpResponseMessage response = SendCore(HttpMethod.Get, url, null, null);
 
-                    onConsole?.Invoke($"Request (retries = {runs}) sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                    onConsole?.Invoke($"Request (retries = {runs}) sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                    Response = task;
+                    Response = response;
 
-                    var contentTask = task.Content.ReadAsStringAsync();
+                    var contentTask = response.Content.ReadAsStringAsync();
                     contentTask.Wait();
 
                     //Trim to remove CR/LF, if it's a string
@@ -1122,11 +1122,11 @@ namespace SOLNOTEC.Support
             {
                 try
                 {
-                    HttpResponseMessage task = SendCore(HttpMethod.Delete, url, null, null);
+                    HttpResponseMessage response = SendCore(HttpMethod.Delete, url, null, null);
 
-                    onConsole?.Invoke($"Request (retries = {runs}) sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                    onConsole?.Invoke($"Request (retries = {runs}) sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                    Response = task;
+                    Response = response;
 
                     onConsole?.Invoke($"===> {Response.StatusCode}");
 
@@ -1154,11 +1154,11 @@ namespace SOLNOTEC.Support
             {
                 try
                 {
-                    HttpResponseMessage task = SendCore(HttpMethod.Put, url, null, null);
+                    HttpResponseMessage response = SendCore(HttpMethod.Put, url, null, null);
 
-                    onConsole?.Invoke($"Request (retries = {runs}) sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                    onConsole?.Invoke($"Request (retries = {runs}) sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                    Response = task;
+                    Response = response;
 
                     onConsole?.Invoke($"===> {Response.StatusCode}");
 
@@ -1190,11 +1190,11 @@ namespace SOLNOTEC.Support
                 {
                     stringContent = new StringContent(content, Encoding.UTF8, "text/plain");
 
-                    HttpResponseMessage task = SendCore(HttpMethod.Put, url, stringContent, null);
+                    HttpResponseMessage response = SendCore(HttpMethod.Put, url, stringContent, null);
 
-                    onConsole?.Invoke($"Request (retries = {runs}) sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                    onConsole?.Invoke($"Request (retries = {runs}) sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                    Response = task;
+                    Response = response;
 
                     onConsole?.Invoke($"===> {Response.StatusCode}");
 
@@ -1234,11 +1234,11 @@ namespace SOLNOTEC.Support
 
                     onConsole?.Invoke("Body: " + json);
 
-                    HttpResponseMessage task = SendCore(HttpMethod.Put, url, stringContent, null);
+                    HttpResponseMessage response = SendCore(HttpMethod.Put, url, stringContent, null);
 
-                    onConsole?.Invoke($"Request (retries = {runs}) sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                    onConsole?.Invoke($"Request (retries = {runs}) sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                    Response = task;
+                    Response = response;
 
                     onConsole?.Invoke($"===> {Response.StatusCode}");
 
@@ -1280,11 +1280,11 @@ namespace SOLNOTEC.Support
 
                     onConsole?.Invoke("Body: " + json);
 
-                    HttpResponseMessage task = SendCore(HttpMethod.Put, url, stringContent, null);
+                    HttpResponseMessage response = SendCore(HttpMethod.Put, url, stringContent, null);
 
-                    onConsole?.Invoke($"Request (retries = {runs}) sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                    onConsole?.Invoke($"Request (retries = {runs}) sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                    Response = task;
+                    Response = response;
 
                     var contentTask = Response.Content.ReadAsStringAsync();
                     contentTask.Wait();
@@ -1341,13 +1341,13 @@ namespace SOLNOTEC.Support
 
                     onConsole?.Invoke("Body: " + json);
 
-                    HttpResponseMessage task = SendCore(new HttpMethod("PATCH"), url, stringContent, null);
+                    HttpResponseMessage response = SendCore(new HttpMethod("PATCH"), url, stringContent, null);
 
-                    onConsole?.Invoke($"Request (retries = {runs}) sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                    onConsole?.Invoke($"Request (retries = {runs}) sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                    Response = task;
+                    Response = response;
 
-                    var contentTask = task.Content.ReadAsStringAsync();
+                    var contentTask = response.Content.ReadAsStringAsync();
                     contentTask.Wait();
 
                     //Trim to remove CR/LF, if it's a string
@@ -1392,13 +1392,13 @@ namespace SOLNOTEC.Support
             {
                 try
                 {
-                    HttpResponseMessage task = SendCore(HttpMethod.Post, url, null, null);
+                    HttpResponseMessage response = SendCore(HttpMethod.Post, url, null, null);
 
-                    onConsole?.Invoke($"Request (retries = {runs}) sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                    onConsole?.Invoke($"Request (retries = {runs}) sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                    Response = task;
+                    Response = response;
 
-                    var contentTask = task.Content.ReadAsStringAsync();
+                    var contentTask = response.Content.ReadAsStringAsync();
                     contentTask.Wait();
 
                     //Trim to remove CR/LF, if it's a string
@@ -1445,13 +1445,13 @@ namespace SOLNOTEC.Support
                         onConsole?.Invoke("Body: " + body.ToString());
                     }
 
-                    HttpResponseMessage task = SendCore(HttpMethod.Post, url, content, null);
+                    HttpResponseMessage response = SendCore(HttpMethod.Post, url, content, null);
 
-                    onConsole?.Invoke($"Request (retries = {runs}) sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                    onConsole?.Invoke($"Request (retries = {runs}) sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                    Response = task;
+                    Response = response;
 
-                    var contentTask = task.Content.ReadAsStringAsync();
+                    var contentTask = response.Content.ReadAsStringAsync();
                     contentTask.Wait();
 
                     //Trim to remove CR/LF, if it's a string
@@ -1516,13 +1516,13 @@ namespace SOLNOTEC.Support
                         onConsole?.Invoke("Body: " + json);
                     }
 
-                    HttpResponseMessage task = SendCore(HttpMethod.Post, url, content, null);
+                    HttpResponseMessage response = SendCore(HttpMethod.Post, url, content, null);
 
-                    onConsole?.Invoke($"Request (retries = {runs}) sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                    onConsole?.Invoke($"Request (retries = {runs}) sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                    Response = task;
+                    Response = response;
 
-                    var contentTask = task.Content.ReadAsStringAsync();
+                    var contentTask = response.Content.ReadAsStringAsync();
                     contentTask.Wait();
 
                     //Trim to remove CR/LF, if it's a string (should be)
@@ -1608,13 +1608,13 @@ namespace SOLNOTEC.Support
                 content = new ByteArrayContent(body ?? new byte[0]);
                 content.Headers.ContentType = new MediaTypeHeaderValue(mediaType);
 
-                HttpResponseMessage task = SendCore(method, url, content, headers);
+                HttpResponseMessage response = SendCore(method, url, content, headers);
 
-                onConsole?.Invoke($"Bytes Request sent: {task.RequestMessage.RequestUri.AbsoluteUri}");
+                onConsole?.Invoke($"Bytes Request sent: {response.RequestMessage.RequestUri.AbsoluteUri}");
 
-                Response = task;
+                Response = response;
 
-                var contentTask = task.Content.ReadAsByteArrayAsync();
+                var contentTask = response.Content.ReadAsByteArrayAsync();
                 contentTask.Wait();
                 byte[] responseBytes = contentTask.Result;
 
