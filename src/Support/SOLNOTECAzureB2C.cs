@@ -117,19 +117,19 @@ namespace SOLNOTEC.Support
             onConsole?.Invoke("SOLNOTECAzureB2C::applyTokens");
             JObject columns = null;
             try { columns = JObject.Parse(answer ?? string.Empty); } catch { }
-            string s = (string)columns?["id_token"] ?? string.Empty;
-            string t = (string)columns?["access_token"] ?? string.Empty;
-            if (s.Length == 0 && t.Length == 0)
+            string newIdToken = (string)columns?["id_token"] ?? string.Empty;
+            string newAccessToken = (string)columns?["access_token"] ?? string.Empty;
+            if (newIdToken.Length == 0 && newAccessToken.Length == 0)
                 return false;
-            idToken = s;
-            accessToken = t;
-            tokenClaims = claims(s.Length > 0 ? s : t);
-            long u = ((long?)tokenClaims["exp"]).GetValueOrDefault();
-            int v = (int?)columns["expires_in"] ?? ((int?)columns["expiresIn"]).GetValueOrDefault(3600);
-            expires = u > 0 ? new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(u - 60) : DateTime.UtcNow.AddSeconds(Math.Max(60, v - 60));
-            string x = (string)columns["refresh_token"] ?? string.Empty;
-            if (x.Length > 0)
-                refreshToken = x;
+            idToken = newIdToken;
+            accessToken = newAccessToken;
+            tokenClaims = claims(newIdToken.Length > 0 ? newIdToken : newAccessToken);
+            long expSeconds = ((long?)tokenClaims["exp"]).GetValueOrDefault();
+            int expiresIn = (int?)columns["expires_in"] ?? ((int?)columns["expiresIn"]).GetValueOrDefault(3600);
+            expires = expSeconds > 0 ? new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(expSeconds - 60) : DateTime.UtcNow.AddSeconds(Math.Max(60, expiresIn - 60));
+            string newRefreshToken = (string)columns["refresh_token"] ?? string.Empty;
+            if (newRefreshToken.Length > 0)
+                refreshToken = newRefreshToken;
             if (refreshToken != token)
             {
                 token = refreshToken;
