@@ -164,7 +164,7 @@ namespace SOLNOTEC.Support
                         counter = timerCounter;
                         timerChange = new System.Timers.Timer (ms);
                         timerChange.AutoReset = true;
-                        timerChange.Elapsed += delegate (object o, System.Timers.ElapsedEventArgs ssss)
+                        timerChange.Elapsed += delegate (object o, System.Timers.ElapsedEventArgs args)
                         {
                             lock (isChangeChange)
                             {
@@ -259,7 +259,7 @@ namespace SOLNOTEC.Support
             return percentage;
         }
 
-        private void actionTimer (bool b)
+        private void actionTimer (bool up)
         {
             lock (isChangeChange)
             {
@@ -271,12 +271,12 @@ namespace SOLNOTEC.Support
                     timerChange = null;
                 }
 
-                if (pre_actionHold (b))
+                if (pre_actionHold (up))
                 {
                     int counter = timerCounter;
                     timerChange = new System.Timers.Timer (Math.Max ((int) startTimer, 1));
                     timerChange.AutoReset = false;
-                    timerChange.Elapsed += delegate (object o, System.Timers.ElapsedEventArgs ssss)
+                    timerChange.Elapsed += delegate (object o, System.Timers.ElapsedEventArgs args)
                     {
                         lock (isChangeChange)
                         {
@@ -292,7 +292,7 @@ namespace SOLNOTEC.Support
                             }
                         }
 
-                        repeatingTimer (b, counter);
+                        repeatingTimer (up, counter);
                     };
                     timerChange.Start ();
                 }
@@ -300,52 +300,52 @@ namespace SOLNOTEC.Support
             updateUI ();
         }
 
-        private bool pre_actionHold (bool b)
+        private bool pre_actionHold (bool up)
         {
             ushort value = uValue;
-            ushort v;
-            if (b)
+            ushort next;
+            if (up)
             {
-                v = (value < Max) ? (ushort) (value + 1) : Max;
+                next = (value < Max) ? (ushort) (value + 1) : Max;
             }
             else
             {
-                v = (value > Min) ? (ushort) (value - 1) : Min;
+                next = (value > Min) ? (ushort) (value - 1) : Min;
             }
 
-            this.uValue = v;
+            this.uValue = next;
             ++isChangeCounter;
-            if (!b)
+            if (!up)
             {
-                return v > Min;
+                return next > Min;
             }
             else
             {
-                return v < Max;
+                return next < Max;
             }
         }
 
-        private void repeatingTimer (bool b, int counter)
+        private void repeatingTimer (bool up, int counter)
         {
             lock (isChangeChange)
             {
                 if (counter != timerCounter) return;
                 ushort value = uValue;
-                ushort v;
-                if (b)
+                ushort next;
+                if (up)
                 {
-                    v = (value < Max) ? (ushort) (value + 1) : Max;
+                    next = (value < Max) ? (ushort) (value + 1) : Max;
                 }
                 else
                 {
-                    v = (value > Min) ? (ushort) (value - 1) : Min;
+                    next = (value > Min) ? (ushort) (value - 1) : Min;
                 }
 
-                this.uValue = v;
+                this.uValue = next;
                 ++isChangeCounter;
                 timerChange = new System.Timers.Timer (Math.Max ((int) uIncrementTimer, 1));
                 timerChange.AutoReset = false;
-                timerChange.Elapsed += delegate (object o, System.Timers.ElapsedEventArgs ssss)
+                timerChange.Elapsed += delegate (object o, System.Timers.ElapsedEventArgs args)
                 {
                     lock (isChangeChange)
                     {
@@ -357,9 +357,9 @@ namespace SOLNOTEC.Support
                                 timerChange = null;
                             }
 
-                            if (b ? (uValue < Max) : (uValue > Min))
+                            if (up ? (uValue < Max) : (uValue > Min))
                             {
-                                repeatingTimer (b, counter);
+                                repeatingTimer (up, counter);
                             }
                             else
                             {
