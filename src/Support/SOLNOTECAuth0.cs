@@ -307,14 +307,14 @@ namespace SOLNOTEC.Support
 
 		public static string form(params string[] pairs)
 		{
-			var b = new StringBuilder();
-			for (var d = 0; d + 1 < pairs.Length; d += 2)
+			var sb = new StringBuilder();
+			for (var i = 0; i + 1 < pairs.Length; i += 2)
 			{
-				if (b.Length > 0)
-					b.Append('&');
-				b.Append(Uri.EscapeDataString(pairs[d])).Append('=').Append(Uri.EscapeDataString(pairs[d + 1] ?? string.Empty));
+				if (sb.Length > 0)
+					sb.Append('&');
+				sb.Append(Uri.EscapeDataString(pairs[i])).Append('=').Append(Uri.EscapeDataString(pairs[i + 1] ?? string.Empty));
 			}
-			return b.ToString();
+			return sb.ToString();
 		}
 
 		private static string formValue(Uri uri, string page, string name)
