@@ -34,11 +34,11 @@ namespace SOLNOTEC.Support
                 char ch = input[i];
                 if (ch == '\\' && i + 3 < input.Length && input[i + 1] == 'x')
                 {
-                    int a = hexValue(input[i + 2]);
-                    int b = hexValue(input[i + 3]);
-                    if (a >= 0 && b >= 0)
+                    int high = hexValue(input[i + 2]);
+                    int low = hexValue(input[i + 3]);
+                    if (high >= 0 && low >= 0)
                     {
-                        result.Append((char) ((a << 4) | b));
+                        result.Append((char) ((high << 4) | low));
                         i += 3;
                         continue;
                     }
