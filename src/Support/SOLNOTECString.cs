@@ -43,7 +43,7 @@ namespace SOLNOTEC.Support {
                     if (i+3 >= input.Length) {
                         return null; // premature end of string (bad value!)
                     }
-                    int value = (toAscii(input[i+2])<<4)|toAscii(input[i+3]);
+                    int value = (hexValue(input[i+2])<<4)|hexValue(input[i+3]);
                     if (value < 0) {
                         return null; // bad value!
                     }
@@ -56,7 +56,7 @@ namespace SOLNOTEC.Support {
             return(sb.ToString());
         }
 
-        private static int toAscii(char pc) {
+        private static int hexValue(char pc) {
             if (pc >= '0' && pc <= '9') {
                 return pc - '0';
             } else if (pc >= 'a' && pc <= 'f') { // only valid for lowercase
