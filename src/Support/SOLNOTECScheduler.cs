@@ -37,7 +37,7 @@ namespace SOLNOTEC.Support {
 
         // drift protection
         private          DateTime                 flasttime;                          // last DateTime occurring on manage thread      
-        private          TimeSpan                 flasterr;                           // reference clock reading taken at flasttime     
+        private          TimeSpan                 flastref;                           // reference clock reading taken at flasttime     
         private readonly Stopwatch                frefsw = Stopwatch.StartNew();      // Reference monotonic clock for drift protection      
         
         private static readonly TimeSpan fsleepMax  = TimeSpan.FromSeconds(30);          // Maximum interval between timer wake-ups.            
@@ -209,7 +209,7 @@ namespace SOLNOTEC.Support {
                     }
                     version        = fversion;
                     var nowutc     = DateTime.UtcNow;
-                    var expectedutc= flasttime + (frefsw.Elapsed-flasterr);
+                    var expectedutc= flasttime + (frefsw.Elapsed-flastref);
                     setReference(nowutc);              // for next drift calculation
                     if(nowutc - expectedutc > fslipMax || 
                        expectedutc - nowutc > fslipMax) {
@@ -217,9 +217,9 @@ namespace SOLNOTEC.Support {
                     }
                     while (fschedule.Count > 0 && normalizeDateTime(fschedule[0].datetime) <= nowutc) {
                         var eventx = fschedule[0];                        
-                        var eventf = normalizeDateTime(eventx.datetime);  
+                        var eventTime = normalizeDateTime(eventx.datetime);  
                         fschedule.RemoveAt(0);
-                        if (eventf > expectedutc && nowutc - eventf > fslipMax) {
+                        if (eventTime > expectedutc && nowutc - eventTime > fslipMax) {
                             onConsole?.Invoke($"SOLNOTECScheduler.processEvents(name = {eventx.name}, datetime = {eventx.datetime}) => Drift Detected (bypassed)");
                             if (skipped == null) {
                                 skipped = new List<SOLNOTECScheduleEvent>();
@@ -314,7 +314,7 @@ namespace SOLNOTEC.Support {
 
         private  void  setReference(DateTime pclk) { // must be called under flock lock
             flasttime = pclk;
-            flasterr  = frefsw.Elapsed;
+            flastref  = frefsw.Elapsed;
         }
 
         private static DateTime normalizeDateTime(DateTime pvalue) {
