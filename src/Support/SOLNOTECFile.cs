@@ -20,9 +20,9 @@ namespace SOLNOTEC.Support
             DirectoryInfo dir = new DirectoryInfo(getSOLNOTECLogger);
             if (dir.Exists)
                 return;
-            DirectoryInfo alter = new DirectoryInfo(getSOLNOTECDirectory);
-            if (!alter.Exists)
-                alter.Create();
+            DirectoryInfo parent = new DirectoryInfo(getSOLNOTECDirectory);
+            if (!parent.Exists)
+                parent.Create();
             if (!dir.Exists)
                 dir.Create();
         }
