@@ -208,20 +208,20 @@ namespace SOLNOTEC.Support
         {
             if (percentage <= 0)
             {
-                return 0;
+                return Crestron0Percent;
             }
 
             if (percentage >= 100)
             {
-                return 65535;
+                return Crestron100Percent;
             }
 
-            return (ushort) (percentage * 658);
+            return (ushort) (percentage * Crestron1Percent);
         }
 
         public static ushort FromCrestron (ushort percentage)
         {
-            if (percentage == 65535)
+            if (percentage == Crestron100Percent)
             {
                 return 100;
             }
