@@ -180,7 +180,7 @@ namespace SOLNOTEC.Support
                                 {
                                     // update if we are not to our stopping numbers
                                     int next = (up ? +change : -change) + current;
-                                    this.uValue = (ushort) (up ? Math.Min (next, (int) target) : Math.Max (next, (int) target));
+                                    this.uValue = (ushort) (up ? Math.Min (next, target) : Math.Max (next, target));
                                     ++isChangeCounter;
                                 }
 
@@ -236,7 +236,7 @@ namespace SOLNOTEC.Support
                 return outLow;
             }
 
-            return (short) ((float) (value - inLow) / (float) (inHigh - inLow) * (outHigh - outLow) + outLow);
+            return (short) ((float) (value - inLow) / (inHigh - inLow) * (outHigh - outLow) + outLow);
         }
 
         public ushort IncrementCrestron (ushort percentage)

@@ -196,7 +196,7 @@ namespace SOLNOTEC.Support
 			catch
 			{
 			}
-			if (string.IsNullOrEmpty(result == null ? (string)null : result.access_token))
+			if (string.IsNullOrEmpty(result == null ? null : result.access_token))
 				return false;
 			setAccessToken(result.access_token);
 			setExpires(DateTime.UtcNow.AddSeconds(Math.Max(60, (result.expires_in ?? 3600) - 60)));
@@ -401,7 +401,7 @@ namespace SOLNOTEC.Support
 					if (landed == null || !landed.AbsolutePath.Contains(ac.ji(-1638900319)))
 					{
 						if (onError != null)
-							onError(ac.ji(-1638900293) + ((landed == null ? (string)null : landed.AbsolutePath) ?? ac.ji(-1638900254)) + ac.ji(-1638852504));
+							onError(ac.ji(-1638900293) + ((landed == null ? null : landed.AbsolutePath) ?? ac.ji(-1638900254)) + ac.ji(-1638852504));
 						return false;
 					}
 					page = postForm(http, landed, form(new string[]
