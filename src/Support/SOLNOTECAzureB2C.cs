@@ -164,8 +164,7 @@ namespace SOLNOTEC.Support
                 answer = client.postString(tokenUrl, form("grant_type", "refresh_token", "client_id", clientIdentifier, "refresh_token", refreshToken, "scope", scopes), null, cForm);
                 if (applyTokens(answer))
                     return true;
-                HttpStatusCode? status = client.Response?.StatusCode;
-                int code = (int)(status ?? 0);
+                int code = (int)(client.Response?.StatusCode ?? 0);
                 if (code == 400 || code == 401 || code == 403)
                 {
                     onConsole?.Invoke($"SOLNOTECAzureB2C::refresh status={code}");
