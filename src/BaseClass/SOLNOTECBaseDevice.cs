@@ -31,7 +31,7 @@ namespace SOLNOTEC.BaseClass
 
         private bool _hasPolling = false;
         private int _pollingSeconds = 0;
-        private int _pollingMin = 30;
+        private int _pollingMin = SOLNOTECBaseActions.pollingMin;
         private int _pollingMax = 300;
 
         //------------------------
