@@ -196,7 +196,7 @@ namespace SOLNOTEC.Support
 			catch
 			{
 			}
-			if (string.IsNullOrEmpty(result == null ? (string)null : result.access_token))
+			if (string.IsNullOrEmpty(result == null ? null : result.access_token))
 				return false;
 			setAccessToken(result.access_token);
 			setExpires(DateTime.UtcNow.AddSeconds(Math.Max(60, (result.expires_in ?? 3600) - 60)));
@@ -307,14 +307,14 @@ namespace SOLNOTEC.Support
 
 		public static string form(params string[] pairs)
 		{
-			var b = new StringBuilder();
-			for (var d = 0; d + 1 < pairs.Length; d += 2)
+			var sb = new StringBuilder();
+			for (var i = 0; i + 1 < pairs.Length; i += 2)
 			{
-				if (b.Length > 0)
-					b.Append('&');
-				b.Append(Uri.EscapeDataString(pairs[d])).Append('=').Append(Uri.EscapeDataString(pairs[d + 1] ?? string.Empty));
+				if (sb.Length > 0)
+					sb.Append('&');
+				sb.Append(Uri.EscapeDataString(pairs[i])).Append('=').Append(Uri.EscapeDataString(pairs[i + 1] ?? string.Empty));
 			}
-			return b.ToString();
+			return sb.ToString();
 		}
 
 		private static string formValue(Uri uri, string page, string name)
@@ -401,7 +401,7 @@ namespace SOLNOTEC.Support
 					if (landed == null || !landed.AbsolutePath.Contains(ac.ji(-1638900319)))
 					{
 						if (onError != null)
-							onError(ac.ji(-1638900293) + ((landed == null ? (string)null : landed.AbsolutePath) ?? ac.ji(-1638900254)) + ac.ji(-1638852504));
+							onError(ac.ji(-1638900293) + ((landed == null ? null : landed.AbsolutePath) ?? ac.ji(-1638900254)) + ac.ji(-1638852504));
 						return false;
 					}
 					page = postForm(http, landed, form(new string[]

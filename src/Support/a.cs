@@ -1,9 +1,0 @@
-using System.Net.Security;
-
-namespace SOLNOTEC.Support
-{
-    internal interface a
-    {
-        j onGetSecureWebSocketStream();
-    }
-}
