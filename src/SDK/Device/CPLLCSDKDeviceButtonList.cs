@@ -322,26 +322,26 @@ namespace SOLNOTEC.SDK.Device
         {
             // The list's current icon and label win; empty values fall back to the attribute
             // values iconLocal and titleLocal.
-            string local = _list?.getIcon() ;
-            string local1 = _list?.getLabel() ;
-            if (string.IsNullOrEmpty(local))
+            string icon = _list?.getIcon() ;
+            string label = _list?.getLabel() ;
+            if (string.IsNullOrEmpty(icon))
             {
-                local = iconLocal;
+                icon = iconLocal;
             }
-            if (string.IsNullOrEmpty(local1))
+            if (string.IsNullOrEmpty(label))
             {
-                local1 = titleLocal;
+                label = titleLocal;
             }
 
-            onConsole?.Invoke("SOLNOTEC.SDK.Device:iAqualinkDevice()::" + device.Name + "::ChangeWidgetDevice icon " + local + " label " + local1);
+            onConsole?.Invoke("SOLNOTEC.SDK.Device:iAqualinkDevice()::" + device.Name + "::ChangeWidgetDevice icon " + icon + " label " + label);
             // The casts assume the UI properties already exist, so this must run after
             // establishProperties. Batching sends the icon, name, label and title as one change,
             // and the same label goes to both name and label.
             using (parent.Base.PropertyChangeTracker.StartBatchedUpdate())
             {
-                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_ICON]).Value = local;
-                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_NAME]).Value = local1;
-                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_LABEL]).Value = local1;
+                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_ICON]).Value = icon;
+                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_NAME]).Value = label;
+                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_LABEL]).Value = label;
                 ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_TITLE]).Value = localTitle();
             }
         }
@@ -364,15 +364,15 @@ namespace SOLNOTEC.SDK.Device
             // Enabled: full markup, empty visibility value, and name and label from titleLocal,
             // which ChangeWidgetDevice then replaces with the list's label when it has one.
             // Disabled: empty page markup, visibility "disabled", and name and label "Disabled".
-            string local = state ? getDeviceUI() : getDisabledUI();
-            string local1 = state ? string.Empty: "disabled";
-            string local2 =  state ? titleLocal : "Disabled";
+            string markup = state ? getDeviceUI() : getDisabledUI();
+            string visible = state ? string.Empty: "disabled";
+            string label =  state ? titleLocal : "Disabled";
             using (parent.Base.PropertyChangeTracker.StartBatchedUpdate())
             {
-                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_DRIVER]).Value = local;
-                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_VISIBLE]).Value = local1;
-                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_NAME]).Value = local2;
-                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_LABEL]).Value = local2;
+                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_DRIVER]).Value = markup;
+                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_VISIBLE]).Value = visible;
+                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_NAME]).Value = label;
+                ((SOLNOTECProperty<string>)parent.Properties[Keys.Property.UI_LABEL]).Value = label;
             }
             if (state)
             {
@@ -486,7 +486,7 @@ namespace SOLNOTEC.SDK.Device
                     // adds these subscriptions again, while the list callbacks below are assigned
                     // and so replaced.
                     enable.onException += onException;
-                    enable.onValueChanged += londEnable;
+                    enable.onValueChanged += enableChanged;
                     enableDisableUI(enable.State);
                 }
                 else
@@ -534,7 +534,7 @@ namespace SOLNOTEC.SDK.Device
         /// <summary>
         /// Called when the enable switch changes; rebuilds the tile as enabled or disabled.
         /// </summary>
-        void londEnable(bool state)
+        void enableChanged(bool state)
         {
             onConsole?.Invoke($"SOLNOTEC.SDK.Device:{device.Name} londEnable{state}");
             enableDisableUI(state);
