@@ -247,11 +247,11 @@ namespace SOLNOTEC.SDK.Device
             capabilities?.Update();
         }
 
-        private void capabilitiesLicenseStateChanged(bool b)
+        private void capabilitiesLicenseStateChanged(bool state)
         {
-            onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' on lice.svc: {2}", "{$add_section$}", getDevice().Name, b));
+            onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' on lice.svc: {2}", "{$add_section$}", getDevice().Name, state));
 
-            capabilities?.licenseStateChanged(b);
+            capabilities?.licenseStateChanged(state);
         }
 
         private void disposeCapabilities()
@@ -491,13 +491,13 @@ namespace SOLNOTEC.SDK.Device
         private bool isAvailable() => getOwner().isLicensed && ((SOLNOTECProperty<bool>)getOwner().Properties["{!is_available!}"]).Value;
 
         /// <summary>
-        /// Moves to target b, where 0 is closed and 1 is opened. For example, with no position
-        /// support, p 0.2 and b 0.6, it records opened, sets stopOnArrival and sends open.
+        /// Moves to target, where 0 is closed and 1 is opened. For example, with no position
+        /// support, current 0.2 and target 0.6, it records opened, sets stopOnArrival and sends open.
         /// startTransition then times the move, and the elapsed timer sends the stop near 0.6.
         /// </summary>
-        private void moveTo(double b)
+        private void moveTo(double target)
         {
-            onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' new: {2}, now: {3}, centr: {4}", "{$add_section$}", getDevice().Name, b, getDevice().position, getOwner().isLicensed));
+            onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' new: {2}, now: {3}, centr: {4}", "{$add_section$}", getDevice().Name, target, getDevice().position, getOwner().isLicensed));
 
             if (!isAvailable())
             {
@@ -508,7 +508,7 @@ namespace SOLNOTEC.SDK.Device
             {
                 // Starting from the interpolated position mid-move keeps the timing of a reversed
                 // move in proportion to the distance actually left.
-                double p = getDevice().isMoving || isTransitioning() ? getCurrentPosition() : getPosition();
+                double current = getDevice().isMoving || isTransitioning() ? getCurrentPosition() : getPosition();
 
                 // Cleared first, so only the partial open/close branch below arms the automatic
                 // stop.
@@ -518,13 +518,13 @@ namespace SOLNOTEC.SDK.Device
                 {
                     // Targets at or beyond the ends use plain open and close, even on devices that
                     // accept positions.
-                    if (b >= 1)
+                    if (target >= 1)
                     {
                         setLastMoveState(SOLNOTECMoveState.opened);
 
                         getDevice().setOpen();
                     }
-                    else if (b <= 0)
+                    else if (target <= 0)
                     {
                         setLastMoveState(SOLNOTECMoveState.closed);
 
@@ -532,15 +532,15 @@ namespace SOLNOTEC.SDK.Device
                     }
                     else if (hasPosition)
                     {
-                        getDevice().setPosition(b);
+                        getDevice().setPosition(target);
                     }
-                    else if (b != p)
+                    else if (target != current)
                     {
-                        setLastMoveState(b > p ? SOLNOTECMoveState.opened : SOLNOTECMoveState.closed);
+                        setLastMoveState(target > current ? SOLNOTECMoveState.opened : SOLNOTECMoveState.closed);
 
                         setStopOnArrival(true);
 
-                        if (b > p)
+                        if (target > current)
                         {
                             getDevice().setOpen();
                         }
@@ -558,7 +558,7 @@ namespace SOLNOTEC.SDK.Device
                     }
                 }
 
-                startTransition(b, p);
+                startTransition(target, current);
 
                 Update();
             }
@@ -593,9 +593,9 @@ namespace SOLNOTEC.SDK.Device
             {
                 // Captured before any state changes, since clearTransition below resets the
                 // marker.
-                bool r = isTransitioning();
+                bool wasTransitioning = isTransitioning();
 
-                double p = getCurrentPosition();
+                double position = getCurrentPosition();
 
                 if (getSettings().isDevice)
                 {
@@ -608,14 +608,14 @@ namespace SOLNOTEC.SDK.Device
 
                     // With local tracking, a stop is sent to the device when a timed move is
                     // running or the device reports movement.
-                    if (r || getDevice().isMoving)
+                    if (wasTransitioning || getDevice().isMoving)
                     {
                         getDevice().setStop();
                     }
                 }
 
                 // Nothing moving locally or on the device: the stored position is left untouched.
-                if (!(r || getDevice().isMoving))
+                if (!(wasTransitioning || getDevice().isMoving))
                 {
                     return;
                 }
@@ -625,7 +625,7 @@ namespace SOLNOTEC.SDK.Device
                 setTimer(null);
                 // Cleared along with the disposed timer so no pending arrival stop remains.
                 setStopOnArrival(false);
-                getDevice().position = p;
+                getDevice().position = position;
                 getDevice().state = SOLNOTECMoveState.stopped;
 
                 clearTransition();
@@ -639,17 +639,17 @@ namespace SOLNOTEC.SDK.Device
         }
 
         /// <summary>
-        /// Starts a timed move from c to target b. The full-travel time for the direction is scaled
+        /// Starts a timed move between from and target. The full-travel time for the direction is scaled
         /// by the distance; for example transitionClose 10000 ms from 0.8 to 0.3 gives 10000 × 0.5
         /// = 5000 ms.
         /// </summary>
-        private void startTransition(double b, double c)
+        private void startTransition(double target, double from)
         {
-            long d = b > c ? getDevice().transitionOpen : getDevice().transitionClose;
+            long fullTravel = target > from ? getDevice().transitionOpen : getDevice().transitionClose;
 
-            long e = getDevice().hasTransition ? (long)Math.Round(d * Math.Abs(b - c)) : 0;
+            long duration = getDevice().hasTransition ? (long)Math.Round(fullTravel * Math.Abs(target - from)) : 0;
 
-            onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' from: {2}, to: {3}, duration: {4}", "{$add_section$}", getDevice().Name, c, b, e));
+            onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' from: {2}, to: {3}, duration: {4}", "{$add_section$}", getDevice().Name, from, target, duration));
 
             // Any earlier timer is disposed first, so a superseded move cannot settle the level at
             // its old target.
@@ -659,44 +659,44 @@ namespace SOLNOTEC.SDK.Device
 
             // No travel time, a zero-length result or no distance means the level is set at once
             // without a timer.
-            if (e <= 0 || c == b)
+            if (duration <= 0 || from == target)
             {
-                setStaticLevel(b);
+                setStaticLevel(target);
 
                 return;
             }
 
             setTransitionStart(DateTime.UtcNow);
-            setTransitionFrom(c);
-            setTransitionTo(b);
-            setTransitionDuration(e);
+            setTransitionFrom(from);
+            setTransitionTo(target);
+            setTransitionDuration(duration);
 
             // isOn follows whether the target is closed, matching setStaticLevel and getPosition.
-            getDevice().isOn = b <= 0;
-            getDevice().state = b > c ? SOLNOTECMoveState.opening : SOLNOTECMoveState.closing;
+            getDevice().isOn = target <= 0;
+            getDevice().state = target > from ? SOLNOTECMoveState.opening : SOLNOTECMoveState.closing;
 
             // The target-text property exists only when establishLevel ran, which is why this is
             // guarded by hasLevel.
             if (hasLevel())
             {
-                ((SOLNOTECProperty<LevelTransition>)getOwner().Properties["{!transitional_level_target_text!}"]).Value = new LevelTransition(b, e, c);
+                ((SOLNOTECProperty<LevelTransition>)getOwner().Properties["{!transitional_level_target_text!}"]).Value = new LevelTransition(target, duration, from);
             }
 
-            setTimer(new SOLNOTECTimer(onTransitionElapsed, e, false, true));
+            setTimer(new SOLNOTECTimer(onTransitionElapsed, duration, false, true));
         }
 
         /// <summary>
-        /// Settles the cover at level b. The state is closed at 0 or below, opened at 1 or above,
+        /// Settles the cover at level. The state is closed at 0 or below, opened at 1 or above,
         /// and stopped in between. Any timed move is ended.
         /// </summary>
-        private void setStaticLevel(double b)
+        private void setStaticLevel(double level)
         {
-            onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' new: {2}, centr: {3}", "{$add_section$}", getDevice().Name, b, getStopOnArrival()));
+            onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' new: {2}, centr: {3}", "{$add_section$}", getDevice().Name, level, getStopOnArrival()));
 
-            getDevice().position = b;
+            getDevice().position = level;
 
-            getDevice().isOn = b <= 0;
-            getDevice().state = b <= 0 ? SOLNOTECMoveState.closed : b >= 1 ? SOLNOTECMoveState.opened : SOLNOTECMoveState.stopped;
+            getDevice().isOn = level <= 0;
+            getDevice().state = level <= 0 ? SOLNOTECMoveState.closed : level >= 1 ? SOLNOTECMoveState.opened : SOLNOTECMoveState.stopped;
 
             clearTransition();
         }
@@ -959,15 +959,15 @@ namespace SOLNOTEC.SDK.Device
         /// Returns whether the code differs from the previous one. Update uses that to raise
         /// onStateChanged once per arrival rather than on every poll.
         /// </summary>
-        private bool setState(int b)
+        private bool setState(int state)
         {
-            onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' after: {2}, before: {3}", "{$add_section$}", getDevice().Name, b, getLastState()));
+            onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' after: {2}, before: {3}", "{$add_section$}", getDevice().Name, state, getLastState()));
 
-            bool r = getLastState() != b;
+            bool changed = getLastState() != state;
 
-            setLastState(b);
+            setLastState(state);
 
-            return r;
+            return changed;
         }
 
         /// <summary>
@@ -1031,24 +1031,24 @@ namespace SOLNOTEC.SDK.Device
                     // A running timed move decides the direction by its endpoints. Otherwise the
                     // device's own state is used, and anything other than opening or closing maps
                     // to Idle.
-                    SOLNOTECMoveState s = isTransitioning() ? (getTransitionTo() > getTransitionFrom() ? SOLNOTECMoveState.opening : SOLNOTECMoveState.closing) : getDevice().state;
+                    SOLNOTECMoveState moveState = isTransitioning() ? (getTransitionTo() > getTransitionFrom() ? SOLNOTECMoveState.opening : SOLNOTECMoveState.closing) : getDevice().state;
 
-                    ShadeMovementState m = ShadeMovementState.Idle;
+                    ShadeMovementState movement = ShadeMovementState.Idle;
 
-                    switch (s)
+                    switch (moveState)
                     {
                         case SOLNOTECMoveState.opening:
-                            m = ShadeMovementState.Opening;
+                            movement = ShadeMovementState.Opening;
                             setLastDirection(ShadePositionLastMovementDirection.Open);
                             break;
 
                         case SOLNOTECMoveState.closing:
-                            m = ShadeMovementState.Closing;
+                            movement = ShadeMovementState.Closing;
                             setLastDirection(ShadePositionLastMovementDirection.Close);
                             break;
                     }
 
-                    ((SOLNOTECProperty<ShadeMovementState?>)getOwner().Properties["{!movement_state!}"]).Value = m;
+                    ((SOLNOTECProperty<ShadeMovementState?>)getOwner().Properties["{!movement_state!}"]).Value = movement;
 
                     if (getDevice().hasSpeed)
                     {
@@ -1057,34 +1057,34 @@ namespace SOLNOTEC.SDK.Device
                         updateSpeedChoices();
                     }
 
-                    bool h = false;
-                    bool o = false;
+                    bool closed = false;
+                    bool opened = false;
 
                     if (hasLevel())
                     {
                         // The level is clamped to 0..1 and read from the interpolation while
                         // moving. For example, an estimate of 1.0000001 publishes as 1 with opened
                         // true.
-                        double l = Math.Max(0, Math.Min(1, isTransitioning() ? getCurrentPosition() : getDevice().position));
+                        double level = Math.Max(0, Math.Min(1, isTransitioning() ? getCurrentPosition() : getDevice().position));
 
-                        h = l <= 0;
-                        o = l >= 1;
+                        closed = level <= 0;
+                        opened = level >= 1;
 
-                        ((SOLNOTECProperty<double>)getOwner().Properties["{!transitional_level_target!}"]).Value = l;
-                        ((SOLNOTECProperty<bool>)getOwner().Properties["{!transitional_level_opened!}"]).Value = o;
-                        ((SOLNOTECProperty<bool>)getOwner().Properties["{!transitional_level_closed!}"]).Value = h;
+                        ((SOLNOTECProperty<double>)getOwner().Properties["{!transitional_level_target!}"]).Value = level;
+                        ((SOLNOTECProperty<bool>)getOwner().Properties["{!transitional_level_opened!}"]).Value = opened;
+                        ((SOLNOTECProperty<bool>)getOwner().Properties["{!transitional_level_closed!}"]).Value = closed;
                         ((SOLNOTECProperty<ShadePositionLastMovementDirection>)getOwner().Properties["{!transitional_direction_of_target_level!}"]).Value = getLastDirection();
                     }
                     else
                     {
                         // Without a level, the cover is either closed or opened, never in between.
-                        h = getPosition() <= 0;
-                        o = !h;
+                        closed = getPosition() <= 0;
+                        opened = !closed;
                     }
 
                     // For example, a closing report gives code 2; the next Update at level 0 gives
                     // code 1 and raises onStateChanged(true). A repeat at level 0 raises nothing.
-                    switch (m)
+                    switch (movement)
                     {
                         case ShadeMovementState.Opening:
                             setState(3);
@@ -1095,14 +1095,14 @@ namespace SOLNOTEC.SDK.Device
                             break;
 
                         default:
-                            if (h)
+                            if (closed)
                             {
                                 if (setState(1))
                                 {
                                     onStateChanged?.Invoke(true);
                                 }
                             }
-                            else if (o)
+                            else if (opened)
                             {
                                 if (setState(4))
                                 {
@@ -1123,17 +1123,17 @@ namespace SOLNOTEC.SDK.Device
             }
         }
 
-        private void onOpen(string b, IDictionary<string, DriverEntityValue> d)
+        private void onOpen(string name, IDictionary<string, DriverEntityValue> parameters)
         {
             moveTo(1);
         }
 
-        private void onClose(string b, IDictionary<string, DriverEntityValue> d)
+        private void onClose(string name, IDictionary<string, DriverEntityValue> parameters)
         {
             moveTo(0);
         }
 
-        private void onStop(string b, IDictionary<string, DriverEntityValue> d)
+        private void onStop(string name, IDictionary<string, DriverEntityValue> parameters)
         {
             stopMoving();
         }
@@ -1144,12 +1144,12 @@ namespace SOLNOTEC.SDK.Device
         /// </summary>
         private void onTransitionElapsed()
         {
-            bool x = getStopOnArrival();
+            bool stopAtTarget = getStopOnArrival();
 
             setStopOnArrival(false);
             setStaticLevel(getTransitionTo());
 
-            if (x && getSettings().isDevice && isAvailable())
+            if (stopAtTarget && getSettings().isDevice && isAvailable())
             {
                 getDevice().setStop();
             }
@@ -1160,15 +1160,15 @@ namespace SOLNOTEC.SDK.Device
         /// <summary>
         /// Clamps the requested value, so 1.4 becomes 1 and moveTo then sends a full open.
         /// </summary>
-        private void onSetLevel(string b, IDictionary<string, DriverEntityValue> d)
+        private void onSetLevel(string name, IDictionary<string, DriverEntityValue> parameters)
         {
             try
             {
-                double p = Math.Max(0, Math.Min(1, SOLNOTECAction.getDouble(d, "{!Value!}")));
+                double level = Math.Max(0, Math.Min(1, SOLNOTECAction.getDouble(parameters, "{!Value!}")));
 
-                onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' ({2}) new: {3}", "{$add_section$}", getDevice().Name, "{!transitional_level_target!}", p));
+                onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' ({2}) new: {3}", "{$add_section$}", getDevice().Name, "{!transitional_level_target!}", level));
 
-                moveTo(p);
+                moveTo(level);
             }
             catch (Exception e)
             {
@@ -1180,7 +1180,7 @@ namespace SOLNOTEC.SDK.Device
         /// Tilt, jog and tilt-stop commands go to the device only when it is available and real. No
         /// position or state is tracked for them.
         /// </summary>
-        private void onTiltOpen(string b, IDictionary<string, DriverEntityValue> d)
+        private void onTiltOpen(string name, IDictionary<string, DriverEntityValue> parameters)
         {
             onConsole?.Invoke("{!has_started!}: " + getDevice().Name + "{$shade_set_to_tilt_open$}");
 
@@ -1190,7 +1190,7 @@ namespace SOLNOTEC.SDK.Device
             }
         }
 
-        private void onTiltClose(string b, IDictionary<string, DriverEntityValue> d)
+        private void onTiltClose(string name, IDictionary<string, DriverEntityValue> parameters)
         {
             onConsole?.Invoke("{!has_started!}: " + getDevice().Name + "{$shade_set_to_tilt_close$}");
 
@@ -1203,7 +1203,7 @@ namespace SOLNOTEC.SDK.Device
         /// <summary>
         /// Uses the same device stop as the main stop command.
         /// </summary>
-        private void onTiltStop(string b, IDictionary<string, DriverEntityValue> d)
+        private void onTiltStop(string name, IDictionary<string, DriverEntityValue> parameters)
         {
             onConsole?.Invoke("{!has_started!}: " + getDevice().Name + "{$shade_set_to_tilt_stop$}");
 
@@ -1213,7 +1213,7 @@ namespace SOLNOTEC.SDK.Device
             }
         }
 
-        private void onJogOpen(string b, IDictionary<string, DriverEntityValue> d)
+        private void onJogOpen(string name, IDictionary<string, DriverEntityValue> parameters)
         {
             onConsole?.Invoke("{!has_started!}: " + getDevice().Name + "{$shade_set_to_use_jog$}");
 
@@ -1223,7 +1223,7 @@ namespace SOLNOTEC.SDK.Device
             }
         }
 
-        private void onJogClose(string b, IDictionary<string, DriverEntityValue> d)
+        private void onJogClose(string name, IDictionary<string, DriverEntityValue> parameters)
         {
             onConsole?.Invoke("{!has_started!}: " + getDevice().Name + "{$shade_set_to_use_jog_close$}");
 
@@ -1237,24 +1237,24 @@ namespace SOLNOTEC.SDK.Device
         /// Ignores any rpm not in the device's speed list. The rpm is stored locally even when no
         /// device command is sent, then published as the current speed.
         /// </summary>
-        private void onSetSpeed(string b, IDictionary<string, DriverEntityValue> d)
+        private void onSetSpeed(string name, IDictionary<string, DriverEntityValue> parameters)
         {
             try
             {
-                long r = SOLNOTECAction.getLong(d, "{$all_rpm$}");
+                long rpm = SOLNOTECAction.getLong(parameters, "{$all_rpm$}");
 
-                onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' ({2}) new: {3}, licensed: {4}", "{$add_section$}", getDevice().Name, "{!current_speed!}", r, getOwner().isLicensed));
+                onConsole?.Invoke(string.Format("{{!has_started!}}: {0} '{1}' ({2}) new: {3}, licensed: {4}", "{$add_section$}", getDevice().Name, "{!current_speed!}", rpm, getOwner().isLicensed));
 
-                if (!isAvailable() || !getDevice().speeds.Contains(r))
+                if (!isAvailable() || !getDevice().speeds.Contains(rpm))
                 {
                     return;
                 }
 
-                getDevice().rpm = r;
+                getDevice().rpm = rpm;
 
                 if (getSettings().isDevice)
                 {
-                    getDevice().setRpm(r);
+                    getDevice().setRpm(rpm);
                 }
 
                 ((SOLNOTECProperty<long>)getOwner().Properties["{!current_speed!}"]).Value = getDevice().rpm;
