@@ -451,7 +451,7 @@ namespace SOLNOTEC.SDK.Device
                 }
                 // Only rules whose reading exists get an attribute; getSensorRules builds and
                 // caches the list on first use.
-                foreach (var rule in getSensorRules().Where(b => b.isSupported()))
+                foreach (var rule in getSensorRules().Where(rule => rule.isSupported()))
                 {
                     getOwner().nd.addString(rule.attributeId, rule.attributeName, rule.attributeInfo, string.Empty, false, false);
                 }
@@ -508,8 +508,8 @@ namespace SOLNOTEC.SDK.Device
             // builds the per-name events.
             alertEventNames = getDevice().hasAlerts
                 ? (getOwner().nd.getString(Attribute.IO_ALERT_EVENTS) ?? string.Empty).Split(',')
-                    .Select(b => b.Trim())
-                    .Where(b => b.Length > 0)
+                    .Select(name => name.Trim())
+                    .Where(name => name.Length > 0)
                     .Distinct(System.StringComparer.OrdinalIgnoreCase)
                     .ToList()
                 : new List<string>();
@@ -566,14 +566,14 @@ namespace SOLNOTEC.SDK.Device
          * Reads a number from a configured value.  Returns null for a blank or
          * non-numeric value.
          */
-        private static double? parseNumber(string b)
+        private static double? parseNumber(string text)
         {
             // Blank or whitespace-only text yields null, so an empty limit switches its check off.
-            if (string.IsNullOrWhiteSpace(b))
+            if (string.IsNullOrWhiteSpace(text))
                 return null;
             // Invariant culture with the Float style: "72.5", " -3 " and "1e3" parse, while "72,5"
             // or a number with a unit suffix returns null.
-            return double.TryParse(b.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double da) ? (double?)da : null;
+            return double.TryParse(text.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double value) ? (double?)value : null;
         }
 
         /// <summary>
@@ -620,7 +620,7 @@ namespace SOLNOTEC.SDK.Device
                 getEnableDisable()?.establishEvents();
                 getPinCode()?.establishEvents();
                 // device events; remove first so repeated calls don't stack duplicates
-                foreach (var b in new[] {
+                foreach (var id in new[] {
                     CPLLCSDKDeviceWeather.ceRainStarted, CPLLCSDKDeviceWeather.ceRainStopped,
                     CPLLCSDKDeviceWeather.ceLightning,
                     CPLLCSDKDeviceWeather.ceWindAbove, CPLLCSDKDeviceWeather.ceWindBelow,
@@ -630,7 +630,7 @@ namespace SOLNOTEC.SDK.Device
                 {
                     // Removing by id first lets this method run any number of times without
                     // stacking duplicate events.
-                    SOLNOTECEvent.Remove(getOwner(), b);
+                    SOLNOTECEvent.Remove(getOwner(), id);
                 }
                 // The fields are nulled before the hasEvents check, so with events off the ?.
                 // calls in updateEvents do nothing.
@@ -641,9 +641,9 @@ namespace SOLNOTEC.SDK.Device
                 setLightningEvent(null);
                 // eventIds holds the generated per-alert and per-sensor ids from the previous run;
                 // it is cleared only after each id is removed.
-                foreach (var b in eventIds)
+                foreach (var id in eventIds)
                 {
-                    SOLNOTECEvent.Remove(getOwner(), b);
+                    SOLNOTECEvent.Remove(getOwner(), id);
                 }
                 foreach (var rule in getSensorRules())
                 {
@@ -673,7 +673,7 @@ namespace SOLNOTEC.SDK.Device
                     setAlertIssuedEvent(new SOLNOTECEvent(getOwner(), ceAlertIssued, Attribute._AlertIssued, true) { onConsole = consoleHandler, onException = onException });
                     // The fixed names come first; configured names are added only when they are
                     // not already in alertNames, ignoring case.
-                    foreach (var name in alertNames.Concat(alertEventNames.Where(b => !alertNames.Contains(b, System.StringComparer.OrdinalIgnoreCase))))
+                    foreach (var name in alertNames.Concat(alertEventNames.Where(extra => !alertNames.Contains(extra, System.StringComparer.OrdinalIgnoreCase))))
                     {
                         // The id is the prefix plus only the letters and digits of the name, so
                         // "Flood Watch" gives the prefix plus "FloodWatch". The inactive id
@@ -689,7 +689,7 @@ namespace SOLNOTEC.SDK.Device
                 {
                     // Only leak sensors get events. A null sensor id maps to the empty string both
                     // here and in updateEvents, so the lookups match.
-                    foreach (var s in getDevice().sensors.Where(b => b.kind == SOLNOTECWeatherSensorKind.leak))
+                    foreach (var s in getDevice().sensors.Where(sensor => sensor.kind == SOLNOTECWeatherSensorKind.leak))
                     {
                         string id = Protocol.eUiSensorPrefix + new string((s.id ?? string.Empty).Where(char.IsLetterOrDigit).ToArray());
                         sensorEvents[s.id ?? string.Empty] = createChangeEvent(id, s.name + Attribute._SensorMovedName, id + Attribute._LeakDry, s.name + Attribute._SensorMovedInfo);
@@ -699,7 +699,7 @@ namespace SOLNOTEC.SDK.Device
                 }
                 // Rules get events only when supported, matching the attributes added in
                 // establishAttributes.
-                foreach (var rule in getSensorRules().Where(b => b.isSupported()))
+                foreach (var rule in getSensorRules().Where(rule => rule.isSupported()))
                 {
                     rule.changeEvent = createChangeEvent(rule.activeEventId, rule.activeEventName, rule.inactiveEventId, rule.inactiveEventName);
                 }
@@ -714,11 +714,11 @@ namespace SOLNOTEC.SDK.Device
         }
 
         // A change event with an active and an inactive id and name.
-        private SOLNOTECChangeEvent createChangeEvent(string id, string name, string nameId, string nameInfo)
+        private SOLNOTECChangeEvent createChangeEvent(string activeId, string activeName, string inactiveId, string inactiveName)
         {
             // Callers pass the active id and name, then the inactive id and name. The raw console
             // and exception handlers are copied so the event reports through this device.
-            return new SOLNOTECChangeEvent(getOwner(), id, name, nameId, nameInfo) { onConsole = consoleHandler, onException = onException };
+            return new SOLNOTECChangeEvent(getOwner(), activeId, activeName, inactiveId, inactiveName) { onConsole = consoleHandler, onException = onException };
         }
 
         public void handleInitialization()
@@ -734,14 +734,14 @@ namespace SOLNOTEC.SDK.Device
             onConsole?.Invoke($"{Constants.ConsoleDisplayInformationEngineering} Device extension enableDisableUI {getDevice().Name} state {state}");
             // The disabled page omits the PIN and list controls entirely, and the lock image is
             // shown only in the disabled state.
-            string uiPageOSet = (state ? uiEnable() : uiDisable());
-            string uiStateOSet = (state ? string.Empty : Protocol.KLOCK_IMAGE);
+            string uiPage = (state ? uiEnable() : uiDisable());
+            string uiLock = (state ? string.Empty : Protocol.KLOCK_IMAGE);
             // Page markup and lock indicator are written in one batch, so the panel never sees one
             // updated without the other.
             using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate())
             {
-                ((SOLNOTECProperty<string>)getOwner().Properties[Protocol.SRLOUT_UI_STATE]).Value = uiPageOSet;
-                ((SOLNOTECProperty<string>)getOwner().Properties[Protocol.SRLOUT_UI_CLCK]).Value = uiStateOSet;
+                ((SOLNOTECProperty<string>)getOwner().Properties[Protocol.SRLOUT_UI_STATE]).Value = uiPage;
+                ((SOLNOTECProperty<string>)getOwner().Properties[Protocol.SRLOUT_UI_CLCK]).Value = uiLock;
             }
             setUiIconState(state);
         }
@@ -768,18 +768,18 @@ namespace SOLNOTEC.SDK.Device
                 + CPLLCSDKUIX.uiFooter();
         }
 
-        private void setUiIconState(bool b)
+        private void setUiIconState(bool state)
         {
             // When enabled, both feedback outputs carry uiIconFeedback(); when disabled, both
             // carry Protocol.TRACK_IN. Icon and title are rewritten from the settings every time.
-            string pin = (b ? uiIconFeedback() : Protocol.TRACK_IN);
-            onConsole?.Invoke("CPLLCSDKDeviceWeather (" + getDevice().Name + ") setUiIconState " + pin);
+            string feedback = (state ? uiIconFeedback() : Protocol.TRACK_IN);
+            onConsole?.Invoke("CPLLCSDKDeviceWeather (" + getDevice().Name + ") setUiIconState " + feedback);
             using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate())
             {
                 ((SOLNOTECProperty<string>)getOwner().Properties[Protocol.IO_UI_ICON]).Value = getSettings().iconOpen;
                 ((SOLNOTECProperty<string>)getOwner().Properties[Protocol.IO_UI_NAME]).Value = getSettings().uiTitle;
-                ((SOLNOTECProperty<string>)getOwner().Properties[Protocol.IO_UI_FBCK]).Value = pin;
-                ((SOLNOTECProperty<string>)getOwner().Properties[Protocol.IO_UI_ULOW]).Value = pin;
+                ((SOLNOTECProperty<string>)getOwner().Properties[Protocol.IO_UI_FBCK]).Value = feedback;
+                ((SOLNOTECProperty<string>)getOwner().Properties[Protocol.IO_UI_ULOW]).Value = feedback;
             }
         }
 
@@ -794,71 +794,71 @@ namespace SOLNOTEC.SDK.Device
 
         // Formats a driver temperature (reported in the device's own scale) converted
         // to the configured display scale, e.g. "74.2F".
-        private string formatTemperature(double b)
+        private string formatTemperature(double value)
         {
-            bool da = isCelsiusDisplay(); // Celsius display
+            bool celsius = isCelsiusDisplay(); // Celsius display
             // No conversion happens when the device and display scales agree. With a Fahrenheit
             // device and Celsius display, 74.2 becomes 23.4 plus the Celsius symbol.
-            if (da != getDevice().isCelsius)
+            if (celsius != getDevice().isCelsius)
                 // convert between the device scale and the display scale
-                b = (da ? (b - 32) * 5.0 / 9.0 : b * 9.0 / 5.0 + 32);
-            return $"{b:F1}{(da ? Protocol.CELSIUS_SYMBOL : Protocol.FAHRENHEIT_SYMBOL)}";
+                value = (celsius ? (value - 32) * 5.0 / 9.0 : value * 9.0 / 5.0 + 32);
+            return $"{value:F1}{(celsius ? Protocol.CELSIUS_SYMBOL : Protocol.FAHRENHEIT_SYMBOL)}";
         }
 
         // Converts a driver temperature to the display scale, the scale in which
         // ioTempHigh / ioTempLow are configured.
-        private double toDisplayTemperature(double b)
+        private double toDisplayTemperature(double value)
         {
             // With a Fahrenheit device and Celsius display, 95 gives 35; tempHigh and tempLow are
             // compared in this scale.
             if (isCelsiusDisplay() == getDevice().isCelsius)
-                return b;
-            return isCelsiusDisplay() ? (b - 32) * 5.0 / 9.0 : b * 9.0 / 5.0 + 32;
+                return value;
+            return isCelsiusDisplay() ? (value - 32) * 5.0 / 9.0 : value * 9.0 / 5.0 + 32;
         }
 
         // Wind speed is reported in m/s; convert to km/h or mph and format.
-        private double convertSpeed(double b)
+        private double convertSpeed(double speed)
         {
             // 10 m/s becomes 36 km/h, or about 22.4 mph. windLimit is compared against this
             // converted value.
-            return isCelsiusDisplay() ? b * 3.6 : b * 2.23694;
+            return isCelsiusDisplay() ? speed * 3.6 : speed * 2.23694;
         }
 
-        private string formatSpeed(double b)
+        private string formatSpeed(double speed)
         {
-            return $"{convertSpeed(b):F1}{(isCelsiusDisplay() ? Protocol.KILOMETERS_PER_HOUR_CODE : Protocol.MILES_PER_HOUR_CODE)}";
+            return $"{convertSpeed(speed):F1}{(isCelsiusDisplay() ? Protocol.KILOMETERS_PER_HOUR_CODE : Protocol.MILES_PER_HOUR_CODE)}";
         }
 
         // Rain amounts are reported in millimeters; convert to inches unless metric.
-        private double convertRain(double b)
+        private double convertRain(double rain)
         {
             // Rounds to 0.1 mm or 0.01 in, so rule limits compare at the shown precision; 12.7 mm
             // becomes 0.5 in.
-            return isCelsiusDisplay() ? System.Math.Round(b, 1) : System.Math.Round(b / 25.4, 2);
+            return isCelsiusDisplay() ? System.Math.Round(rain, 1) : System.Math.Round(rain / 25.4, 2);
         }
 
-        private string formatRain(double b)
+        private string formatRain(double rain)
         {
             if (!isCelsiusDisplay())
             {
                 // Formats rather than rounds first, so 12.7 mm shows as "0.50" followed by the
                 // inch text.
-                return $"{b / 25.4:F2}{Protocol.INCH}";
+                return $"{rain / 25.4:F2}{Protocol.INCH}";
             }
-            return $"{b:F1}{Protocol.MILLIMETER}";
+            return $"{rain:F1}{Protocol.MILLIMETER}";
         }
 
         // Lightning distance is reported in kilometers; convert to miles unless metric.
-        private double convertDistance(long b)
+        private double convertDistance(long distance)
         {
             // 10 km gives about 6.21 mi; the configured lightning distance is in these display
             // units.
-            return isCelsiusDisplay() ? b : b * 0.621371;
+            return isCelsiusDisplay() ? distance : distance * 0.621371;
         }
 
-        private string formatDistance(long b)
+        private string formatDistance(long distance)
         {
-            return $"{convertDistance(b):F1}{(isCelsiusDisplay() ? Protocol.KILOMETERS : Protocol.MILES)}";
+            return $"{convertDistance(distance):F1}{(isCelsiusDisplay() ? Protocol.KILOMETERS : Protocol.MILES)}";
         }
 
         // Atmosphere pressure: mbar/hPa readings are shown in inHg or mbar per the
@@ -867,19 +867,19 @@ namespace SOLNOTEC.SDK.Device
         {
             // Only millibar or hectopascal readings (trimmed, case-insensitive) are converted; any
             // other unit text is shown with two decimals and the unit as reported.
-            string au = (getDevice().pressureUnits ?? string.Empty).Trim();
-            bool de = au.Equals(Protocol.MILLIBAR, System.StringComparison.OrdinalIgnoreCase) || au.Equals(Protocol.HECTOPASCAL, System.StringComparison.OrdinalIgnoreCase);
-            double da = getDevice().pressure;
+            string units = (getDevice().pressureUnits ?? string.Empty).Trim();
+            bool isMillibar = units.Equals(Protocol.MILLIBAR, System.StringComparison.OrdinalIgnoreCase) || units.Equals(Protocol.HECTOPASCAL, System.StringComparison.OrdinalIgnoreCase);
+            double pressure = getDevice().pressure;
             // station pressure is converted to sea level when the elevation is known
-            double? gd = getElevation();
+            double? elevation = getElevation();
             // The sea-level correction needs mbar/hPa, a station-pressure device and a known
             // elevation; otherwise the raw reading is shown.
-            if (de && getDevice().isStationPressure && gd.HasValue)
-                da = toSeaLevelPressure(da, gd.Value);
+            if (isMillibar && getDevice().isStationPressure && elevation.HasValue)
+                pressure = toSeaLevelPressure(pressure, elevation.Value);
             // 1013 mbar shows as about 29.91 inHg with the 0.02953 factor.
-            if (de && !isCelsiusDisplay())
-                return $"{da * 0.02953:F2}{Protocol.INCHES_OF_MERCURY}";
-            return de ? $"{da:F0}{Protocol.MILLIBAR}" : (($"{da:F2}{au}").Trim());
+            if (isMillibar && !isCelsiusDisplay())
+                return $"{pressure * 0.02953:F2}{Protocol.INCHES_OF_MERCURY}";
+            return isMillibar ? $"{pressure:F0}{Protocol.MILLIBAR}" : (($"{pressure:F2}{units}").Trim());
         }
 
         // Station elevation in meters - an explicit ioElevation configuration wins;
@@ -901,22 +901,22 @@ namespace SOLNOTEC.SDK.Device
 
         // Station pressure -> sea-level pressure by the standard altimeter-setting
         // formula; 15 degC is used when there is no temperature.
-        private double toSeaLevelPressure(double b, double d)
+        private double toSeaLevelPressure(double pressure, double elevation)
         {
-            // The device temperature is brought to Celsius whatever the display scale. With d =
-            // 300 m at 15 degC the factor is about 1.036, so 980 hPa becomes about 1015 hPa.
-            double da = !getDevice().hasTemperature ? 15.0 : (getDevice().isCelsius ? getDevice().temperature : (getDevice().temperature - 32.0) * 5.0 / 9.0);
-            return b * System.Math.Pow(1.0 - 0.0065 * d / (da + 0.0065 * d + 273.15), -5.257);
+            // The device temperature is brought to Celsius whatever the display scale. With an
+            // elevation of 300 m at 15 degC the factor is about 1.036, so 980 hPa becomes about 1015 hPa.
+            double celsius = !getDevice().hasTemperature ? 15.0 : (getDevice().isCelsius ? getDevice().temperature : (getDevice().temperature - 32.0) * 5.0 / 9.0);
+            return pressure * System.Math.Pow(1.0 - 0.0065 * elevation / (celsius + 0.0065 * elevation + 273.15), -5.257);
         }
 
         // Compass point for a bearing, 22.5 degrees per point starting at north.
-        private static string compassPoint(long b)
+        private static string compassPoint(long bearing)
         {
             // Folds any bearing into 0 to 359, so -30 becomes 330, which is 14.67 wedges and
             // rounds to 15, NNW. 355 rounds to 16 and wraps to N. Math.Round sends halves to even,
             // so 11.25 degrees gives N.
-            long dc = (b % 360 + 360) % 360;
-            return compassPoints[(int)System.Math.Round(dc / 22.5) % compassPoints.Length];
+            long degrees = (bearing % 360 + 360) % 360;
+            return compassPoints[(int)System.Math.Round(degrees / 22.5) % compassPoints.Length];
         }
 
         public void update()
@@ -1050,7 +1050,7 @@ namespace SOLNOTEC.SDK.Device
             {
                 // Sensors without a reading are skipped, and kinds not handled by the switch add
                 // no row.
-                foreach (var s in getDevice().sensors.Where(b => b.isPresent))
+                foreach (var s in getDevice().sensors.Where(sensor => sensor.isPresent))
                 {
                     switch (s.kind)
                     {
@@ -1110,30 +1110,30 @@ namespace SOLNOTEC.SDK.Device
                 // Compared in display units because the limits are entered in that scale. The
                 // tests are strict, so a reading equal to a limit counts as neither above nor
                 // below it.
-                double ge = toDisplayTemperature(getDevice().temperature);
+                double reading = toDisplayTemperature(getDevice().temperature);
                 if (tempHigh.HasValue)
-                { getTempHighEvent()?.Update(ge > tempHigh.Value); }
+                { getTempHighEvent()?.Update(reading > tempHigh.Value); }
                 if (tempLow.HasValue)
-                { getTempLowEvent()?.Update(ge < tempLow.Value); }
+                { getTempLowEvent()?.Update(reading < tempLow.Value); }
             }
-            foreach (var rule in getSensorRules().Where(b => b.isSupported()))
+            foreach (var rule in getSensorRules().Where(rule => rule.isSupported()))
             {
                 // Rule values come back already in display units, matching the configured limit; a
                 // null limit skips the rule.
-                double gd = rule.getValue();
+                double value = rule.getValue();
                 if (rule.limit.HasValue)
-                    rule.changeEvent?.Update(rule.isBelow ? gd < rule.limit.Value : gd > rule.limit.Value);
+                    rule.changeEvent?.Update(rule.isBelow ? value < rule.limit.Value : value > rule.limit.Value);
             }
             if (getDevice().hasWind && windLimit > 0)
             {
                 // gust latched until it drops 20% below the limit, so gusts
                 // hovering near the limit don't toggle the event
-                double ge = convertSpeed(getDevice().windGust);
+                double reading = convertSpeed(getDevice().windGust);
                 // Worked example with a limit of 50: a gust of 50 latches the event, 45 keeps it,
                 // and 39.9 (below 40) releases it.
-                if (ge >= windLimit)
+                if (reading >= windLimit)
                 { windAboveLimit = true; }
-                else if (ge < windLimit * 0.8)
+                else if (reading < windLimit * 0.8)
                 { windAboveLimit = false; }
                 getWindEvent()?.Update(windAboveLimit);
             }
@@ -1144,11 +1144,11 @@ namespace SOLNOTEC.SDK.Device
             // leak sensors
             if (getDevice().hasSensors)
             {
-                foreach (var s in getDevice().sensors.Where(b => b.kind == SOLNOTECWeatherSensorKind.leak))
+                foreach (var s in getDevice().sensors.Where(sensor => sensor.kind == SOLNOTECWeatherSensorKind.leak))
                 {
-                    if (sensorEvents.TryGetValue(s.id ?? string.Empty, out var ad))
+                    if (sensorEvents.TryGetValue(s.id ?? string.Empty, out var sensorEvent))
                     {
-                        ad.Update(s.isWet);
+                        sensorEvent.Update(s.isWet);
                     }
                 }
             }
@@ -1158,14 +1158,14 @@ namespace SOLNOTEC.SDK.Device
             {
                 // The first lightning time seen only records the state, so a strike already
                 // reported at startup or after a restart does not fire.
-                bool da = (lastLightningTime == System.DateTime.MinValue);
+                bool establishing = (lastLightningTime == System.DateTime.MinValue);
                 lastLightningTime = getDevice().lightningTime;
                 // A configured distance of 0 admits any strike. Otherwise the distance in display
                 // units must be within the limit; 15 km with an imperial display is 9.32 mi,
                 // inside a limit of 10.
-                bool ce = (lightningDistance == 0 || convertDistance(getDevice().lightningDistance) <= lightningDistance);
-                onConsole?.Invoke($"{Constants.ConsoleDisplayInformationEngineering} Device extension lightning {getDevice().Name} distance {getDevice().lightningDistance} eligible {ce} establishing {da}");
-                if (ce && !da)
+                bool eligible = (lightningDistance == 0 || convertDistance(getDevice().lightningDistance) <= lightningDistance);
+                onConsole?.Invoke($"{Constants.ConsoleDisplayInformationEngineering} Device extension lightning {getDevice().Name} distance {getDevice().lightningDistance} eligible {eligible} establishing {establishing}");
+                if (eligible && !establishing)
                 { getLightningEvent()?.Trigger(); }
             }
         }
@@ -1177,36 +1177,36 @@ namespace SOLNOTEC.SDK.Device
         {
             // The severity filter applies to Alert Issued and Alert Active only.
             var eligible = getDevice().alerts.Where(isAlertEligible).ToList();
-            bool ff = (seenAlertIds == null);
-            if (ff)
+            bool establishing = (seenAlertIds == null);
+            if (establishing)
                 seenAlertIds = new HashSet<string>();
-            onConsole?.Invoke($"{Constants.ConsoleDisplayInformationEngineering} Device extension alerts {getDevice().Name} eligible {eligible.Count} of {getDevice().alerts.Count} at or above {alertSeverityIndex} establishing {ff}");
+            onConsole?.Invoke($"{Constants.ConsoleDisplayInformationEngineering} Device extension alerts {getDevice().Name} eligible {eligible.Count} of {getDevice().alerts.Count} at or above {alertSeverityIndex} establishing {establishing}");
             // a new alert fires Alert Issued
-            foreach (var aa in eligible)
-                if (seenAlertIds.Add(aa.id ?? string.Empty) && !ff)
+            foreach (var alert in eligible)
+                if (seenAlertIds.Add(alert.id ?? string.Empty) && !establishing)
                     getAlertIssuedEvent()?.Trigger();
             getAlertActiveEvent()?.Update(eligible.Count > 0);
             // Per-name events look at every alert in the feed regardless of severity, an alias
             // counts as the name it stands for, and names match ignoring case.
-            var wd = new HashSet<string>(getDevice().alerts.Select(b => normalizeAlertName(b.eventName)), System.StringComparer.OrdinalIgnoreCase);
-            foreach (var b in alertEvents)
-            { b.Value.Update(wd.Contains(b.Key)); }
+            var present = new HashSet<string>(getDevice().alerts.Select(alert => normalizeAlertName(alert.eventName)), System.StringComparer.OrdinalIgnoreCase);
+            foreach (var entry in alertEvents)
+            { entry.Value.Update(present.Contains(entry.Key)); }
         }
 
-        private static string normalizeAlertName(string b)
+        private static string normalizeAlertName(string name)
         {
-            string d = (b ?? string.Empty).Trim();
-            return alertAliases.TryGetValue(d, out string da) ? da : d;
+            string trimmed = (name ?? string.Empty).Trim();
+            return alertAliases.TryGetValue(trimmed, out string alias) ? alias : trimmed;
         }
 
         // Ranks an alert severity - the minimum threshold is in this same ordering.
-        private static int rankSeverity(string b)
+        private static int rankSeverity(string severity)
         {
             // "Warning" or "warnings" ranks 2 and "watch" ranks 1. Anything else, including
             // "Advisory", blank or null, ranks 0, so such alerts count only at the Advisory
             // threshold.
-            string d = (b ?? string.Empty).Trim().ToLowerInvariant();
-            return d == "warning" || d == "warnings" ? 2 : (d == "watch" ? 1 : 0);
+            string text = (severity ?? string.Empty).Trim().ToLowerInvariant();
+            return text == "warning" || text == "warnings" ? 2 : (text == "watch" ? 1 : 0);
         }
 
         /// <summary>
@@ -1255,11 +1255,11 @@ namespace SOLNOTEC.SDK.Device
             catch (System.Exception e) { onException?.Invoke("CPLLCSDKDeviceWeather (" + getDevice().Name + ") updateUI", e); }
         }
 
-        private void onFeedbackEnableDisableValueChanged(bool b)
+        private void onFeedbackEnableDisableValueChanged(bool state)
         {
-            onConsole?.Invoke($"{Constants.ConsoleDisplayInformationEngineering} Device extension onFeedbackEnableDisableValueChanged {getDevice().Name} state {b}");
+            onConsole?.Invoke($"{Constants.ConsoleDisplayInformationEngineering} Device extension onFeedbackEnableDisableValueChanged {getDevice().Name} state {state}");
             // Redraws the page, lock indicator and icon for the new enable state.
-            enableDisableUI(b);
+            enableDisableUI(state);
         }
 
         // CPLLCSDKExtensionUIPinCode
@@ -1325,11 +1325,11 @@ namespace SOLNOTEC.SDK.Device
         {
             return convertRain(getDevice().rainToday);
         }
-        private bool isAlertEligible(SOLNOTECWeatherAlert b)
+        private bool isAlertEligible(SOLNOTECWeatherAlert alert)
         {
             // An alert counts when its ranked severity is at or above the configured index; with
             // index 0, every alert counts.
-            return rankSeverity(b.severity) >= alertSeverityIndex;
+            return rankSeverity(alert.severity) >= alertSeverityIndex;
         }
 
         // A threshold rule on a numeric reading, with its limit and change event.
