@@ -214,13 +214,13 @@ namespace SOLNOTEC.SDK.Device
             { onConsole?.Invoke(string.Format("{0}licenseStateChanged name:{1} state:{2}","CPLLCSDKDeviceListRelays ",getDevice().Name,state));
 			updateLicenseState(state); }
 
-		private void updateLicenseState(bool b)
-			{ onConsole?.Invoke(string.Format($"{"CPLLCSDKDeviceListRelays "}licenseStateChanged name:{getDevice().Name} state:{b} available:{getDevice().isAvailable}"));
+		private void updateLicenseState(bool licensed)
+			{ onConsole?.Invoke(string.Format($"{"CPLLCSDKDeviceListRelays "}licenseStateChanged name:{getDevice().Name} state:{licensed} available:{getDevice().isAvailable}"));
 			if(!getOwner().Properties       .ContainsKey(SOLNOTECOwnerProperty.LICENSESTATE)) return;
 			var p = (SOLNOTECProperty<bool>)getOwner().Properties[SOLNOTECOwnerProperty.LICENSESTATE];
 			// The owner's license flag is shown as true only when both the license and the device
 			// are available. For example, licensed but offline shows false.
-			p.Value = b && getDevice().isAvailable; }
+			p.Value = licensed && getDevice().isAvailable; }
 			
 // Establish =============================================================================================================================================================
 
@@ -261,7 +261,7 @@ namespace SOLNOTEC.SDK.Device
 			getScreen()?.retrieveAttributes(); getPrompts()?.retrieveAttributes();
             // Without cycling the length is 5. Otherwise values below 1 become 5 and values above
             // 300 become 300, for example 0 → 5, 12 → 12, 450 → 300.
-            var c = getListRelays().hasCycle ? (int)getOwner().nd.getLong("textCycle") : 5; pulseSeconds = c < 1 ? 5 : Math.Min(c, 300);
+            var cycle = getListRelays().hasCycle ? (int)getOwner().nd.getLong("textCycle") : 5; pulseSeconds = cycle < 1 ? 5 : Math.Min(cycle, 300);
 			if(getHVAC() != null) { modeOn = getOwner().nd.getBool("modeOn");
                                 modeHeatIO = retrieveSensorParameter("modeHeat");
                                 // createModeParameters needs the checkbox values just read, and it
@@ -295,44 +295,44 @@ namespace SOLNOTEC.SDK.Device
 		    // one-based relay number.
 		    return new string[] { "None" }.Concat(from n in Enumerable.Range(0, relayDevices.Length) select relayLabel(n)).ToArray(); }
 			
-		private void addSensorParameter(string id,string n,string l)
-			{ onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " addSensorParameter label:" + id + " name:" + n);
+		private void addSensorParameter(string id,string mode,string sensor)
+			{ onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " addSensorParameter label:" + id + " name:" + mode);
 			// A name not found in the construction-time mode set adds nothing, so the matching
 			// state checkbox never exists.
-			if(findModeMatch(n,sensorModes) == null) return;
-            getOwner().nd.addBoolean(id,n + "Sensor","Mode " + n + " Relay is used as the section of the " + l + " sensor when active.",true,false,false); }
+			if(findModeMatch(mode,sensorModes) == null) return;
+            getOwner().nd.addBoolean(id,mode + "Sensor","Mode " + mode + " Relay is used as the section of the " + sensor + " sensor when active.",true,false,false); }
         
         private void createModeParameters()
             { onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " createModeParameters ");
-			var l = new List<string>();			
+			var removed = new List<string>();			
 			// An unchecked box drops that mode from the sensor.
-			if(!getOwner().nd.getBool("stateHeatRelay")) l.Add("heat");
-			if(!getOwner().nd.getBool("stateCoolRelay")) l.Add("cool");
-			if(!getOwner().nd.getBool("stateStandbyRelay")) l.Add("standby");
+			if(!getOwner().nd.getBool("stateHeatRelay")) removed.Add("heat");
+			if(!getOwner().nd.getBool("stateCoolRelay")) removed.Add("cool");
+			if(!getOwner().nd.getBool("stateStandbyRelay")) removed.Add("standby");
             hvacSensor.modes.Clear();
             // Keys are compared in lower case against heat, cool and standby. Every other mode from
             // the snapshot is always kept.
-            foreach(var k in sensorModes) { if(!l.Contains(k.Key.ToLower())) { hvacSensor.modes[k.Key] = k.Value; } }
+            foreach(var entry in sensorModes) { if(!removed.Contains(entry.Key.ToLower())) { hvacSensor.modes[entry.Key] = entry.Value; } }
             getHVAC().updateModes(); }
 
-        private bool hasModeMatch(string i) 
-            { onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " findModeMatch:" + i);
-            return findModeMatch(i,null) != null; }
+        private bool hasModeMatch(string mode) 
+            { onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " findModeMatch:" + mode);
+            return findModeMatch(mode,null) != null; }
 
-        private string findModeMatch(string i,Dictionary<string,string> m)
-            { var s = i; onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " findModeMatch:" + s);
+        private string findModeMatch(string mode,Dictionary<string,string> modes)
+            { var s = mode; onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " findModeMatch:" + s);
             // Returns the dictionary's own spelling of the key, matched without regard to case, or
             // null when absent. A null dictionary means the sensor's current modes.
-            return (m ?? hvacSensor.modes).Keys.FirstOrDefault(k => string.Equals(s,k,StringComparison.OrdinalIgnoreCase)); }
+            return (modes ?? hvacSensor.modes).Keys.FirstOrDefault(k => string.Equals(s,k,StringComparison.OrdinalIgnoreCase)); }
 
-        private int retrieveSensorParameter(string a)
-            { onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " retrieveSensorParameter a:" + a);
+        private int retrieveSensorParameter(string key)
+            { onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " retrieveSensorParameter a:" + key);
             // A stored label matches a row label first, giving index+1. Otherwise a plain number
             // within 1..length is accepted, and anything else gives 0. For example, with 8 rows
             // "3" gives 3, "9" gives 0 and "None" gives 0 unless a row is labelled None.
-            var v = getOwner().nd.getString(a).Trim();
-            for(int i = 0; i < relayDevices.Length; i++) { if(string.Equals(v,getListRelays().ioLabel(i),StringComparison.OrdinalIgnoreCase)) return i + 1; }          
-            return int.TryParse(v,out int r) && r >= 1 && r <= relayDevices.Length ? r : 0; }
+            var value = getOwner().nd.getString(key).Trim();
+            for(int i = 0; i < relayDevices.Length; i++) { if(string.Equals(value,getListRelays().ioLabel(i),StringComparison.OrdinalIgnoreCase)) return i + 1; }          
+            return int.TryParse(value,out int number) && number >= 1 && number <= relayDevices.Length ? number : 0; }
 #region Parent
 		/// <summary>
 		/// The license property is created here with Value true, so updateLicenseState finds it and
@@ -368,33 +368,33 @@ namespace SOLNOTEC.SDK.Device
             // and only after initialization.
             if(changed && getOwner().isInitialized) enableDisableUI(getEnableDisable()?.State ?? true); return changed; }
 
-		private void handleSubCommand(int device, int secondary, string command)
-		    { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleSubCommand name{getDevice().Name} device:{device} secondary:{secondary} command:{command} isDevice:{getSettings().isDevice}"); getPinCode()?.timerExtend();
+		private void handleSubCommand(int index, int secondary, string command)
+		    { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleSubCommand name{getDevice().Name} device:{index} secondary:{secondary} command:{command} isDevice:{getSettings().isDevice}"); getPinCode()?.timerExtend();
 			// In simulation secondary commands are ignored, but the PIN timer has already been
 			// extended.
-			if(!getSettings().isDevice) return; SOLNOTECRelayDevice r;
-            lock (timerLock) { r = subRelays.TryGetValue(device,out var relays) && secondary >= 0 && secondary < relays.Count ? relays[secondary] : null; }
-            if (r == null) return;
+			if(!getSettings().isDevice) return; SOLNOTECRelayDevice relay;
+            lock (timerLock) { relay = subRelays.TryGetValue(index,out var relays) && secondary >= 0 && secondary < relays.Count ? relays[secondary] : null; }
+            if (relay == null) return;
             // Only on, off and press switch a secondary relay, and press toggles from its current
             // state. The full refresh runs for any command that reaches here.
-            ThreadPool.QueueUserWorkItem((o) => { switch(command) { case IOCommand.REQUEST_ON:                                                r.setOn();                                              break;
-				                                                   case IOCommand.REQUEST_OFF:                                               r.setOff();                                             break;
-				                                                   case IOCommand.REQUEST_PRESS:                                             if(r.isOn) r.setOff(); else r.setOn();                  break; }
+            ThreadPool.QueueUserWorkItem((o) => { switch(command) { case IOCommand.REQUEST_ON:                                                relay.setOn();                                              break;
+				                                                   case IOCommand.REQUEST_OFF:                                               relay.setOff();                                             break;
+				                                                   case IOCommand.REQUEST_PRESS:                                             if(relay.isOn) relay.setOff(); else relay.setOn();                  break; }
                                               update(); }); }
 
         private void updateSubRelays(int i)
-            { List<SOLNOTECRelayDevice> r; lock (timerLock) { if(!subRelays.TryGetValue(i,out r)) return; }
+            { List<SOLNOTECRelayDevice> relays; lock (timerLock) { if(!subRelays.TryGetValue(i,out relays)) return; }
             // Rows without stored secondary relays are skipped. Otherwise each secondary's on and
             // available state is copied into the list.
-            for(int j = 0; j < r.Count; j++) getListRelays().setSubState(i,j,r[j].isOn,r[j].isAvailable); }
+            for(int j = 0; j < relays.Count; j++) getListRelays().setSubState(i,j,relays[j].isOn,relays[j].isAvailable); }
 
 		public bool setDeviceName(int index,string name) { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}setDeviceName name{getDevice().Name} index:{index} name:{name}"); if(index < 0 || index >= relayDevices.Length) return false;
-			var s = name?.Trim() ?? string.Empty;	
+			var trimmed = name?.Trim() ?? string.Empty;	
 			// The name is trimmed before comparing. Returns false when it matches the stored name,
 			// for example " Pump " against "Pump". An empty name removes the custom entry. The
 			// list is not updated until refreshNames.
-			lock (nameLock) { if(!defaultNames.TryGetValue(index,out var e)) e = string.Empty; if(e == s) return false;
-                         if(s == string.Empty) defaultNames.Remove(index); else defaultNames[index] = s; } return true; }
+			lock (nameLock) { if(!defaultNames.TryGetValue(index,out var current)) current = string.Empty; if(current == trimmed) return false;
+                         if(trimmed == string.Empty) defaultNames.Remove(index); else defaultNames[index] = trimmed; } return true; }
 		
 		public void refreshNames() {
             onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}refreshNames name{getDevice().Name} initialize:{namesRetrieved}");
@@ -410,65 +410,65 @@ namespace SOLNOTEC.SDK.Device
 			// the mode label instead.
 			if(modeOn) { if(modeHeatIO > 0) getListRelays().setDefaultName(modeHeatIO-1,"modeHeatRelay"); if(modeCoolIO > 0) getListRelays().setDefaultName(modeCoolIO-1,"modeCoolRelay"); } }
 
-        private void handleCommand(int device,string command)
-		    { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleCommand name{getDevice().Name} device:{device} command:{command} isDevice:{getSettings().isDevice}"); getPinCode()?.timerExtend();
+        private void handleCommand(int index,string command)
+		    { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleCommand name{getDevice().Name} device:{index} command:{command} isDevice:{getSettings().isDevice}"); getPinCode()?.timerExtend();
             // No bound relay and no device routes to simulation. A bound relay on a device runs on
             // the thread pool. No relay on a device, or a relay without a device, does nothing. An
             // out-of-range index also ends in simulation, which rechecks the range.
-            var r = device >= 0 && device < relayDevices.Length ? relayDevices[device] : null; if(r == null && !getSettings().isDevice) { handleCommandPulse(device,command); return; } if(r == null || !getSettings().isDevice) return;
-            ThreadPool.QueueUserWorkItem((o) => executeCommand(device,r,command)); }
+            var relay = index >= 0 && index < relayDevices.Length ? relayDevices[index] : null; if(relay == null && !getSettings().isDevice) { handleCommandPulse(index,command); return; } if(relay == null || !getSettings().isDevice) return;
+            ThreadPool.QueueUserWorkItem((o) => executeCommand(index,relay,command)); }
 
-        private void executeCommand(int device,SOLNOTECRelayDevice r,string command)
-            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}executeCommand name{getDevice().Name} device:{device} command:{command}");
+        private void executeCommand(int index,SOLNOTECRelayDevice relay,string command)
+            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}executeCommand name{getDevice().Name} device:{index} command:{command}");
             // On, off and press first cancel any pending pulse, so a scheduled switch-on cannot
             // undo the command.
-            try { switch(command) { case IOCommand.REQUEST_ON:                                                disposeTimer(device); handleCommandOn(device,r); break;
-                                    case IOCommand.REQUEST_OFF:                                               disposeTimer(device); r.setOff(); break;
-                                    case IOCommand.REQUEST_PRESS:                                             disposeTimer(device); if(r.isOn) r.setOff(); else handleCommandOn(device,r); break;
-                                    case IOCommand.REQUEST_PULSE:                                             pulseRelay(device,r); break; }
+            try { switch(command) { case IOCommand.REQUEST_ON:                                                disposeTimer(index); handleCommandOn(index,relay); break;
+                                    case IOCommand.REQUEST_OFF:                                               disposeTimer(index); relay.setOff(); break;
+                                    case IOCommand.REQUEST_PRESS:                                             disposeTimer(index); if(relay.isOn) relay.setOff(); else handleCommandOn(index,relay); break;
+                                    case IOCommand.REQUEST_PULSE:                                             pulseRelay(index,relay); break; }
                   // The refresh and the onCommand callback run only if the switch did not throw.
-                  update(); onCommand?.Invoke(device,command); }
+                  update(); onCommand?.Invoke(index,command); }
             catch(Exception e) { onException?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " - Unable to send command.",e); } }
 
-        private void handleCommandOn(int device,SOLNOTECRelayDevice r)
-            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleCommandOn name{getDevice().Name} device:{device}");
+        private void handleCommandOn(int index,SOLNOTECRelayDevice relay)
+            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleCommandOn name{getDevice().Name} device:{index}");
             // The run-time callback fires before the relay switches on.
-            if(getListRelays().hasTimer) onRunTime?.Invoke(device,getListRelays().getRunMinutes(device)); r.setOn(); }
+            if(getListRelays().hasTimer) onRunTime?.Invoke(index,getListRelays().getRunMinutes(index)); relay.setOn(); }
 
-        private void handleCommandPulse(int device,string command)
-            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleCommandPulse name{getDevice().Name} device:{device} command:{command}");
-			try { if(device < 0 || device >= relayDevices.Length) return; var on = getListRelays().isOn(device);
-                  switch(command) { case IOCommand.REQUEST_ON:                                                disposeTimer(device);  on = true;  break;
-                                    case IOCommand.REQUEST_OFF:                                               disposeTimer(device);  on = false; break;
-                                    case IOCommand.REQUEST_PRESS:                                             disposeTimer(device);  on = !on;   break;
+        private void handleCommandPulse(int index,string command)
+            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleCommandPulse name{getDevice().Name} device:{index} command:{command}");
+			try { if(index < 0 || index >= relayDevices.Length) return; var on = getListRelays().isOn(index);
+                  switch(command) { case IOCommand.REQUEST_ON:                                                disposeTimer(index);  on = true;  break;
+                                    case IOCommand.REQUEST_OFF:                                               disposeTimer(index);  on = false; break;
+                                    case IOCommand.REQUEST_PRESS:                                             disposeTimer(index);  on = !on;   break;
                                     // A simulated pulse shows the row off now. After pulseSeconds
                                     // it re-enters with REQUEST_ON, which cancels this timer and
                                     // shows the row on.
-                                    case IOCommand.REQUEST_PULSE: disposeTimer(device); on = false; lock (timerLock) { pulseTimers[device] = new SOLNOTECTimer(() => handleCommandPulse(device,IOCommand.REQUEST_ON),pulseSeconds,false,false); } break; }
+                                    case IOCommand.REQUEST_PULSE: disposeTimer(index); on = false; lock (timerLock) { pulseTimers[index] = new SOLNOTECTimer(() => handleCommandPulse(index,IOCommand.REQUEST_ON),pulseSeconds,false,false); } break; }
                   // Commands not listed leave the row in its current state but still store it,
                   // refresh the tile and raise onCommand.
-                  getListRelays().setState(device,on,true); updateStatus();  onCommand?.Invoke(device,command); }
+                  getListRelays().setState(index,on,true); updateStatus();  onCommand?.Invoke(index,command); }
             catch(Exception e) { onException?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " - Unable to send command.",e); } }
 
-        private void pulseRelay(int device,SOLNOTECRelayDevice r)
-            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleCommandPulse name{getDevice().Name} device:{device} pulse:{pulseSeconds}");
+        private void pulseRelay(int index,SOLNOTECRelayDevice relay)
+            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleCommandPulse name{getDevice().Name} device:{index} pulse:{pulseSeconds}");
             // Switches off at once and schedules the switch-on. The previous timer is disposed
             // first, so repeated pulses restart the delay rather than stacking.
-            disposeTimer(device); r.setOff(); lock (timerLock) { pulseTimers[device] = new SOLNOTECTimer(() => pulseRelayOn(device,r),pulseSeconds,false,false); } }
+            disposeTimer(index); relay.setOff(); lock (timerLock) { pulseTimers[index] = new SOLNOTECTimer(() => pulseRelayOn(index,relay),pulseSeconds,false,false); } }
 
-        private void pulseRelayOn(int device,SOLNOTECRelayDevice r)
-		   { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleCommandPulseOn name{getDevice().Name} device:{device}");
+        private void pulseRelayOn(int index,SOLNOTECRelayDevice relay)
+		   { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleCommandPulseOn name{getDevice().Name} device:{index}");
 			 // Clears its own timer slot before switching on, then refreshes so the list and tile
 			 // show the relay on.
-			 try { disposeTimer(device); r.setOn(); update(); }
+			 try { disposeTimer(index); relay.setOn(); update(); }
 			 catch(Exception e) { onException?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " - Unable to send command.",e); } }
 
         /// <summary>
         /// Disposes and clears the slot under timerLock, so a command and a firing timer cannot
         /// both act on the same entry.
         /// </summary>
-        private void disposeTimer(int device)
-            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}disposeTimer name:{getDevice().Name} device:{device}"); lock (timerLock) { pulseTimers[device]?.Dispose(); pulseTimers[device] = null; } }
+        private void disposeTimer(int index)
+            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}disposeTimer name:{getDevice().Name} device:{index}"); lock (timerLock) { pulseTimers[index]?.Dispose(); pulseTimers[index] = null; } }
 
         private void handleStandby(bool state)
             { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleStandby name:{getDevice().Name} state:{state} isDevice:{getSettings().isDevice}"); getPinCode()?.timerExtend(); updateStatus(); onStandby?.Invoke(state);
@@ -504,40 +504,40 @@ namespace SOLNOTEC.SDK.Device
         private void modeUpdate()
             { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}modeUpdate name{getDevice().Name} mode:{modeOn} isDevice:{getSettings().isDevice}");
             try { if(!modeOn || hvacSensor == null || !getSettings().isDevice) return;
-            lock(modeLock) { var m = (hvacSensor.currentMode ?? string.Empty).ToLower();
+            lock(modeLock) { var mode = (hvacSensor.currentMode ?? string.Empty).ToLower();
                 // Standby counts as both heating and cooling, with both compared against the auto
                 // setpoint rather than the heat and cool setpoints.
-                var m0 = m == "standby";
-                var m1 = m == "heat" || m == "dual" || m0; var m2 = m == "cool" || m == "dual" || m0;
-                var t = hvacSensor.currentTemp;
-                var lh = m0 ? hvacSensor.auto.value : hvacSensor.heat.value;
-                var lc = m0 ? hvacSensor.auto.value : hvacSensor.cool.value;
-                onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}modeUpdate name{getDevice().Name} state:{m} temp:{t} modeHeatIO:{modeHeatIO} heatLow:{lh} modeCoolIO:{modeCoolIO} coolLow:{lc} available:{hvacSensor.isAvailable}");
+                var standby = mode == "standby";
+                var heating = mode == "heat" || mode == "dual" || standby; var cooling = mode == "cool" || mode == "dual" || standby;
+                var temp = hvacSensor.currentTemp;
+                var heatSetpoint = standby ? hvacSensor.auto.value : hvacSensor.heat.value;
+                var coolSetpoint = standby ? hvacSensor.auto.value : hvacSensor.cool.value;
+                onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}modeUpdate name{getDevice().Name} state:{mode} temp:{temp} modeHeatIO:{modeHeatIO} heatLow:{heatSetpoint} modeCoolIO:{modeCoolIO} coolLow:{coolSetpoint} available:{hvacSensor.isAvailable}");
                 // When the sensor is unavailable nothing switches, and the last-mode flags keep
                 // their old values.
                 if(!hvacSensor.isAvailable) return;
                 // Heat turns on below its setpoint and off above it, and is left alone at
                 // equality. For example, with setpoint 70, temp 68 gives on, 72 gives off and 70
                 // leaves the relay unchanged. Cool uses the reverse comparisons.
-                modeIO(modeHeatIO,m1,lastHeatMode,t < lh,t > lh);
-                modeIO(modeCoolIO,m2,lastCoolMode,t > lc,t < lc);
+                modeIO(modeHeatIO,heating,lastHeatMode,temp < heatSetpoint,temp > heatSetpoint);
+                modeIO(modeCoolIO,cooling,lastCoolMode,temp > coolSetpoint,temp < coolSetpoint);
                 // Recording the modes lets the next pass switch off a relay whose mode has just
                 // become inactive, for example heat → cool turns the heat relay off once.
-                lastHeatMode = m1; lastCoolMode = m2; } }
+                lastHeatMode = heating; lastCoolMode = cooling; } }
             catch(Exception e) { onException?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " - Modes",e); } }
 
-        private void modeIO(int io,bool on,bool set,bool off,bool fb)
-            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}modeIO name{getDevice().Name} io:{io} on:{on} set:{set} off:{off} fb:{fb}");
+        private void modeIO(int io,bool active,bool wasActive,bool switchOn,bool switchOff)
+            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}modeIO name{getDevice().Name} io:{io} on:{active} set:{wasActive} off:{switchOn} fb:{switchOff}");
             // io is one-based and 0 means no relay. An unbound slot is skipped.
-            if(io < 1)                                return; var r = relayDevices[io - 1]; if(r == null) return; bool? m = null;
-            // While active, off requests on and fb requests off. When inactive, a relay is forced
-            // off only if its mode was active last pass. Otherwise m stays null and the relay is
-            // untouched.
-            if(on) { if(off) m = true; else if(fb) m = false; }
-            else if(set) { m = false; }
+            if(io < 1)                                return; var relay = relayDevices[io - 1]; if(relay == null) return; bool? target = null;
+            // While active, switchOn requests on and switchOff requests off. When inactive, a relay
+            // is forced off only if its mode was active last pass. Otherwise target stays null and
+            // the relay is untouched.
+            if(active) { if(switchOn) target = true; else if(switchOff) target = false; }
+            else if(wasActive) { target = false; }
 			// A switch is sent only when the desired state differs from the relay's state. Any
 			// pending pulse on that relay is cancelled so it cannot reverse the thermostat.
-			if(m.HasValue && r.isOn != m.Value) { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}modeCommand name{getDevice().Name} io:{io} state:{m}"); disposeTimer(io - 1); if(m.Value) r.setOn(); else r.setOff(); } }
+			if(target.HasValue && relay.isOn != target.Value) { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}modeCommand name{getDevice().Name} io:{io} state:{target}"); disposeTimer(io - 1); if(target.Value) relay.setOn(); else relay.setOff(); } }
 #endregion
         public void handleInitialization() { try { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}handleInitialization name:{getDevice().Name}");
 			// Refreshes sensor values first, when mode control is on, so the tile built by
@@ -546,27 +546,27 @@ namespace SOLNOTEC.SDK.Device
 
             private void updateIODevices() { onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " updateIODevices"); for(int i = 0; i < relayDevices.Length; i++) updateIODevice(i); }
             private void updateIODevice(int i)
-            { var io = relayDevices[i]; if(io != null) getListRelays()?.setState(i,io.isOn,io.isAvailable); if(getListRelays() != null && getListRelays().hasSubItems) updateSubRelays(i); }               
+            { var relay = relayDevices[i]; if(relay != null) getListRelays()?.setState(i,relay.isOn,relay.isAvailable); if(getListRelays() != null && getListRelays().hasSubItems) updateSubRelays(i); }               
             private void updateStatus()
-            { var on = getListRelays()?.countOn() ?? 0; var v = (getListRelays() == null || getListRelays().Count== 0) ? string.Empty : $"{on}/{getListRelays().Count} {getListRelays().TileOn}";
+            { var onCount = getListRelays()?.countOn() ?? 0; var text = (getListRelays() == null || getListRelays().Count== 0) ? string.Empty : $"{onCount}/{getListRelays().Count} {getListRelays().TileOn}";
 				// When nothing is on, the tile uses IconNoneOn if non-empty and shows "Standby"
 				// while in standby. Otherwise it uses the configured close icon.
-				var i = (on == 0) && IconNoneOn != null && IconNoneOn != string.Empty ? IconNoneOn : getSettings().iconClose; if(on == 0 && isStandby) v = "Standby";
+				var icon = (onCount == 0) && IconNoneOn != null && IconNoneOn != string.Empty ? IconNoneOn : getSettings().iconClose; if(onCount == 0 && isStandby) text = "Standby";
                 // With mode control on, the HVAC label and icon replace the relay summary
                 // entirely.
-                if(modeOn && getHVAC() != null) { v = getHVAC().getLabel(); i = getHVAC().getIcon(); }
-            onConsole?.Invoke($"UIStatusRelay " + getDevice().Name + " " + i + " " + v);
+                if(modeOn && getHVAC() != null) { text = getHVAC().getLabel(); icon = getHVAC().getIcon(); }
+            onConsole?.Invoke($"UIStatusRelay " + getDevice().Name + " " + icon + " " + text);
             // Batched so the four properties change together. VALUE and LABEL always carry the
             // same text.
             using(getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false)) {
-            ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.ICON]).Value = i; ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.VALUE]).Value = v; ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.LABEL]).Value = v; ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.TITLE]).Value = getSettings().uiTitle; } }
+            ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.ICON]).Value = icon; ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.VALUE]).Value = text; ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.LABEL]).Value = text; ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.TITLE]).Value = getSettings().uiTitle; } }
         public void enableDisableUI(bool state)
-            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}establishEnableDisableUI name:{getDevice().Name} state:{state}"); var v1 = state ? uiRelayEnabled() : uiRelayDisabled();
-            var v2 = state ? string.Empty : "true";
-            var v3 = state ? string.Empty : "Disabled";
+            { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}establishEnableDisableUI name:{getDevice().Name} state:{state}"); var content = state ? uiRelayEnabled() : uiRelayDisabled();
+            var spinner = state ? string.Empty : "true";
+            var label = state ? string.Empty : "Disabled";
             using(getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false)) {
-            ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.CONTENT]).Value = v1; ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.SPINNER]).Value = v2;
-            ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.VALUE]).Value = v3; ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.LABEL]).Value = v3; }
+            ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.CONTENT]).Value = content; ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.SPINNER]).Value = spinner;
+            ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.VALUE]).Value = label; ((SOLNOTECProperty<string>)getOwner().Properties[SOLNOTECOwnerProperty.LABEL]).Value = label; }
             if(state) updateStatus();  }
         private string uiRelayEnabled()
             { onConsole?.Invoke($"{"CPLLCSDKDeviceListRelays "}UIRelayEnabled name{getDevice().Name} isHome:{getSettings().hasHome} isRoom:{getSettings().hasRoom} isClick:{getSettings().hasClick} isTileOnly:{getSettings().hasTileOnly} isPin:{getSettings().hasPin}");
