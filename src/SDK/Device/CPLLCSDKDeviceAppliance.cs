@@ -76,27 +76,27 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
     /// <summary>
     /// Internal device settings.
     /// </summary>
-    private CPLLCSDKDeviceSettings _properties;
+    private CPLLCSDKDeviceSettings _settings;
     internal CPLLCSDKDeviceSettings getSettings()
     {
-        return _properties;
+        return _settings;
     }
     internal void setSettings(CPLLCSDKDeviceSettings value)
     {
-        _properties = value;
+        _settings = value;
     }
 
     /// <summary>
     /// Internal extension UI screen.
     /// </summary>
-    private CPLLCSDKExtensionUIScreen _ui;
+    private CPLLCSDKExtensionUIScreen _screen;
     private CPLLCSDKExtensionUIScreen getScreen()
     {
-        return _ui;
+        return _screen;
     }
     private void setScreen(CPLLCSDKExtensionUIScreen value)
     {
-        _ui = value;
+        _screen = value;
     }
 
     /// <summary>
@@ -128,14 +128,14 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
     /// <summary>
     /// Internal extension UI text list.
     /// </summary>
-    private CPLLCSDKExtensionUITextList _uiText;
+    private CPLLCSDKExtensionUITextList _textList;
     private CPLLCSDKExtensionUITextList getTextList()
     {
-        return _uiText;
+        return _textList;
     }
     private void setTextList(CPLLCSDKExtensionUITextList value)
     {
-        _uiText = value;
+        _textList = value;
     }
 
     /// <summary>
@@ -205,13 +205,13 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
             setTextList(new CPLLCSDKExtensionUITextList(getOwner(), "Appliance Status", 100, 20, false, false));
 
             // Initialize toggle switches.
-            var numToggle = 60;
+            var numControl = 60;
             foreach (var setting in getDevice().settings.Where(x => x.type == SOLNOTECApplianceSettingType.boolean).Take(10))
             {
                 _toggles.Add(new CPLLCSDKApplianceToggle
                 {
                     setting = setting,
-                    toggle = new CPLLCSDKExtensionUIToggleSwitch(getOwner(), setting.name, numToggle++, "Toggle", "Off")
+                    toggle = new CPLLCSDKExtensionUIToggleSwitch(getOwner(), setting.name, numControl++, "Toggle", "Off")
                     {
                         hasSequence = true, hasSave = false,
                     },
@@ -219,11 +219,11 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
             }
 
             // Initialize sliders.
-            numToggle = 70;
+            numControl = 70;
             foreach (var setting in getDevice().settings.Where(x => x.type == SOLNOTECApplianceSettingType.range).Take(10))
             {
                 var uiName = String.IsNullOrEmpty(setting.units) ? setting.name : $"{setting.name} {setting.units}";
-                var slider = new CPLLCSDKExtensionUISlider<double>(getOwner(), uiName, numToggle++, string.Empty)
+                var slider = new CPLLCSDKExtensionUISlider<double>(getOwner(), uiName, numControl++, string.Empty)
                 {
                     SequenceName = $"Range {uiName}",
                     hasSave = false, useGroup = false,
@@ -237,12 +237,12 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
             }
 
             // Initialize commands.
-            numToggle = 42;
+            numControl = 42;
             foreach (var command in getDevice().commands.Where(x => x.type == SOLNOTECApplianceCommandType.boolean).Take(6))
             {
                 _commandGroups.Add(new CPLLCSDKApplianceCommandGroup()
                 {
-                    command = command, button = createButton(numToggle++, command.name, string.IsNullOrEmpty(command.icon) ? "Switch" : command.icon),
+                    command = command, button = createButton(numControl++, command.name, string.IsNullOrEmpty(command.icon) ? "Switch" : command.icon),
                 });
             }
 
@@ -251,12 +251,12 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
                 _programs = new CPLLCSDKExtensionUIDropDown(getOwner(), "Programs", 30, getSettings()) { SequenceName = "Program", hasChoiceEvents = true, hasSave = false };
 
             // Modes are choice drop-downs.
-            numToggle = 50;
+            numControl = 50;
             foreach (var mode in getDevice().modes.Where(x => x.choices != null && x.choices.Count > 0).Take(10))
             {
                 _modeDropDowns.Add(new CPLLCSDKApplianceMode()
                 {
-                    mode = mode, dropDown = new CPLLCSDKExtensionUIDropDown(getOwner(), mode.name, numToggle++, getSettings())
+                    mode = mode, dropDown = new CPLLCSDKExtensionUIDropDown(getOwner(), mode.name, numControl++, getSettings())
                     {
                         SequenceName = $"Range {mode.name}",
                         hasChoiceEvents = true, hasSave = false,
@@ -466,13 +466,13 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
             // Add all items.
             getScreen().establishAttributes();
             getPinCode().establishAttributes();
-            foreach (var command in _toggles)
+            foreach (var setting in _toggles)
             {
-                command.toggle.establishAttributes();
+                setting.toggle.establishAttributes();
             }
-            foreach (var command in _sliders)
+            foreach (var setting in _sliders)
             {
-                command.slider.establishAttributes();
+                setting.slider.establishAttributes();
             }
             _programs?.establishAttributes();
             foreach (var mode in _modeDropDowns)
@@ -579,13 +579,13 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
         {
             command.button.establishActions();
         }
-        foreach (var command in _toggles)
+        foreach (var setting in _toggles)
         {
-            command.toggle.establishActions();
+            setting.toggle.establishActions();
         }
-        foreach (var command in _sliders)
+        foreach (var setting in _sliders)
         {
-            command.slider.establishActions();
+            setting.slider.establishActions();
         }
         _programs?.establishActions();
         foreach (var mode in _modeDropDowns)
@@ -620,20 +620,20 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
                 .Concat(_events))
                 SOLNOTECEvent.Remove(getOwner(), evt);
             _events.Clear();
-            foreach (var command in _toggles)
+            foreach (var setting in _toggles)
             {
-                SOLNOTECEvent.Remove(getOwner(), toggleEventKey(command.setting, "Toggle"));
-                SOLNOTECEvent.Remove(getOwner(), toggleEventKey(command.setting, "Off"));
+                SOLNOTECEvent.Remove(getOwner(), toggleEventKey(setting.setting, "Toggle"));
+                SOLNOTECEvent.Remove(getOwner(), toggleEventKey(setting.setting, "Off"));
             }
-            foreach (var command in _toggles)
-                command.toggleEvent = null;
+            foreach (var setting in _toggles)
+                setting.toggleEvent = null;
             _eventStarted = _eventPaused = _eventFinished = _eventDoorOpened = _eventOffline = null;
             if (!getSettings().hasEvents)
                 return;
 
             // Add all items.
-            foreach (var command in getTimers())
-                command.establishEvents();
+            foreach (var button in getTimers())
+                button.establishEvents();
             foreach (var command in _commandGroups)
                 command.button.establishEvents();
             _programs?.establishEvents();
@@ -651,9 +651,9 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
                 _eventDoorOpened = createChangeEvent(ceDoorOpened, "Door Opened", ceDoorClosed, "Door Closed");
 
             // Add toggle events.
-            foreach (var command in _toggles)
+            foreach (var setting in _toggles)
             {
-                command.toggleEvent = createChangeEvent(toggleEventKey(command.setting, "Toggle"), command.setting.name + " Switch Toggled", toggleEventKey(command.setting, "Off"), command.setting.name + " Switch Off");
+                setting.toggleEvent = createChangeEvent(toggleEventKey(setting.setting, "Toggle"), setting.setting.name + " Switch Toggled", toggleEventKey(setting.setting, "Off"), setting.setting.name + " Switch Off");
             }
 
             // Alert names that match a master event name get a distinct name.
@@ -760,14 +760,14 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
 
         // Refresh the info box.
         var reqDevice = state ? createUIInfo() : createUIBlank();
-        var reqRet = state ? string.Empty : "AC Unit";
+        var reqInfo = state ? string.Empty : "AC Unit";
 
         // Do as a transaction.
         using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
         {
             // Update UI container.
             ((SOLNOTECProperty<string>)getOwner().Properties["CC_UI_Device"]).Value = reqDevice;
-            ((SOLNOTECProperty<string>)getOwner().Properties["CC_UI_Info"]).Value = reqRet;
+            ((SOLNOTECProperty<string>)getOwner().Properties["CC_UI_Info"]).Value = reqInfo;
         }
 
         setUI(state);
@@ -813,15 +813,15 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
         }
 
         // Add toggle buttons.
-        foreach (var command in _toggles)
+        foreach (var setting in _toggles)
         {
-            htmlButtons += command.toggle.createUI(12);
+            htmlButtons += setting.toggle.createUI(12);
         }
 
         // Add slider buttons.
-        foreach (var command in _sliders)
+        foreach (var setting in _sliders)
         {
-            htmlButtons += command.slider.createUI(12);
+            htmlButtons += setting.slider.createUI(12);
         }
 
         // Add control buttons.
@@ -886,10 +886,10 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
     {
         if (isOffline())
             return "Offline";
-        var secondsRemaining = getTimeRemaining();
-        if ((!getDevice().isRunning && getDevice().status != SOLNOTECApplianceStatus.paused) || secondsRemaining.Length <= 0)
+        var timeRemaining = getTimeRemaining();
+        if ((!getDevice().isRunning && getDevice().status != SOLNOTECApplianceStatus.paused) || timeRemaining.Length <= 0)
             return getStatusText();
-        return getStatusText() + " " + secondsRemaining;
+        return getStatusText() + " " + timeRemaining;
     }
 
     /// <summary>
@@ -949,13 +949,13 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
                 getTextList().setLines(createTextLines());
 
                 updateEnabled();
-                foreach (var command in _toggles)
+                foreach (var setting in _toggles)
                 {
-                    command.toggle.setValue(command.setting.isOn);
+                    setting.toggle.setValue(setting.setting.isOn);
                 }
-                foreach (var command in _sliders)
+                foreach (var setting in _sliders)
                 {
-                    command.slider.setValue(command.setting.value);
+                    setting.slider.setValue(setting.setting.value);
                 }
                 _programs?.setValue(getDevice().program ?? String.Empty);
                 foreach (var mode in _modeDropDowns)
@@ -981,7 +981,7 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
     /// </summary>
     private void detectChanges()
     {
-        bool blAbort = false;
+        bool definitionChanged = false;
 
         // Detect drop-down choice list changes.
         foreach (var mode in _modeDropDowns)
@@ -991,25 +991,25 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
                 onConsole?.Invoke($"iLib Device '{getDevice().Name}' detected changes in choice '{mode.mode.name}' count={mode.mode.choices.Count}.");
                 mode.choices = new List<string>(mode.mode.choices);
                 mode.dropDown.updateAvailable(mode.choices);
-                blAbort = true;
+                definitionChanged = true;
             }
         }
 
         // Detect slider changes.
-        foreach (var commandGroup in _sliders)
+        foreach (var slider in _sliders)
         {
-            var command = commandGroup.setting;
-            if (commandGroup.last_min != command.min || commandGroup.last_max != command.max || commandGroup.last_step != command.step)
+            var setting = slider.setting;
+            if (slider.last_min != setting.min || slider.last_max != setting.max || slider.last_step != setting.step)
             {
-                onConsole?.Invoke($"iLib Device '{getDevice().Name}' detected changes in range '{command.name}' range=({command.min}..{command.max} @{command.step}).");
-                commandGroup.last_min = command.min;
-                commandGroup.last_max = command.max;
-                commandGroup.last_step = command.step;
-                commandGroup.slider.updateRange(command.min, command.max, command.step > 0 ? command.step : 1);
-                blAbort = true;
+                onConsole?.Invoke($"iLib Device '{getDevice().Name}' detected changes in range '{setting.name}' range=({setting.min}..{setting.max} @{setting.step}).");
+                slider.last_min = setting.min;
+                slider.last_max = setting.max;
+                slider.last_step = setting.step;
+                slider.slider.updateRange(setting.min, setting.max, setting.step > 0 ? setting.step : 1);
+                definitionChanged = true;
             }
         }
-        if (blAbort)
+        if (definitionChanged)
             getOwner().Entity.RaiseDefinitionChangedEvent(); // Command range change.
     }
 
@@ -1018,35 +1018,35 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
     /// </summary>
     private void updateEnabled()
     {
-        var reqValue = !isOffline();
+        var reqOnline = !isOffline();
 
         // Enable some/all commands and controls based on the current state.
         var reqCommand = (getDevice().isRunning || getDevice().status == SOLNOTECApplianceStatus.paused || getDevice().status == SOLNOTECApplianceStatus.delayed);
-        var reqActive = reqValue && getDevice().canControl;
+        var reqActive = reqOnline && getDevice().canControl;
         if (getDevice().hasStart)
-            getStartButton().updateUI(getStartButton().Value.text, getStartButton().Value.icon, true, reqValue && getDevice().canStart && !getDevice().isRunning);
+            getStartButton().updateUI(getStartButton().Value.text, getStartButton().Value.icon, true, reqOnline && getDevice().canStart && !getDevice().isRunning);
         if (getDevice().hasStop)
-            getStopButton().updateUI(getStopButton().Value.text, getStopButton().Value.icon, true, reqValue && getDevice().canStop && reqCommand);
+            getStopButton().updateUI(getStopButton().Value.text, getStopButton().Value.icon, true, reqOnline && getDevice().canStop && reqCommand);
 
         foreach (var command in _commandGroups)
         {
             command.button.updateUI(command.button.Value.text, command.button.Value.icon, true, reqActive && command.command.enabled);
         }
 
-        _programs?.updateUI(true, reqValue && getDevice().canStart && !reqCommand);
+        _programs?.updateUI(true, reqOnline && getDevice().canStart && !reqCommand);
         foreach (var mode in _modeDropDowns)
         {
             mode.dropDown.updateUI(true, reqActive && mode.mode.enabled);
         }
 
         // Enable/disable toggles and sliders.
-        foreach (var command in _toggles)
+        foreach (var setting in _toggles)
         {
-            command.toggle.updateUI(true, reqActive && command.setting.enabled);
+            setting.toggle.updateUI(true, reqActive && setting.setting.enabled);
         }
-        foreach (var command in _sliders)
+        foreach (var setting in _sliders)
         {
-            command.slider.updateUI(true, reqActive && command.setting.enabled);
+            setting.slider.updateUI(true, reqActive && setting.setting.enabled);
         }
     }
 
@@ -1068,40 +1068,40 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
 		var lines = new List<string>();
 
         // Always present lines.
-        var on = getDevice();
+        var device = getDevice();
         lines.Add("Status: " + (isOffline() ? "Offline" : getStatusText()));
-        if (on.hasCycle && !String.IsNullOrEmpty(on.cycle))
-            lines.Add("Cycle: " + on.cycle);
-        if (on.hasStage && !String.IsNullOrEmpty(on.stage))
-            lines.Add("Stage: " + on.stage);
-        if (on.hasTemperature)
-            lines.Add(string.Format("Temp: {0:0.0#}°{1}", on.temperature, on.isCelsius ? "C" : "F"));
+        if (device.hasCycle && !String.IsNullOrEmpty(device.cycle))
+            lines.Add("Cycle: " + device.cycle);
+        if (device.hasStage && !String.IsNullOrEmpty(device.stage))
+            lines.Add("Stage: " + device.stage);
+        if (device.hasTemperature)
+            lines.Add(string.Format("Temp: {0:0.0#}°{1}", device.temperature, device.isCelsius ? "C" : "F"));
 
         // Optional lines.
-        var requiredTime = getTimeRemaining();
-        if (requiredTime.Length > 0)
-            lines.Add("Remaining: " + requiredTime);
-        if (on.hasDoor)
-            lines.Add("Door: " + (on.isDoorOpen ? "Open" : "Closed"));
-        foreach (var line in on.details.Where(x => !String.IsNullOrWhiteSpace(x)))
+        var timeRemaining = getTimeRemaining();
+        if (timeRemaining.Length > 0)
+            lines.Add("Remaining: " + timeRemaining);
+        if (device.hasDoor)
+            lines.Add("Door: " + (device.isDoorOpen ? "Open" : "Closed"));
+        foreach (var line in device.details.Where(x => !String.IsNullOrWhiteSpace(x)))
             lines.Add(line);
 
         // Last alert received.
-        if (!string.IsNullOrEmpty(on.lastAlert))
+        if (!string.IsNullOrEmpty(device.lastAlert))
         {
-            lines.Add(on.lastAlertTime != DateTime.MinValue
-                ? ("Alert: " + on.lastAlert + " on " + formatDate(on.lastAlertTime) + ".")
-                : ("Alert: " + on.lastAlert));
+            lines.Add(device.lastAlertTime != DateTime.MinValue
+                ? ("Alert: " + device.lastAlert + " on " + formatDate(device.lastAlertTime) + ".")
+                : ("Alert: " + device.lastAlert));
         }
 
         // Device name/type include manufacturer/serial numbers.
-        var reqDevType = (on.Manufacturer + " " + on.applianceType + " " + on.Model).Trim();
-        if (!String.IsNullOrEmpty(on.SerialNumber))
-            reqDevType = (reqDevType + ", S/N " + on.SerialNumber).Trim(',', ' ');
+        var reqDevType = (device.Manufacturer + " " + device.applianceType + " " + device.Model).Trim();
+        if (!String.IsNullOrEmpty(device.SerialNumber))
+            reqDevType = (reqDevType + ", S/N " + device.SerialNumber).Trim(',', ' ');
         if (reqDevType.Length > 0)
             lines.Add(reqDevType);
-        if (on.lastSeen != DateTime.MinValue)
-            lines.Add("Data: " + formatDate(on.lastSeen));
+        if (device.lastSeen != DateTime.MinValue)
+            lines.Add("Data: " + formatDate(device.lastSeen));
         return lines;
 	}
 
@@ -1129,9 +1129,9 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
             _eventDoorOpened?.Update(getDevice().isDoorOpen);
 
         // Other toggle events.
-        foreach (var command in _toggles)
+        foreach (var setting in _toggles)
         {
-            command.toggleEvent?.Update(command.setting.isOn);
+            setting.toggleEvent?.Update(setting.setting.isOn);
         }
     }
 
@@ -1158,13 +1158,13 @@ public partial class CPLLCSDKDeviceAppliance : ICPLLCDevice, ICPLLCDeviceExtensi
                 commandGroup.button.initializeUI();
             }
             getTextList().initializeUI();
-            foreach (var command in _toggles)
+            foreach (var setting in _toggles)
             {
-                command.toggle.initializeUI(command.setting.name);
+                setting.toggle.initializeUI(setting.setting.name);
             }
-            foreach (var command in _sliders)
+            foreach (var setting in _sliders)
             {
-                command.slider.initializeUI(command.settingKey);
+                setting.slider.initializeUI(setting.settingKey);
             }
             _programs?.initializeUI("Programs");
             foreach (var mode in _modeDropDowns)
