@@ -45,7 +45,7 @@ namespace SOLNOTEC.SDK.Device
 		private SOLNOTEC.BaseClass.SOLNOTECGeneratorDevice _solnotecDevice;
 		
 		// 💫 Start Extension and Device Implementation UI Attributes. 💫
-		private ICPLLCOwner _device;
+		private ICPLLCOwner _owner;
 		private CPLLCSDKDeviceSettings _settings;
 		private CPLLCSDKExtensionUIScreen _uiScreen;
 		private CPLLCSDKExtensionUIEnableDisable _uiEnableDisable;
@@ -68,7 +68,7 @@ namespace SOLNOTEC.SDK.Device
 
 		public Action<string> onConsole
 		{
-			get { return _device?.isTesting ?? true ? _consoleAction : null; }
+			get { return _owner?.isTesting ?? true ? _consoleAction : null; }
 			set { _consoleAction = value; }
 		}
 		private Action<string> _consoleAction;
@@ -79,20 +79,20 @@ namespace SOLNOTEC.SDK.Device
 			try
 			{
 				_solnotecDevice = device;
-				_device = owner;
+				_owner = owner;
 				_settings = owner.Settings;
 
 				if (_settings.hasEnableDisable)
 				{
-					_uiEnableDisable = new CPLLCSDKExtensionUIEnableDisable(_device, "Property_Label_Enable_Disable", 0);
+					_uiEnableDisable = new CPLLCSDKExtensionUIEnableDisable(_owner, "Property_Label_Enable_Disable", 0);
 				}
 
-				_uiScreen = new CPLLCSDKExtensionUIScreen(_device, _solnotecDevice, _settings, 10);
+				_uiScreen = new CPLLCSDKExtensionUIScreen(_owner, _solnotecDevice, _settings, 10);
 
-				_uiPinCode = new CPLLCSDKExtensionUIPinCode(_device, _solnotecDevice, _settings, 20);
+				_uiPinCode = new CPLLCSDKExtensionUIPinCode(_owner, _solnotecDevice, _settings, 20);
 
 				// Initialize with unique control ID 100 to prevent collision.
-				_uiTextList = new CPLLCSDKExtensionUITextList(_device, "Property_Label_Runtime_Data", 100, 20, false, false);
+				_uiTextList = new CPLLCSDKExtensionUITextList(_owner, "Property_Label_Runtime_Data", 100, 20, false, false);
 			}
 			catch(Exception e)
 			{
@@ -149,7 +149,7 @@ namespace SOLNOTEC.SDK.Device
 		public void licenseStateChanged(bool state)
 		{
 			onConsole?.Invoke(string.Format("{0} CPLLCSDKDeviceGenerator Device {1} licenseStateChanged {2}", "💫", _solnotecDevice.Name, state));
-			((SOLNOTECProperty<bool>)_device.Properties["isLicensed"]).Value = state;
+			((SOLNOTECProperty<bool>)_owner.Properties["isLicensed"]).Value = state;
 		}
 
 		// Add device and extension attributes.
@@ -157,8 +157,8 @@ namespace SOLNOTEC.SDK.Device
 		{
 			try
 			{
-				onConsole?.Invoke(string.Format("{0} CPLLCSDKDeviceGenerator Device {1} establishAttributes, Testing {2}", "💫", _solnotecDevice.Name, _device.isTesting));
-				_device.beginExtension(doLink: true, doClear: false);
+				onConsole?.Invoke(string.Format("{0} CPLLCSDKDeviceGenerator Device {1} establishAttributes, Testing {2}", "💫", _solnotecDevice.Name, _owner.isTesting));
+				_owner.beginExtension(doLink: true, doClear: false);
 
 				_uiScreen.establishAttributes();
 				_uiPinCode.establishAttributes();
@@ -166,12 +166,12 @@ namespace SOLNOTEC.SDK.Device
 
 				if (_solnotecDevice.hasBattery)
 				{
-					_device.nd.addString(SOLNOTECGeneratorDevice.ndBatteryVolts, "Battery Volts", "*x", string.Empty, false, false);
+					_owner.nd.addString(SOLNOTECGeneratorDevice.ndBatteryVolts, "Battery Volts", "*x", string.Empty, false, false);
 				}
 
 				addAttributes?.Invoke();
 
-				_device.endExtension(func);
+				_owner.endExtension(func);
 			}
 			catch(Exception e)
 			{
@@ -191,7 +191,7 @@ namespace SOLNOTEC.SDK.Device
 
 			// Re-read the persisted battery low threshold and reset the
 			// low-battery hysteresis state.
-			_batteryThresholdVolts = _solnotecDevice.hasBattery ? ParseStoredDouble(_device.nd.getString(SOLNOTECGeneratorDevice.ndBatteryVolts)) : null;
+			_batteryThresholdVolts = _solnotecDevice.hasBattery ? ParseStoredDouble(_owner.nd.getString(SOLNOTECGeneratorDevice.ndBatteryVolts)) : null;
 			_batteryIsLow = false;
 			onConsole?.Invoke(string.Format("{0} {1} CPLLCSDKDeviceGenerator establishAttributes, battery threshold volts {2}", "💫", _solnotecDevice.Name, _batteryThresholdVolts));
 
@@ -216,11 +216,11 @@ namespace SOLNOTEC.SDK.Device
 			try
 			{
 				onConsole?.Invoke("⚡" + _solnotecDevice.Name + " CPLLCSDKDeviceGenerator Device establishProperties");
-				_device.Base.establishPropertiesUI();
-				_device.Base.establishPropertiesMain();
-				CPLLCSDKDeviceProperties.establish(_device, "uiCommands", "uiDeviceName", "uiDisableReason", "uiIconTile", "uiTile", "uiTitle");
+				_owner.Base.establishPropertiesUI();
+				_owner.Base.establishPropertiesMain();
+				CPLLCSDKDeviceProperties.establish(_owner, "uiCommands", "uiDeviceName", "uiDisableReason", "uiIconTile", "uiTile", "uiTitle");
 
-				_device.Properties["isLicensed"] = new SOLNOTECProperty<bool>(_device, "isLicensed", null, null, null, null, false, true) { Value = true };
+				_owner.Properties["isLicensed"] = new SOLNOTECProperty<bool>(_owner, "isLicensed", null, null, null, null, false, true) { Value = true };
 
 				_uiEnableDisable?.establishProperties();
 				_uiPinCode?.establishProperties();
@@ -259,7 +259,7 @@ namespace SOLNOTEC.SDK.Device
 					CPLLCSDKDeviceGenerator.ceOffline, CPLLCSDKDeviceGenerator.ceOnline };
 				foreach (string name in eventNames)
 				{
-					SOLNOTECEvent.Remove(_device, name);
+					SOLNOTECEvent.Remove(_owner, name);
 				}
 				_ceRunning = _ceExercising = _ceReady = null;
 				_ceUtilityLost = _ceAlarm = _ceMaintenanceDue = _ceBatteryLow = _ceOffline = null;
@@ -293,7 +293,7 @@ namespace SOLNOTEC.SDK.Device
 
 		private SOLNOTECChangeEvent MakeEvent(string nameChange, string labelChange, string nameNoChange, string labelNoChange)
 		{
-			return new SOLNOTECChangeEvent(_device, nameChange, labelChange, nameNoChange, labelNoChange) { onConsole = _consoleAction,  onException = onException };
+			return new SOLNOTECChangeEvent(_owner, nameChange, labelChange, nameNoChange, labelNoChange) { onConsole = _consoleAction,  onException = onException };
 		}
 
 		// 💫 Main initialization point. Runs before property subscriptions created. 💫
@@ -310,10 +310,10 @@ namespace SOLNOTEC.SDK.Device
 			var txtUICommands = state ? uiCommands() : uiCommandsDisable();
 			var txtUILabel = state ? string.Empty : "Property_Label_Disabled_By_Programmer";
 			
-			using (_device.Base.PropertyChangeTracker.StartBatchedUpdate())
+			using (_owner.Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
-				((SOLNOTECProperty<string>)_device.Properties["uiCommands"]).Value = txtUICommands;
-				((SOLNOTECProperty<string>)_device.Properties["uiDisableReason"]).Value = txtUILabel;
+				((SOLNOTECProperty<string>)_owner.Properties["uiCommands"]).Value = txtUICommands;
+				((SOLNOTECProperty<string>)_owner.Properties["uiDisableReason"]).Value = txtUILabel;
 			}
 
 			updateUITitle(state);
@@ -344,12 +344,12 @@ namespace SOLNOTEC.SDK.Device
 			string txtTile = state ? tileState() : "Tile_Title_Generator_Disabled";
 			onConsole?.Invoke("💫" + _solnotecDevice.Name + " CPLLCSDKDeviceGenerator Device updateUITitle, Tile Title " + txtTile);
 
-			using (_device.Base.PropertyChangeTracker.StartBatchedUpdate())
+			using (_owner.Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
-				((SOLNOTECProperty<string>)_device.Properties["uiIconTile"]).Value = _settings.iconOpen;
-				((SOLNOTECProperty<string>)_device.Properties["uiTitle"]).Value = _settings.uiTitle;
-				((SOLNOTECProperty<string>)_device.Properties["uiTile"]).Value = txtTile;
-				((SOLNOTECProperty<string>)_device.Properties["uiDeviceName"]).Value = txtTile;
+				((SOLNOTECProperty<string>)_owner.Properties["uiIconTile"]).Value = _settings.iconOpen;
+				((SOLNOTECProperty<string>)_owner.Properties["uiTitle"]).Value = _settings.uiTitle;
+				((SOLNOTECProperty<string>)_owner.Properties["uiTile"]).Value = txtTile;
+				((SOLNOTECProperty<string>)_owner.Properties["uiDeviceName"]).Value = txtTile;
 			}
 		}
 
@@ -384,13 +384,13 @@ namespace SOLNOTEC.SDK.Device
 		public void update()
 		{
 			onConsole?.Invoke(string.Format("{0} CPLLCSDKDeviceGenerator Device {1} update", "💫", _solnotecDevice.Name, _solnotecDevice));
-			if (_device.Base._hasError || _device.initializing || !_device.isLicensed) return;
+			if (_owner.Base._hasError || _owner.initializing || !_owner.isLicensed) return;
 
 			try
 			{
-				using (_device.Base.PropertyChangeTracker.StartBatchedUpdate())
+				using (_owner.Base.PropertyChangeTracker.StartBatchedUpdate())
 				{
-					((SOLNOTECProperty<bool>)_device.Properties["isLicensed"]).Value = _solnotecDevice.isAvailable;
+					((SOLNOTECProperty<bool>)_owner.Properties["isLicensed"]).Value = _solnotecDevice.isAvailable;
 					_uiTextList.setLines(statusLines());
 				}
 
@@ -414,25 +414,25 @@ namespace SOLNOTEC.SDK.Device
 		private List<string> statusLines()
 		{
 			var lines = new List<string>();
-			var d = _solnotecDevice;
+			var device = _solnotecDevice;
 
-			lines.Add("Current State : " + (d.isAvailable ? tileStatus() : "Tile_Title_Generator_Offline"));
+			lines.Add("Current State : " + (device.isAvailable ? tileStatus() : "Tile_Title_Generator_Offline"));
 
-			if (d.hasUtility && d.isUtilityLost) lines.Add("Utility power is lost");
-			if (d.hasFault && !string.IsNullOrEmpty(d.faultCode)) lines.Add(("Fault " + d.faultCode + " " + d.faultText).Trim());
-			if (d.hasMaintenance && d.maintenanceDue) lines.Add(string.IsNullOrEmpty(d.maintenanceText) ? "Maintenance Due" : "Maintenance Due " + d.maintenanceText);
-			if (d.hasBattery) lines.Add(string.Format("Battery {0:0.0}V", d.batteryVolts));
-			if (d.hasRunHours) lines.Add(string.Format("Run Hours {0}", d.runHours));
-			if (d.hasHoursProtected) lines.Add(string.Format("Hours Protected {0}", d.hoursProtected));
-			if (d.hasExerciseTime) lines.Add(string.Format("Exercise Time {0}", d.exerciseMinutes));
-			if (d.hasFuel) lines.Add(string.Format("Fuel {0:0}%", d.fuelLevel));
-			if (d.hasUtilityVolts) lines.Add(string.Format("Utility {0:0}V", d.utilityVolts));
-			if (d.hasSignal) lines.Add(string.Format("Signal {0:0}dBm", d.signalStrength));
+			if (device.hasUtility && device.isUtilityLost) lines.Add("Utility power is lost");
+			if (device.hasFault && !string.IsNullOrEmpty(device.faultCode)) lines.Add(("Fault " + device.faultCode + " " + device.faultText).Trim());
+			if (device.hasMaintenance && device.maintenanceDue) lines.Add(string.IsNullOrEmpty(device.maintenanceText) ? "Maintenance Due" : "Maintenance Due " + device.maintenanceText);
+			if (device.hasBattery) lines.Add(string.Format("Battery {0:0.0}V", device.batteryVolts));
+			if (device.hasRunHours) lines.Add(string.Format("Run Hours {0}", device.runHours));
+			if (device.hasHoursProtected) lines.Add(string.Format("Hours Protected {0}", device.hoursProtected));
+			if (device.hasExerciseTime) lines.Add(string.Format("Exercise Time {0}", device.exerciseMinutes));
+			if (device.hasFuel) lines.Add(string.Format("Fuel {0:0}%", device.fuelLevel));
+			if (device.hasUtilityVolts) lines.Add(string.Format("Utility {0:0}V", device.utilityVolts));
+			if (device.hasSignal) lines.Add(string.Format("Signal {0:0}dBm", device.signalStrength));
 
-			var id = (d.Manufacturer + " " + d.Model).Trim();
-			if (!string.IsNullOrEmpty(d.SerialNumber)) id = (id + ", SN: " + d.SerialNumber).Trim(new char[] { ',', ' ' });
+			var id = (device.Manufacturer + " " + device.Model).Trim();
+			if (!string.IsNullOrEmpty(device.SerialNumber)) id = (id + ", SN: " + device.SerialNumber).Trim(new char[] { ',', ' ' });
 			if (id.Length > 0) lines.Add(id);
-			if (d.lastSeen != DateTime.MinValue) lines.Add("Last Seen : " + friendlyDate(d.lastSeen));
+			if (device.lastSeen != DateTime.MinValue) lines.Add("Last Seen : " + friendlyDate(device.lastSeen));
 
 			return lines;
 		}
@@ -471,16 +471,16 @@ namespace SOLNOTEC.SDK.Device
 		public void updateUIInitialize()
 		{
 			onConsole?.Invoke("💫 " + _solnotecDevice.Name + " CPLLCSDKDeviceGenerator Device updateUIInitialize Title " + _settings.uiTitle);
-			using (_device.Base.PropertyChangeTracker.StartBatchedUpdate())
+			using (_owner.Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
-				((SOLNOTECProperty<string>)_device.Properties["uiTitle"]).Value = _settings.uiTitle;
+				((SOLNOTECProperty<string>)_owner.Properties["uiTitle"]).Value = _settings.uiTitle;
 				_uiEnableDisable?.initializeUI();
 				_uiPinCode?.initializeUI();
 				_uiTextList.initializeUI();
 			}
 
 			updateUITitle(_uiEnableDisable?.State ?? true);
-			_device.isInitialized = true;
+			_owner.isInitialized = true;
 		}
 
 		// 💫 Updates all UI panels, properties and event subscriptions. 💫
@@ -488,13 +488,13 @@ namespace SOLNOTEC.SDK.Device
 		{
 			try
 			{
-				onConsole?.Invoke(string.Format("{0} CPLLCSDKDeviceGenerator Device {1} updateUI _hasError {2} initializing {3} isLicensed {4} isEnabled {5}", "💫", _solnotecDevice.Name, _device.Base._hasError, _device.initializing, _device.isLicensed, _device.isEnabled));
+				onConsole?.Invoke(string.Format("{0} CPLLCSDKDeviceGenerator Device {1} updateUI _hasError {2} initializing {3} isLicensed {4} isEnabled {5}", "💫", _solnotecDevice.Name, _owner.Base._hasError, _owner.initializing, _owner.isLicensed, _owner.isEnabled));
 				// The device element may not be available during initialization, so exit until it is.
-				if (_device.Base._hasError || _device.initializing || !_device.isLicensed) return;
-				if (_device.isInitialized == false) updateUIInitialize();
+				if (_owner.Base._hasError || _owner.initializing || !_owner.isLicensed) return;
+				if (_owner.isInitialized == false) updateUIInitialize();
 
 				// 💫 Begin UI Groups of code. 💫
-				using (_device.Base.PropertyChangeTracker.StartBatchedUpdate())
+				using (_owner.Base.PropertyChangeTracker.StartBatchedUpdate())
 				{
 					_uiPinCode?.updateUI(true, true);
 				}
