@@ -440,19 +440,19 @@ namespace SOLNOTEC.SDK.Device
 			}
 		}
 
-		void enableDisableChanged(bool b)
+		void enableDisableChanged(bool state)
 		{
-			onConsole?.Invoke($"{CPLLCSDK.ua()}{getDevice().Name}:enableDisable[{b}]");
+			onConsole?.Invoke($"{CPLLCSDK.ua()}{getDevice().Name}:enableDisable[{state}]");
 
 			// Each enable/disable change rebuilds the whole header, footer and button text.
-			enableDisableUI(b);
+			enableDisableUI(state);
 		}
 
 		/// <summary>
 		/// The action's name and arguments are ignored. Every execution pulses the device (when it
 		/// is a device) and then fires the button's trigger event.
 		/// </summary>
-		void triggerEventExecuted(string f, System.Collections.Generic.IDictionary<string, DriverEntityValue> a)
+		void triggerEventExecuted(string name, System.Collections.Generic.IDictionary<string, DriverEntityValue> parameters)
 		{
 			onConsole?.Invoke($"{CPLLCSDK.ua()}{getDevice().Name}:triggerEvent()");
 

@@ -408,9 +408,9 @@ namespace SOLNOTEC.SDK.Device
         /// false: And gives false, Or gives true, and Xor counts two trues, which is even, so
         /// false. With no used signals the result stays false for every logic type. notify is taken
         /// before Active is overwritten. The tile is always refreshed, but the event and
-        /// onOutputChanged fire only when the value changed and b is true.
+        /// onOutputChanged fire only when the value changed and raiseEvents is true.
         /// </summary>
-        private void checkValid(bool b)
+        private void checkValid(bool raiseEvents)
         {
             List<bool> used     = getSignalList().Used.Select(s => s.State).ToList();
             bool result         = false;
@@ -425,10 +425,10 @@ namespace SOLNOTEC.SDK.Device
             }
             bool notify = result != Active;
             setActive(result);
-            onConsole?.Invoke($"[2. CPLLCSDKDeviceLogic]: [{getDevice().Name}] {Logic} Found {used.Count} Used - Result: {result} and Notify: {notify} with ({b})");
+            onConsole?.Invoke($"[2. CPLLCSDKDeviceLogic]: [{getDevice().Name}] {Logic} Found {used.Count} Used - Result: {result} and Notify: {notify} with ({raiseEvents})");
 
             updateStatus();
-            if(notify && b)
+            if(notify && raiseEvents)
             {
                 sendEvent();
                 onOutputChanged?.Invoke(result);
@@ -514,13 +514,13 @@ namespace SOLNOTEC.SDK.Device
 
             string cover    = state ? createRunningUI() : createDisabledUI();
             string value    = state ? string.Empty : "Disabled";
-            string iv       = state ? string.Empty : "off";
+            string secondary = state ? string.Empty : "off";
             using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
             {
                 ((SOLNOTECProperty<string>)getOwner().Properties["ui_cover"]).Value          = cover;
                 ((SOLNOTECProperty<string>)getOwner().Properties["out_enable_disable"]).Value= value;
-                ((SOLNOTECProperty<string>)getOwner().Properties["secondary_text"]).Value    = iv;
-                ((SOLNOTECProperty<string>)getOwner().Properties["secondary_icon"]).Value    = iv;
+                ((SOLNOTECProperty<string>)getOwner().Properties["secondary_text"]).Value    = secondary;
+                ((SOLNOTECProperty<string>)getOwner().Properties["secondary_icon"]).Value    = secondary;
             }
 
             if(state) updateStatus();
@@ -535,8 +535,8 @@ namespace SOLNOTEC.SDK.Device
             onConsole?.Invoke($"[2. CPLLCSDKDeviceLogic]: [{getDevice().Name}] Creating Running UI. (Header/Room: {getSettings().hasHome}/{getSettings().hasRoom}, Click: {getSettings().hasClick}, Tile: {getSettings().hasTileOnly}, PIN: {getSettings().hasPin})");
             // Tile-only mode also turns on the click flag passed to the header, whatever hasClick
             // says.
-            bool hasH       = getSettings().hasTileOnly;
-            return          CPLLCSDKUIX.uiHeader(getSettings().hasHome, getSettings().hasRoom, getSettings().hasClick | hasH, hasH, getSettings().hasPin) +
+            bool tileOnly   = getSettings().hasTileOnly;
+            return          CPLLCSDKUIX.uiHeader(getSettings().hasHome, getSettings().hasRoom, getSettings().hasClick | tileOnly, tileOnly, getSettings().hasPin) +
                             CPLLCSDKUIX.uiPageBegin("Jandy iAqualink Home Page.", true) +
                             getPinCode()?.createUI(15) +
                             createSignalsUI() +

@@ -180,11 +180,11 @@ namespace SOLNOTEC.SDK.Device
         /// <summary>
         /// Forwards the licence flag to the helper; licenseStateChanged then also sets Available.
         /// </summary>
-        private void licenseChanged_Capabilities(bool b)
+        private void licenseChanged_Capabilities(bool state)
             {
-            Debug( $"■ device {device.Name}: changing {(b?"on":"off")}line state for capabilities" );
+            Debug( $"■ device {device.Name}: changing {(state?"on":"off")}line state for capabilities" );
 
-            capabilities?.licenseStateChanged(b);
+            capabilities?.licenseStateChanged(state);
             }
 
         /// <summary>
@@ -391,16 +391,16 @@ namespace SOLNOTEC.SDK.Device
             // check in Post_Sensor.
             if ( quality.supportedWarnings.Count > 0 )
                 {
-                var warnsings = new List< DriverEntityAvailableValue >();
+                var warnings = new List< DriverEntityAvailableValue >();
                 foreach ( string item in quality.supportedWarnings )
                     {
-                    warnsings.Add( CPLLCIO.CreateAvailableValue( item , item ) );
+                    warnings.Add( CPLLCIO.CreateAvailableValue( item , item ) );
                     }
 
                 owner.Properties[ "airQualityWarning" ] =
                     new SOLNOTECProperty< IEnumerable< DriverEntityAvailableValue > > ( owner , "airQualityWarning" )
                         {
-                        Value = warnsings
+                        Value = warnings
                         };
                 owner.Properties[ "activeWarnings" ] = new SOLNOTECProperty< List< string > > ( owner , "activeWarnings" ,
                                                                                              avail : "airQualityWarning" );

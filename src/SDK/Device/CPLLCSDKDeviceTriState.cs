@@ -190,15 +190,15 @@ namespace SOLNOTEC.SDK.Device
 		/// unavailable publishes false. It returns quietly until establishProperties has created
 		/// the property.
 		/// </summary>
-		void licensedDevice(bool b)
+		void licensedDevice(bool state)
 		{
-			onConsole?.Invoke($"device({_device.Name}) licensedDevice {b} isAvailable: {_device.isAvailable}");
+			onConsole?.Invoke($"device({_device.Name}) licensedDevice {state} isAvailable: {_device.isAvailable}");
 			if (!_owner.Properties.ContainsKey(CPLLCSDKProperties.kPropIsAvailable))
 			{
 				return;
 			}
 			var p = (SOLNOTECProperty<bool>)_owner.Properties[CPLLCSDKProperties.kPropIsAvailable];
-			bool bv = b && _device.isAvailable;
+			bool bv = state && _device.isAvailable;
 			p.Value = bv;
    		}
 
@@ -330,19 +330,19 @@ namespace SOLNOTEC.SDK.Device
 			// Enabled gives the full page, empty clear-choices text and the tri-state's feedback.
 			// Disabled gives an empty page, the text "Disabled" and the PIN module's disabled
 			// value. All four properties change in one batch.
-			string tx = state ? uiEnabled() : uiDisabled();
-			string fb = state ? string.Empty : "Disabled";	// default text is empty
-			string v  = state ? _uiTriState.getFB() : CPLLCSDKExtensionUIPinCode.disabledP;
+			string ui = state ? uiEnabled() : uiDisabled();
+			string disabledText = state ? string.Empty : "Disabled";	// default text is empty
+			string feedback = state ? _uiTriState.getFB() : CPLLCSDKExtensionUIPinCode.disabledP;
 
 			using (var change = _owner.Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
-				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropUIEnabled]).Value = tx;
-				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropClearChoices]).Value = fb;
-				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropOpenCloseStop]).Value = v;
-				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropStringFB]).Value = v;
+				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropUIEnabled]).Value = ui;
+				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropClearChoices]).Value = disabledText;
+				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropOpenCloseStop]).Value = feedback;
+				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropStringFB]).Value = feedback;
 
 			}
-			onConsole?.Invoke("enableDisableUI Changed UI state: " + tx + " end");
+			onConsole?.Invoke("enableDisableUI Changed UI state: " + ui + " end");
 		}
 
 		/**
@@ -473,11 +473,11 @@ namespace SOLNOTEC.SDK.Device
 			}
 		}
 
-		void uiEnableChanged(bool b)
+		void uiEnableChanged(bool state)
 		{
-            onConsole?.Invoke($"device({_device.Name}) Device.uiEnableChanged b {b}");
+            onConsole?.Invoke($"device({_device.Name}) Device.uiEnableChanged b {state}");
 			// Re-renders the whole page: the full UI for true, the empty disabled page for false.
-			enableDisableUI(b);
+			enableDisableUI(state);
 		}
 
 		void uiPinLocked()
@@ -577,12 +577,12 @@ namespace SOLNOTEC.SDK.Device
 		/**
 		 * Delegate user dropdown selections to implementing UI
 		 */
-		void uiSelectorDidChange(string b)
+		void uiSelectorDidChange(string value)
 		{
-			onConsole?.Invoke("device(" + _device.Name + ") Device.uiSelectorDidChange " + b);
+			onConsole?.Invoke("device(" + _device.Name + ") Device.uiSelectorDidChange " + value);
 			// Selector changes also extend the PIN timer before they are forwarded.
 			_uiPin?.timerExtend();
-			onSelectorChanged?.Invoke(b);
+			onSelectorChanged?.Invoke(value);
 		}
 	}
 }
