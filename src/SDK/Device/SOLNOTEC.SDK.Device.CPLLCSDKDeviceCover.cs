@@ -53,11 +53,11 @@ namespace SOLNOTEC.SDK.Device
 
         private SOLNOTECTimer timerMove { get; set; } = null;
 
-        private int indexState { get; set; } = 0;
+        private int lastState { get; set; } = 0;
 
         private CPLLCSDKCapabilities capabilities = null;
 
-        private void establishEntity()
+        private void linkCapabilities()
         {
             onConsole?.Invoke("[SOLNOTEC]  SOLNOTECDevice '" + device.Name + "':  Device has established adding of capabilities.");
             if(capabilities == null)
@@ -69,19 +69,19 @@ namespace SOLNOTEC.SDK.Device
             capabilities.Link();
         }
 
-        private void updateEntity()
+        private void updateCapabilities()
         {
             onConsole?.Invoke("[SOLNOTEC]  SOLNOTECDevice '" + device.Name + "':  Device updating of capabilities.");
             capabilities?.Update();
         }
 
-        private void establishMobileApp(bool state)
+        private void capabilitiesLicenseStateChanged(bool state)
         {
             onConsole?.Invoke(string.Format("[SOLNOTEC]  {0} '{1}':  Device licensed state changed to '{2}'.", "SOLNOTECDevice", device.Name, state));
             capabilities?.licenseStateChanged(state);
         }
 
-        private void resetEntity()
+        private void disposeCapabilities()
         {
             onConsole?.Invoke("[SOLNOTEC]  SOLNOTECDevice '" + device.Name + "':  Device resetting of capabilities.");
             capabilities?.Dispose();
@@ -92,7 +92,7 @@ namespace SOLNOTEC.SDK.Device
             onConsole?.Invoke("[SOLNOTEC]  SOLNOTECDevice '" + device.Name + "':  Device linked to service.");
             try
             {
-                establishEntity();
+                linkCapabilities();
                 owner.Entity.RaiseDefinitionChangedEvent();
                 Update();
                 owner.startPolling();
@@ -105,7 +105,7 @@ namespace SOLNOTEC.SDK.Device
 
         public void licenseStateChanged(bool state)
         {
-            establishMobileApp(state);
+            capabilitiesLicenseStateChanged(state);
             ((SOLNOTECProperty<bool>)owner.Properties["License"]).Value = state;
         }
 
@@ -116,7 +116,7 @@ namespace SOLNOTEC.SDK.Device
         public void Dispose()
         {
             owner.stopPolling();
-            resetEntity();
+            disposeCapabilities();
             timerMove?.Dispose();
         }
 
@@ -184,20 +184,20 @@ namespace SOLNOTEC.SDK.Device
             }
         }
 
-        private void establishLevel(bool onClose, bool onHold)
+        private void establishLevel(bool close, bool holdOpen)
         {
-            onConsole?.Invoke(string.Format("[SOLNOTEC]  {0} '{1}':  Device attempting to open multi level states (isOn {2}, isMoving {3}, onClose {4}, onHold {5}, isLicensed {6}).", "SOLNOTECDevice", device.Name, device.isOn, device.isMoving, onClose, onHold, owner.isLicensed));
+            onConsole?.Invoke(string.Format("[SOLNOTEC]  {0} '{1}':  Device attempting to open multi level states (isOn {2}, isMoving {3}, onClose {4}, onHold {5}, isLicensed {6}).", "SOLNOTECDevice", device.Name, device.isOn, device.isMoving, close, holdOpen, owner.isLicensed));
             if(((SOLNOTECProperty<bool>)owner.Properties["Available"]).Value == false || owner.isLicensed == false)
             {
                 return;
             }
             if(settings.isDevice == true)
             {
-                if(onClose == true)
+                if(close == true)
                 {
                     device.setClose();
                 }
-                else if(onHold == true)
+                else if(holdOpen == true)
                 {
                     device.setHoldOpen();
                 }
@@ -210,14 +210,14 @@ namespace SOLNOTEC.SDK.Device
                     return;
                 }
             }
-            device.isOn = onClose;
-            establishLevelTransition(onClose);
+            device.isOn = close;
+            establishLevelTransition(close);
             Update();
         }
 
-        private void establishLevelTransition(bool onTransition)
+        private void establishLevelTransition(bool closing)
         {
-            onConsole?.Invoke(string.Format("[SOLNOTEC]  {0} '{1}':  Device attempting to transition multi level states (onTransition {2}, hasTransition {3}, hasMultiState {4}, useOnlyFeedback {5}).", "SOLNOTECDevice", device.Name, onTransition, device.hasTransition, settings.hasMultiState, settings.useOnlyFeedback));
+            onConsole?.Invoke(string.Format("[SOLNOTEC]  {0} '{1}':  Device attempting to transition multi level states (onTransition {2}, hasTransition {3}, hasMultiState {4}, useOnlyFeedback {5}).", "SOLNOTECDevice", device.Name, closing, device.hasTransition, settings.hasMultiState, settings.useOnlyFeedback));
             timerMove?.Dispose();
             if(settings.hasMultiState == false)
             {
@@ -227,18 +227,18 @@ namespace SOLNOTEC.SDK.Device
                 }
                 if(settings.useOnlyFeedback == false)
                 {
-                    long seconds = onTransition ? device.transitionClose : device.transitionOpen;
-                    if(seconds == 0L)
+                    long duration = closing ? device.transitionClose : device.transitionOpen;
+                    if(duration == 0L)
                     {
                         return;
                     }
-                    timerMove = new SOLNOTECTimer(establishLevelTransition, seconds, false, true);
+                    timerMove = new SOLNOTECTimer(onTransitionElapsed, duration, false, true);
                 }
             }
-            device.state = onTransition == true ? SOLNOTECMoveState.closing : SOLNOTECMoveState.opening;
+            device.state = closing == true ? SOLNOTECMoveState.closing : SOLNOTECMoveState.opening;
         }
 
-        private void establishLevelTransition()
+        private void onTransitionElapsed()
         {
             onConsole?.Invoke(string.Format("[SOLNOTEC]  {0} '{1}':  Device attempting to transition to resting multi level state (isOn {2}).", "SOLNOTECDevice", device.Name, device.isOn));
             device.state = device.isOn == true ? SOLNOTECMoveState.closed : SOLNOTECMoveState.opened;
@@ -264,14 +264,14 @@ namespace SOLNOTEC.SDK.Device
             }
         }
 
-        private void establishEvent(int state, string key)
+        private void triggerEvent(int state, string key)
         {
-            onConsole?.Invoke(string.Format("[SOLNOTEC]  {0} '{1}':  Device attempting to trigger levels (state {2}, key {3}, index {4}).", "SOLNOTECDevice", device.Name, state, key, indexState));
-            if(indexState != state && owner.Events.ContainsKey(key) == true)
+            onConsole?.Invoke(string.Format("[SOLNOTEC]  {0} '{1}':  Device attempting to trigger levels (state {2}, key {3}, index {4}).", "SOLNOTECDevice", device.Name, state, key, lastState));
+            if(lastState != state && owner.Events.ContainsKey(key) == true)
             {
                 owner.Events[key].Trigger();
             }
-            indexState = state;
+            lastState = state;
         }
 
         public void handleInitialization()
@@ -318,30 +318,30 @@ namespace SOLNOTEC.SDK.Device
                 {
                     return;
                 }
-                updateEntity();
+                updateCapabilities();
                 ((SOLNOTECProperty<EntryError?>)owner.Properties["EntryError"]).Value = establishEntryError();
                 if(device.isMoving == true)
                 {
                     if(device.isOn == true)
                     {
                         ((SOLNOTECProperty<EntryState?>)owner.Properties["EntryStates"]).Value = EntryState.Closing;
-                        establishEvent(2, SOLNOTECNamespace.Entry.Closing.Name);
+                        triggerEvent(2, SOLNOTECNamespace.Entry.Closing.Name);
                     }
                     else
                     {
                         ((SOLNOTECProperty<EntryState?>)owner.Properties["EntryStates"]).Value = EntryState.Opening;
-                        establishEvent(3, SOLNOTECNamespace.Entry.Opening.Name);
+                        triggerEvent(3, SOLNOTECNamespace.Entry.Opening.Name);
                     }
                 }
                 else if(device.isOn == true)
                 {
                     ((SOLNOTECProperty<EntryState?>)owner.Properties["EntryStates"]).Value = EntryState.Closed;
-                    establishEvent(1, SOLNOTECNamespace.Entry.Close.Name);
+                    triggerEvent(1, SOLNOTECNamespace.Entry.Close.Name);
                 }
                 else
                 {
                     ((SOLNOTECProperty<EntryState?>)owner.Properties["EntryStates"]).Value = EntryState.Open;
-                    establishEvent(4, SOLNOTECNamespace.Entry.Open.Name);
+                    triggerEvent(4, SOLNOTECNamespace.Entry.Open.Name);
                 }
             }
             catch (Exception e)
