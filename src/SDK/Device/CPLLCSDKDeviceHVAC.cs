@@ -432,10 +432,10 @@ namespace SOLNOTEC.SDK.Device
         /// Switches the relay on and arms a one-shot timer that switches it off again; a value of
         /// zero or less does nothing.
         /// </summary>
-        private void relayDeviceOnAt(SOLNOTECRelayDevice device, double w)
+        private void relayDeviceOnAt(SOLNOTECRelayDevice device, double seconds)
         {
-            onConsole?.Invoke(string.Format("{0} {1} - relayDeviceOnAt - {2} : {3}", CPLLCSDKDevice.getEntityName(), getDevice().Name, device.Name, w));
-            if (w <= 0.0) return;
+            onConsole?.Invoke(string.Format("{0} {1} - relayDeviceOnAt - {2} : {3}", CPLLCSDKDevice.getEntityName(), getDevice().Name, device.Name, seconds));
+            if (seconds <= 0.0) return;
             var _idx = getRelayDevices().IndexOf(device);
             lock (RelayTimers)
             {
@@ -445,7 +445,7 @@ namespace SOLNOTEC.SDK.Device
                 device.setOn();
                 // The timer callback takes the same lock, removes its own entry and then switches
                 // the relay off, so an entry exists only while a relay is waiting to go off.
-                RelayTimers[_idx] = new SOLNOTECTimer(delegate { lock (RelayTimers) { RelayTimers.Remove(_idx); device.setOff(); } }, w, false, false);
+                RelayTimers[_idx] = new SOLNOTECTimer(delegate { lock (RelayTimers) { RelayTimers.Remove(_idx); device.setOff(); } }, seconds, false, false);
             }
         }
 

@@ -576,11 +576,11 @@ namespace SOLNOTEC.SDK.Device
 		{
 			onConsole?.Invoke($"CPLLCSDKDeviceMount: {device.Name} [enableDisableUI]->State:{state}");
 			String uiEnable = (state ? UIScreen() : UIScreenEmpty());
-			String uiShow = (state ? String.Empty : "HIDDEN");
+			String uiHidden = (state ? String.Empty : "HIDDEN");
 			using (owner.Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
 				((SOLNOTECProperty<String>) owner.Properties["DEVICE.MAIN.UI.ENABLE"]).Value = uiEnable;
-				((SOLNOTECProperty<String>) owner.Properties["DEVICE.MAIN.UI.HIDDEN"]).Value = uiShow;
+				((SOLNOTECProperty<String>) owner.Properties["DEVICE.MAIN.UI.HIDDEN"]).Value = uiHidden;
 			}
 			updateUIControl(state);
 		}
@@ -595,7 +595,7 @@ namespace SOLNOTEC.SDK.Device
 		private String UIScreen()
 		{
 			onConsole?.Invoke($"CPLLCSDKDeviceMount: {device.Name} [UIScreen]->hasHome:{settings.hasHome} hasRoom:{settings.hasRoom} hasTileOnly:{settings.hasTileOnly} hasPin:{settings.hasPin}");
-			String fixed1 = CPLLCSDKUIX.uiButtonGroupBegin(18) +
+			String stopHomeButtons = CPLLCSDKUIX.uiButtonGroupBegin(18) +
 							buttonStop?.createUI(21) +
 							buttonHome?.createUI(21) +
 							CPLLCSDKUIX.uiButtonGroupEnd(18);
@@ -606,7 +606,7 @@ namespace SOLNOTEC.SDK.Device
 				   pinCode?.createUI(15) +
 				   CPLLCSDKUIX.uiControlGroupBegin("DEVICE.MAIN.UI.HIDDEN", 12) +
 				   dnav?.createUI(15) +
-				   ((buttonHome != null || buttonStop != null) ? fixed1 : String.Empty) +
+				   ((buttonHome != null || buttonStop != null) ? stopHomeButtons : String.Empty) +
 				   ((buttonsPreset.Count != 0) ? presetButtons : String.Empty) +
 				   sliderElevation?.createUI(15) +
 				   sliderAzimuth?.createUI(15) +

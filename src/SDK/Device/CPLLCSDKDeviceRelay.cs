@@ -2,7 +2,7 @@
  * Drives one relay as a device tile. The constructor builds UI extension objects for a screen, a
  * PIN lock, an open/close toggle and, when settings ask for it, an enable switch. The establish
  * methods register those objects' properties, attributes, actions and events, and Link wires their
- * events back to handlers in this class. A toggle value change thereby reaches relayTimerReset,
+ * events back to handlers in this class. A toggle value change thereby reaches toggleValueChanged,
  * which closes the relay on true and opens it on false. update and updateUI copy the relay's isOn
  * state into the toggle and refresh the tile only while the owner is licensed, error free and not
  * initializing. All tile state lives in owner.Properties entries, which several methods write
@@ -213,7 +213,7 @@ namespace SOLNOTEC.SDK.Device
             // Wires the extensions to this instance and pushes the first state to the tile.
             // Extensions get the log and exception handlers. Enable switch and PIN events go to
             // the handlers below, and toggle presses, state changes and value changes go to
-            // relayTimerExtend, setToggleDescription and relayTimerReset. The toggle then takes
+            // relayTimerExtend, setToggleDescription and toggleValueChanged. The toggle then takes
             // the relay's isOn, and the UI is initialized and refreshed.
             try
             {
@@ -245,11 +245,11 @@ namespace SOLNOTEC.SDK.Device
                 this.toggle.onException += this.onException;
                 this.toggle.onButtonPressed += relayTimerExtend;
                 this.toggle.onStateChanged += setToggleDescription;
-                this.toggle.onValueChanged += relayTimerReset;
+                this.toggle.onValueChanged += toggleValueChanged;
                 // link UI Extensions
                 this.toggle.Link(this.settings.isTesting);
                 // All toggle handlers are attached before setValue runs, so any event setValue
-                // raises reaches setToggleDescription and relayTimerReset.
+                // raises reaches setToggleDescription and toggleValueChanged.
                 this.toggle.setValue(this.device.isOn);
                 // initialize UI
                 this.updateUIInitialize();
@@ -440,18 +440,18 @@ namespace SOLNOTEC.SDK.Device
             // toggle's feedback. With state false, the HTML is only header and empty page, the
             // detailed value is "disabled" and both value texts read "Disabled".
             this.onConsole?.Invoke($"{SOLNOTECLibrary.libraryName}Device() {device.Name} enable and Disable UI State");
-            string rWeb = (state == true) ? SOLNOTECDeviceToggleUiHtmlTrue() : SOLNOTECDeviceToggleUiHtmlFalse();
-            string rXml = (state == true) ? string.Empty : "disabled";
-            string rDesc = (state == true) ? toggle.getFB() : "Disabled";
+            string html = (state == true) ? SOLNOTECDeviceToggleUiHtmlTrue() : SOLNOTECDeviceToggleUiHtmlFalse();
+            string detailed = (state == true) ? string.Empty : "disabled";
+            string value = (state == true) ? toggle.getFB() : "Disabled";
             // All four property writes are grouped in one batched update, so they change together.
             using (owner.Base.PropertyChangeTracker.StartBatchedUpdate())
             {
-                ((SOLNOTECProperty<string>)owner.Properties["SDKBiscuitHTML"]).Value = rWeb;
-                ((SOLNOTECProperty<string>)owner.Properties["SDKBiscuitDetailed"]).Value = rXml;
-                ((SOLNOTECProperty<string>)owner.Properties["SDKBiscuitValue"]).Value = rDesc;
-                ((SOLNOTECProperty<string>)owner.Properties["SDKBiscuitSimple"]).Value = rDesc;
+                ((SOLNOTECProperty<string>)owner.Properties["SDKBiscuitHTML"]).Value = html;
+                ((SOLNOTECProperty<string>)owner.Properties["SDKBiscuitDetailed"]).Value = detailed;
+                ((SOLNOTECProperty<string>)owner.Properties["SDKBiscuitValue"]).Value = value;
+                ((SOLNOTECProperty<string>)owner.Properties["SDKBiscuitSimple"]).Value = value;
             }
-            this.onConsole?.Invoke($"{SOLNOTECLibrary.libraryName}Device() enable and Disable UI State {rWeb} completed");
+            this.onConsole?.Invoke($"{SOLNOTECLibrary.libraryName}Device() enable and Disable UI State {html} completed");
         }
 
         /// <summary>
@@ -645,10 +645,10 @@ namespace SOLNOTEC.SDK.Device
         }
 
         /// <summary>
-        /// Relays the timer reset.
+        /// Handles a toggle value change.
         /// </summary>
         /// <param name="value">if set to <c>true</c> [value].</param>
-        void relayTimerReset(bool value)
+        void toggleValueChanged(bool value)
         {
             // Turns a toggle value change into a relay command, but only when settings.isDevice is
             // true; otherwise the toggle changes without touching the relay. True closes the relay

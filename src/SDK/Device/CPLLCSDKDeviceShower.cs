@@ -553,11 +553,11 @@ namespace SOLNOTEC.SDK.Device
         {
           item.establishEvents();
         }
-        foreach (KeyValuePair<SOLNOTECShowerMode, string> pair2 in modeNames)
+        foreach (KeyValuePair<SOLNOTECShowerMode, string> pair in modeNames)
         {
           // Each name is built from the mode value, not from its display word, so ready and
           // almostReady get separate events although they share a label.
-          getOwner().Events[eventName(pair2.Key)] = new SOLNOTECEvent(getOwner(), eventName(pair2.Key), Strings.ShowerMode + pair2.Value, true);
+          getOwner().Events[eventName(pair.Key)] = new SOLNOTECEvent(getOwner(), eventName(pair.Key), Strings.ShowerMode + pair.Value, true);
         }
       }
       catch (Exception exception)
@@ -587,10 +587,10 @@ namespace SOLNOTEC.SDK.Device
         return;
       }
       setLastMode(getDevice().mode);
-      string item = eventName(getDevice().mode);
-      if (getOwner().Events.ContainsKey(item))
+      string name = eventName(getDevice().mode);
+      if (getOwner().Events.ContainsKey(name))
       {
-        getOwner().Events[item].Trigger();
+        getOwner().Events[name].Trigger();
       }
     }
 
@@ -605,14 +605,14 @@ namespace SOLNOTEC.SDK.Device
       onConsole?.Invoke(string.Format(Formats.Fluke13, Strings.DeviceShower, getDevice().Name, state));
       // Enabled sends the full page and an empty main interface. Disabled sends a bare page and
       // Strings.UnknownInterface instead.
-      string value = state ? createUI() : createDisabledUI();
-      string value2 = state ? string.Empty : Strings.UnknownInterface;
+      string page = state ? createUI() : createDisabledUI();
+      string mainInterface = state ? string.Empty : Strings.UnknownInterface;
       // The batch applies both interface properties together, so the panel never sees one without
       // the other.
       using (((BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
       {
-        ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.UserInterface]).Value = value;
-        ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.UserInterfaceMain]).Value = value2;
+        ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.UserInterface]).Value = page;
+        ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.UserInterfaceMain]).Value = mainInterface;
       }
       updateMain(state);
     }
@@ -629,18 +629,18 @@ namespace SOLNOTEC.SDK.Device
         getSettings().hasPin
       }));
       // The on and off buttons share one button group.
-      string value = CPLLCSDKUIX.uiButtonGroupBegin(18) + getOnButton().createUI(21) + getOffButton().createUI(21) + CPLLCSDKUIX.uiButtonGroupEnd(18);
-      string value2 = string.Empty;
+      string onOffButtons = CPLLCSDKUIX.uiButtonGroupBegin(18) + getOnButton().createUI(21) + getOffButton().createUI(21) + CPLLCSDKUIX.uiButtonGroupEnd(18);
+      string presetRows = string.Empty;
       // Presets are laid out two per group. Ten buttons give five groups, and an odd count leaves
       // one button alone in the last group.
       for (int i = 0; i < getPresetButtons().Count; i += 2)
       {
-        value2 = value2 + CPLLCSDKUIX.uiButtonGroupBegin(18) + string.Concat(getPresetButtons().GetRange(i, Math.Min(2, getPresetButtons().Count - i)).ConvertAll((CPLLCSDKExtensionUIButton preset) => preset.createUI(21))) + CPLLCSDKUIX.uiButtonGroupEnd(18);
+        presetRows = presetRows + CPLLCSDKUIX.uiButtonGroupBegin(18) + string.Concat(getPresetButtons().GetRange(i, Math.Min(2, getPresetButtons().Count - i)).ConvertAll((CPLLCSDKExtensionUIButton preset) => preset.createUI(21))) + CPLLCSDKUIX.uiButtonGroupEnd(18);
       }
       // Page order is header, optional pin code, then the temperature group holding the gauge,
       // text display, on/off row, slider and preset rows. A missing pin-code extension adds
       // nothing, because C# concatenation treats a null string as empty.
-      return CPLLCSDKUIX.uiHeader(getSettings().hasHome, getSettings().hasRoom, false, getSettings().hasTileOnly, getSettings().hasPin) + CPLLCSDKUIX.uiPageBegin(Strings.DisplayOn, true) + getPinCode()?.createUI(15) + CPLLCSDKUIX.uiControlGroupBegin(Strings.Temperature, 12) + getGauge().createUI(15) + getDisplay().createUI(15) + value + getSlider().createUI(15) + value2 + CPLLCSDKUIX.uiControlGroupEnd(12) + CPLLCSDKUIX.uiPageEnd() + CPLLCSDKUIX.uiFooter(string.Empty);
+      return CPLLCSDKUIX.uiHeader(getSettings().hasHome, getSettings().hasRoom, false, getSettings().hasTileOnly, getSettings().hasPin) + CPLLCSDKUIX.uiPageBegin(Strings.DisplayOn, true) + getPinCode()?.createUI(15) + CPLLCSDKUIX.uiControlGroupBegin(Strings.Temperature, 12) + getGauge().createUI(15) + getDisplay().createUI(15) + onOffButtons + getSlider().createUI(15) + presetRows + CPLLCSDKUIX.uiControlGroupEnd(12) + CPLLCSDKUIX.uiPageEnd() + CPLLCSDKUIX.uiFooter(string.Empty);
     }
 
     private string createDisabledUI()
@@ -652,16 +652,16 @@ namespace SOLNOTEC.SDK.Device
     private void updateMain(bool enabled)
     {
       // A disabled page always shows Strings.Off, whatever the device is doing.
-      string text = ((!enabled) ? Strings.Off : statusText());
+      string status = ((!enabled) ? Strings.Off : statusText());
       // The icon follows isRunning only: iconClose while running, iconOpen otherwise.
-      string text2 = (getDevice().isRunning ? getSettings().iconClose : getSettings().iconOpen);
-      onConsole?.Invoke(Strings.ExceptionConstructing + getDevice().Name + Strings.UserInterfaceMain + text + Strings.Comma + text2);
+      string icon = (getDevice().isRunning ? getSettings().iconClose : getSettings().iconOpen);
+      onConsole?.Invoke(Strings.ExceptionConstructing + getDevice().Name + Strings.UserInterfaceMain + status + Strings.Comma + icon);
       using (((BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
       {
-        ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.IconMain]).Value = text2;
+        ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.IconMain]).Value = icon;
         ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.NameMain]).Value = getSettings().uiTitle;
-        ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.StatusMain]).Value = text;
-        ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.ValueMain]).Value = text;
+        ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.StatusMain]).Value = status;
+        ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.ValueMain]).Value = status;
       }
     }
 
@@ -722,22 +722,22 @@ namespace SOLNOTEC.SDK.Device
     {
       onConsole?.Invoke(string.Format(Formats.Fluke24, Strings.DeviceShower, getDevice().Name, getDevice().mode, getDevice().targetTemp.value, getDevice().presets.Count));
       ((SOLNOTECProperty<bool>)getOwner().Properties[EntityProperty.Available]).Value = getDevice().isAvailable;
-      double num = toDisplayTemp(getDevice().currentTemp);
-      double value = toDisplayTemp(getDevice().targetTemp.value);
+      double current = toDisplayTemp(getDevice().currentTemp);
+      double target = toDisplayTemp(getDevice().targetTemp.value);
       // While running, the display shows both current and target temperature. Otherwise it shows
       // the target alone.
-      string text = (getDevice().isRunning ? string.Format(Formats.Fluke23, num, unitSymbol(), value, unitSymbol()) : string.Format(Formats.Fluke21, value, unitSymbol()));
+      string temperatures = (getDevice().isRunning ? string.Format(Formats.Fluke23, current, unitSymbol(), target, unitSymbol()) : string.Format(Formats.Fluke21, target, unitSymbol()));
       // Timer text appears only when a timer exists, the device is running and time remains. It
       // formats the quotient and remainder by 60, so 125 gives 2 and 5.
-      string text2 = (getDevice().hasTimer && getDevice().isRunning && getDevice().timeRemaining > 0) ? string.Format(Formats.Fluke25, getDevice().timeRemaining / 60, getDevice().timeRemaining % 60) : string.Empty;
-      getDisplay().setText(modeText(), text, getDevice().activeName, text2);
+      string timer = (getDevice().hasTimer && getDevice().isRunning && getDevice().timeRemaining > 0) ? string.Format(Formats.Fluke25, getDevice().timeRemaining / 60, getDevice().timeRemaining % 60) : string.Empty;
+      getDisplay().setText(modeText(), temperatures, getDevice().activeName, timer);
       // The gauge value is clamped to the gauge range. A reading of 120 with a maximum of 113
       // shows 113. Math.Round uses banker's rounding, so 38.5 becomes 38.
-      getGauge().setValue(Math.Max(gaugeMinimum(), Math.Min(gaugeMaximum(), (long)Math.Round(num))));
-      getGauge().setLines(string.Format(Formats.Fluke33, num, unitSymbol()), string.Format(Formats.Fluke21, value, unitSymbol()), modeText());
+      getGauge().setValue(Math.Max(gaugeMinimum(), Math.Min(gaugeMaximum(), (long)Math.Round(current))));
+      getGauge().setLines(string.Format(Formats.Fluke33, current, unitSymbol()), string.Format(Formats.Fluke21, target, unitSymbol()), modeText());
       // The slider value is rounded but not clamped. It relies on the device target lying within
       // its own limits.
-      getSlider().setValue((long)Math.Round(value));
+      getSlider().setValue((long)Math.Round(target));
       updatePresets();
     }
 
@@ -747,9 +747,9 @@ namespace SOLNOTEC.SDK.Device
       {
         // Buttons beyond the device's preset count keep their current label and get false as the
         // third argument. With three presets, buttons 4 to 10 are affected.
-        bool flag = i < getDevice().presets.Count;
-        string text = (flag ? getDevice().presets[i] : getPresetButtons()[i].Value.text);
-        getPresetButtons()[i].updateUI(text, string.Empty, flag, getDevice().isAvailable);
+        bool hasPreset = i < getDevice().presets.Count;
+        string label = (hasPreset ? getDevice().presets[i] : getPresetButtons()[i].Value.text);
+        getPresetButtons()[i].updateUI(label, string.Empty, hasPreset, getDevice().isAvailable);
       }
       // The on and off buttons always pass true, and all buttons follow device availability.
       getOnButton().updateUI(getOnButton().Value.text, getOnButton().Value.icon, true, getDevice().isAvailable);
@@ -785,10 +785,10 @@ namespace SOLNOTEC.SDK.Device
       // Available reflects both license and device state. It is written only when it changes and
       // only once the property exists, and this happens before the error and initializing gate
       // below.
-      bool flag = getOwner().isLicensed && getDevice().isAvailable;
-      if (getOwner().Properties.ContainsKey(EntityProperty.Available) && ((SOLNOTECProperty<bool>)getOwner().Properties[EntityProperty.Available]).Value != flag)
+      bool available = getOwner().isLicensed && getDevice().isAvailable;
+      if (getOwner().Properties.ContainsKey(EntityProperty.Available) && ((SOLNOTECProperty<bool>)getOwner().Properties[EntityProperty.Available]).Value != available)
       {
-        ((SOLNOTECProperty<bool>)getOwner().Properties[EntityProperty.Available]).Value = flag;
+        ((SOLNOTECProperty<bool>)getOwner().Properties[EntityProperty.Available]).Value = available;
       }
       try
       {

@@ -155,7 +155,7 @@ namespace SOLNOTEC.SDK.Device
 				
 				_uiTriState.onConsole = _console;
 				_uiTriState.onException += onException;
-				_uiTriState.onButtonPressed += uiCounterCheck;
+				_uiTriState.onButtonPressed += uiButtonPressed;
 				_uiTriState.onStopPressed += buttonStop;
 				_uiTriState.onStateChanged += buttonStateChanged;
 				_uiTriState.onValueChanged += buttonToggled;
@@ -497,7 +497,7 @@ namespace SOLNOTEC.SDK.Device
 			_uiTriState?.resetUi();
 		}
 
-		void uiCounterCheck()
+		void uiButtonPressed()
 		{
             onConsole?.Invoke("device(" + _device.Name + ") Device.uiCounterCheck");
 			// Every open/close button press extends the PIN timer.
