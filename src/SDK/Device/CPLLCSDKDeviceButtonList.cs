@@ -136,8 +136,7 @@ namespace SOLNOTEC.SDK.Device
                 return;
             }
             SOLNOTECProperty<bool> property = (SOLNOTECProperty<bool>)this.parent.Properties[Keys.Property.LICENSE];
-            bool local = value && device.isAvailable;
-            property.Value = local;
+            property.Value = value && device.isAvailable;
         }
         public void establishAttributes(
         DelegateDataDrivenConfigurationController.ApplyConfigurationItemValuesFunc func)

@@ -256,10 +256,9 @@ namespace SOLNOTEC.SDK.Device
 			// no effect.
 			if (!getOwner().Properties.ContainsKey(EntityProperty.IsLicensed)) return;
 
-            var _prop = (SOLNOTECProperty<bool>)getOwner().Properties[EntityProperty.IsLicensed];
             // Published as licensed only when both the licence and the device's availability are
             // true; for example licensed but unavailable gives false.
-            _prop.Value = (license && getDevice().isAvailable);
+            ((SOLNOTECProperty<bool>)getOwner().Properties[EntityProperty.IsLicensed]).Value = (license && getDevice().isAvailable);
 		}
 
 		// =============================================================================================
@@ -481,10 +480,10 @@ namespace SOLNOTEC.SDK.Device
             // The four properties are written in one batched update so they change together.
             using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate())
             {
-                var _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.CPLLCUI]).Value = ui;
-                       _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.ModalText]).Value = label;
-                       _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Header]).Value = onAir;
-                       _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Subheader]).Value = onAir;
+                ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.CPLLCUI]).Value = ui;
+                ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.ModalText]).Value = label;
+                ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Header]).Value = onAir;
+                ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Subheader]).Value = onAir;
             }
             onConsole?.Invoke(Labels.UIPrefix + ui + Labels.UIPostfix);
         }
@@ -544,7 +543,7 @@ namespace SOLNOTEC.SDK.Device
             // have to do this because some props are set in custom UI...
             using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate())
             {
-                var _unused = ((SOLNOTECProperty<String>)getOwner().Properties[ApiProperties.CoverType]).Value = getSettings().coverType;
+                ((SOLNOTECProperty<String>)getOwner().Properties[ApiProperties.CoverType]).Value = getSettings().coverType;
                 getUIEnableDisable()?.initializeUI();
                 getUIPinCode()?.initializeUI();
                 getUIHVAC()?.initializeUI();
@@ -633,9 +632,9 @@ namespace SOLNOTEC.SDK.Device
 			onConsole?.Invoke(string.Format("{0} {1} - OnHVACChanged - device: {2}", CPLLCSDKDevice.getEntityName(), getDevice().Name, getSettings().isDevice));
 			using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
-				var _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Body]).Value = label;
-					   _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Header]).Value = onAir;
-					   _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Subheader]).Value = onAir;
+				((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Body]).Value = label;
+				((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Header]).Value = onAir;
+				((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Subheader]).Value = onAir;
 			}
 		}
 	}

@@ -217,10 +217,9 @@ namespace SOLNOTEC.SDK.Device
 		private void updateLicenseState(bool licensed)
 			{ onConsole?.Invoke(string.Format($"{"CPLLCSDKDeviceListRelays "}licenseStateChanged name:{getDevice().Name} state:{licensed} available:{getDevice().isAvailable}"));
 			if(!getOwner().Properties       .ContainsKey(SOLNOTECOwnerProperty.LICENSESTATE)) return;
-			var p = (SOLNOTECProperty<bool>)getOwner().Properties[SOLNOTECOwnerProperty.LICENSESTATE];
 			// The owner's license flag is shown as true only when both the license and the device
 			// are available. For example, licensed but offline shows false.
-			p.Value = licensed && getDevice().isAvailable; }
+			((SOLNOTECProperty<bool>)getOwner().Properties[SOLNOTECOwnerProperty.LICENSESTATE]).Value = licensed && getDevice().isAvailable; }
 			
 // Establish =============================================================================================================================================================
 
@@ -320,10 +319,10 @@ namespace SOLNOTEC.SDK.Device
             return findModeMatch(mode,null) != null; }
 
         private string findModeMatch(string mode,Dictionary<string,string> modes)
-            { var s = mode; onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " findModeMatch:" + s);
+            { onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " findModeMatch:" + mode);
             // Returns the dictionary's own spelling of the key, matched without regard to case, or
             // null when absent. A null dictionary means the sensor's current modes.
-            return (modes ?? hvacSensor.modes).Keys.FirstOrDefault(k => string.Equals(s,k,StringComparison.OrdinalIgnoreCase)); }
+            return (modes ?? hvacSensor.modes).Keys.FirstOrDefault(k => string.Equals(mode,k,StringComparison.OrdinalIgnoreCase)); }
 
         private int retrieveSensorParameter(string key)
             { onConsole?.Invoke("CPLLCSDKDeviceListRelays " + getDevice().Name + " retrieveSensorParameter a:" + key);

@@ -347,8 +347,7 @@ namespace SOLNOTEC.SDK.Device
 				return;
 			}
 			SOLNOTECProperty<Boolean>	enableProperty = (SOLNOTECProperty<Boolean>) owner.Properties["DEVICE.MAIN.ENABLE"];
-			Boolean					enable = state && device.isAvailable;
-			enableProperty.Value = enable;
+			enableProperty.Value = state && device.isAvailable;
 		}
 
 		/// <summary>

@@ -479,10 +479,9 @@ namespace SOLNOTEC.SDK.Device
       // The pin code is read first so that hasPin is current before enableDisableUI rebuilds the
       // page header.
       getPinCode()?.retrieveAttributes();
-      CPLLCSDKDeviceSettings deviceSettings = this.getSettings();
       CPLLCSDKExtensionUIPinCode pinCodeExtension = this.getPinCode();
       // hasPin is false when there is no pin-code extension.
-      deviceSettings.hasPin = pinCodeExtension != null && (pinCodeExtension.hasPinCode ? true : false);
+      this.getSettings().hasPin = pinCodeExtension != null && (pinCodeExtension.hasPinCode ? true : false);
       getScreen()?.retrieveAttributes();
       getEnableDisable()?.retrieveAttributes();
       // Rebuilds the page from the freshly read attributes. A missing enable/disable extension

@@ -197,9 +197,7 @@ namespace SOLNOTEC.SDK.Device
 			{
 				return;
 			}
-			var p = (SOLNOTECProperty<bool>)_owner.Properties[CPLLCSDKProperties.kPropIsAvailable];
-			bool bv = state && _device.isAvailable;
-			p.Value = bv;
+			((SOLNOTECProperty<bool>)_owner.Properties[CPLLCSDKProperties.kPropIsAvailable]).Value = state && _device.isAvailable;
    		}
 
 		public void establishAttributes(Crestron.DeviceDrivers.SDK.EntityModel.DelegateDataDrivenConfigurationController.ApplyConfigurationItemValuesFunc func)
@@ -334,7 +332,7 @@ namespace SOLNOTEC.SDK.Device
 			string disabledText = state ? string.Empty : "Disabled";	// default text is empty
 			string feedback = state ? _uiTriState.getFB() : CPLLCSDKExtensionUIPinCode.disabledP;
 
-			using (var change = _owner.Base.PropertyChangeTracker.StartBatchedUpdate())
+			using (_owner.Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
 				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropUIEnabled]).Value = ui;
 				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropClearChoices]).Value = disabledText;
@@ -415,7 +413,7 @@ namespace SOLNOTEC.SDK.Device
             onConsole?.Invoke("device(" + _device.Name + ") Device.updateUIInitialize " + _settings.iconClose + "," + _settings.uiClose);
             onConsole?.Invoke("device(" + _device.Name + ") Device.updateUIInitialize " + _settings.iconOpen + "," + _settings.uiOpen);
 
-            using (var change = _owner.Base.PropertyChangeTracker.StartBatchedUpdate())
+            using (_owner.Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
 				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropCoverType]).Value = _settings.coverType;
 
@@ -459,7 +457,7 @@ namespace SOLNOTEC.SDK.Device
 				// UI should be updated to show actual state. UI feedback will confirm state.
 				onConsole?.Invoke("device(" + _device.Name + ") Device.updateUI feedback close" + _settings.uiCloseFeedback + " open" + _settings.uiOpenFeedback);
 
-				using (var change = _owner.Base.PropertyChangeTracker.StartBatchedUpdate())
+				using (_owner.Base.PropertyChangeTracker.StartBatchedUpdate())
 				{
 					// The three module refreshes are published as one batched change.
 					_uiPin?.updateUI(true, true);
@@ -528,7 +526,7 @@ namespace SOLNOTEC.SDK.Device
 		{
 			onConsole?.Invoke($"device({_device.Name}) Device.buttonStateChanged open {uiState} close {fbState} device {_settings.isDevice} value {_uiTriState.Value}");
 
-			using (var change = _owner.Base.PropertyChangeTracker.StartBatchedUpdate())
+			using (_owner.Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
 				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropTriStateGetFB]).Value = uiState;
 				((SOLNOTECProperty<string>)_owner.Properties[CPLLCSDKProperties.kPropOpenCloseStop]).Value = fbState;
