@@ -376,10 +376,9 @@ namespace SOLNOTEC.SDK.Device
         if (getEnableDisable() != null)
         {
           getEnableDisable().onConsole = consoleAction;
-          CPLLCSDKExtensionUIEnableDisable enableDisableUIExtension = getEnableDisable();
-          // Delegate.Combine appends this object's current onException to the extension's handler,
+          // += appends this object's current onException to the extension's handler,
           // so both run. A handler assigned to onException after Link is not passed on.
-          enableDisableUIExtension.onException = (Action<string, Exception>)Delegate.Combine(enableDisableUIExtension.onException, (Delegate)onException);
+          getEnableDisable().onException += onException;
           getEnableDisable().onValueChanged += onEnableDisableChanged;
         }
         else
@@ -387,17 +386,13 @@ namespace SOLNOTEC.SDK.Device
           enableDisableUI(true);
         }
         getScreen().onConsole = consoleAction;
-        CPLLCSDKExtensionUIScreen screenExtension = getScreen();
-        screenExtension.onException = (Action<string, Exception>)Delegate.Combine(screenExtension.onException, (Delegate)onException);
+        getScreen().onException += onException;
         getGauge().onConsole = consoleAction;
-        CPLLCSDKExtensionUIRadialGauge<long> gaugeExtension = getGauge();
-        gaugeExtension.onException = (Action<string, Exception>)Delegate.Combine(gaugeExtension.onException, (Delegate)onException);
+        getGauge().onException += onException;
         getDisplay().onConsole = consoleAction;
-        CPLLCSDKExtensionUITextDisplay displayExtension = getDisplay();
-        displayExtension.onException = (Action<string, Exception>)Delegate.Combine(displayExtension.onException, (Delegate)onException);
+        getDisplay().onException += onException;
         getPinCode().onConsole = consoleAction;
-        CPLLCSDKExtensionUIPinCode pinCodeExtension = getPinCode();
-        pinCodeExtension.onException = (Action<string, Exception>)Delegate.Combine(pinCodeExtension.onException, (Delegate)onException);
+        getPinCode().onException += onException;
         // Must run before subscribing to the lock events, with the testing flag taken from
         // settings.
         getPinCode().Link(getSettings().isTesting);
@@ -417,8 +412,7 @@ namespace SOLNOTEC.SDK.Device
           });
         }
         getSlider().onConsole = consoleAction;
-        CPLLCSDKExtensionUISlider<long> sliderExtension = getSlider();
-        sliderExtension.onException = (Action<string, Exception>)Delegate.Combine(sliderExtension.onException, (Delegate)onException);
+        getSlider().onException += onException;
         // Plain assignment, so it replaces any earlier slider handler instead of adding to it.
         getSlider().onValueChanged = onTargetChanged;
         // Initialization writes every value and marks the owner initialized, then updateUI
@@ -435,8 +429,7 @@ namespace SOLNOTEC.SDK.Device
     private void linkButton(CPLLCSDKExtensionUIButton button, Action action)
     {
       button.onConsole = consoleAction;
-      CPLLCSDKExtensionUIButton buttonExtension = button;
-      buttonExtension.onException = (Action<string, Exception>)Delegate.Combine(buttonExtension.onException, (Delegate)onException);
+      button.onException += onException;
       // Assigned rather than added, so linking a button a second time replaces its action.
       button.onButtonPressed = delegate
       {
