@@ -363,7 +363,7 @@ namespace SOLNOTEC.SDK.Device
                 CPLLCSDKDeviceProperties.establish(this.owner, "SDKBiscuitHTML", "SDKBiscuitDetailed", "SDKBiscuitValue", "SDKBiscuitSimple", "SDKBiscuitCoverType", "SDKBiscuitCoverState");
                 // SDKBiscuitLicensed starts as true; licenseState later overwrites it with the
                 // license and availability combined.
-                this.owner.Properties["SDKBiscuitLicensed"] = new SOLNOTECProperty<bool>(owner, "SDKBiscuitLicensed", null, null, null, null, false, true, false, null, null, null, (DriverEntityValueRange)null, null) { Value = true };
+                this.owner.Properties["SDKBiscuitLicensed"] = new SOLNOTECProperty<bool>(owner, "SDKBiscuitLicensed", null, null, null, null, false, true, false, null, null, null, null, null) { Value = true };
                 enableDisable?.establishProperties();
                 pin?.establishProperties();
                 toggle?.establishProperties();

@@ -238,7 +238,7 @@ namespace SOLNOTEC.SDK.Device
                 /* generic capabilities */
                 Add_Capabilities();
 
-                ( (BaseDriverEntity) owner.Entity ).RaiseDefinitionChangedEvent();
+                owner.Entity.RaiseDefinitionChangedEvent();
 
                 // While the owner is unlicensed, this Update publishes nothing.
                 Update();
@@ -747,7 +747,7 @@ namespace SOLNOTEC.SDK.Device
 
                 // autoCommitUpdates is false, and the using block closes the batch scope on both
                 // the normal path and the early return.
-                using ( ( (BaseDriverEntity) owner.Entity ).PropertyChangeTracker.StartBatchedUpdate( autoCommitUpdates: false ) )
+                using ( owner.Entity.PropertyChangeTracker.StartBatchedUpdate( autoCommitUpdates: false ) )
                     {
                     ( owner.Properties[ Properties.AVAILABLE_PROPERTY_NAME ] as SOLNOTECProperty< bool > ).Value = device.isAvailable;
 

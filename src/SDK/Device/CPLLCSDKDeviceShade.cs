@@ -150,7 +150,7 @@ namespace SOLNOTEC.SDK.Device
         /// </summary>
         public Action<string> onConsole
         {
-            get => (getOwner()?.isTesting ?? true) ? consoleHandler : (Action<string>)null;
+            get => (getOwner()?.isTesting ?? true) ? consoleHandler : null;
             set => consoleHandler = value;
         }
 
@@ -313,7 +313,7 @@ namespace SOLNOTEC.SDK.Device
 
                 linkCapabilities();
 
-                ((Crestron.DeviceDrivers.SDK.EntityModel.BaseDriverEntity)getOwner().Entity).RaiseDefinitionChangedEvent(); //signal new definition
+                getOwner().Entity.RaiseDefinitionChangedEvent(); //signal new definition
 
                 Update();
 
@@ -1003,7 +1003,7 @@ namespace SOLNOTEC.SDK.Device
 
             try
             {
-                using (((Crestron.DeviceDrivers.SDK.EntityModel.BaseDriverEntity)getOwner().Entity).PropertyChangeTracker.StartBatchedUpdate())
+                using (getOwner().Entity.PropertyChangeTracker.StartBatchedUpdate())
                 {
                     ((SOLNOTECProperty<bool>)getOwner().Properties["{!is_available!}"]).Value = getDevice().isAvailable;
 

@@ -601,7 +601,7 @@ namespace SOLNOTEC.SDK.Device
       string mainInterface = state ? string.Empty : Strings.UnknownInterface;
       // The batch applies both interface properties together, so the panel never sees one without
       // the other.
-      using (((BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
+      using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
       {
         ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.UserInterface]).Value = page;
         ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.UserInterfaceMain]).Value = mainInterface;
@@ -648,7 +648,7 @@ namespace SOLNOTEC.SDK.Device
       // The icon follows isRunning only: iconClose while running, iconOpen otherwise.
       string icon = (getDevice().isRunning ? getSettings().iconClose : getSettings().iconOpen);
       onConsole?.Invoke(Strings.ExceptionConstructing + getDevice().Name + Strings.UserInterfaceMain + status + Strings.Comma + icon);
-      using (((BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
+      using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
       {
         ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.IconMain]).Value = icon;
         ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.NameMain]).Value = getSettings().uiTitle;
@@ -695,7 +695,7 @@ namespace SOLNOTEC.SDK.Device
       }
       try
       {
-        using (((BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
+        using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
         {
           updateValues();
         }
@@ -754,7 +754,7 @@ namespace SOLNOTEC.SDK.Device
       // Every extension's initial state and the first values are written in one batch.
       // isInitialized is set only after updateMain, and updateUI checks that flag to avoid
       // repeating this work.
-      using (((BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
+      using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
       {
         ((SOLNOTECProperty<string>)getOwner().Properties[EntityProperty.NameMain]).Value = getSettings().uiTitle;
         getEnableDisable()?.initializeUI();
@@ -801,7 +801,7 @@ namespace SOLNOTEC.SDK.Device
         {
           updateUIInitialize();
         }
-        using (((BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
+        using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
         {
           // Refreshes the pin-code state on every updateUI once initialization has happened.
           getPinCode()?.updateUI(true, true);

@@ -399,7 +399,7 @@ namespace SOLNOTEC.SDK.Device
                 ac.ji(-1638822137), getDevice().Name, state));
             var ui = state ? createUI() : createDisabledUI();
             var hideHtml = state ? string.Empty : ac.ji(-1638830512);
-            using (((Crestron.DeviceDrivers.SDK.EntityModel.BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
+            using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
             {
                 ((SOLNOTECProperty<string>)getOwner().Properties[ac.ji(-1638830483)]).Value = ui;
                 ((SOLNOTECProperty<string>)getOwner().Properties[ac.ji(-1638830712)]).Value = hideHtml;
@@ -450,7 +450,7 @@ namespace SOLNOTEC.SDK.Device
             var icon = getDevice().isMelting ? getSettings().iconClose : getSettings().iconOpen;
             onConsole?.Invoke(ac.ji(-1638821944) + getDevice().Name + ac.ji(-1638830830)
                 + text + ac.ji(-1638850129) + icon);
-            using (((Crestron.DeviceDrivers.SDK.EntityModel.BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
+            using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
             {
                 ((SOLNOTECProperty<string>)getOwner().Properties[ac.ji(-1638830812)]).Value = icon;
                 ((SOLNOTECProperty<string>)getOwner().Properties[ac.ji(-1638830795)]).Value = getSettings().uiTitle;
@@ -491,7 +491,7 @@ namespace SOLNOTEC.SDK.Device
             if (getOwner().Base._hasError || getOwner().initializing || !getOwner().isLicensed) return;
             try
             {
-                using (((Crestron.DeviceDrivers.SDK.EntityModel.BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
+                using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
                 {
                     ((SOLNOTECProperty<bool>)getOwner().Properties[ac.ji(-1638832932)]).Value = getDevice().isAvailable;
                     var slab = getDevice().hasSlabTemp ? string.Format(ac.ji(-1638822506), getDevice().slabTemp, temperatureUnit()) : string.Empty;
@@ -534,7 +534,7 @@ namespace SOLNOTEC.SDK.Device
         {
             onConsole?.Invoke(ac.ji(-1638821944) + getDevice().Name 
                 + ac.ji(-1638831316) + getSettings().uiTitle);
-            using (((Crestron.DeviceDrivers.SDK.EntityModel.BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
+            using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
             {
                 ((SOLNOTECProperty<string>)getOwner().Properties[ac.ji(-1638830795)]).Value = getSettings().uiTitle;
                 getEnableDisable()?.initializeUI();
@@ -571,7 +571,7 @@ namespace SOLNOTEC.SDK.Device
                 // Runs the full initialization only once, on the first pass after the guard; later
                 // calls refresh just the PIN UI.
                 if (!getOwner().isInitialized) updateUIInitialize(); 
-                using (((Crestron.DeviceDrivers.SDK.EntityModel.BaseDriverEntity)getOwner().Base).PropertyChangeTracker.StartBatchedUpdate(false))
+                using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate(false))
                 {
                     getPinCode()?.updateUI();
                 }
