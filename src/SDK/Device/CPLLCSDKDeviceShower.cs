@@ -22,8 +22,7 @@ namespace SOLNOTEC.SDK.Device
   public partial class CPLLCSDKDeviceShower : ICPLLCDevice, ICPLLCDeviceExtension, IDisposable
   {
     /// <summary>
-    /// Equal to the number of preset buttons the constructor creates, although the constructor's
-    /// loop uses the literal 10 rather than this constant.
+    /// The number of preset buttons the constructor creates.
     /// </summary>
     public const int cMaximum = 10;
 
@@ -118,7 +117,7 @@ namespace SOLNOTEC.SDK.Device
         this.setSlider(this.createSlider(50, Names.Temperature));
         // Creates ten preset buttons with group ids 100 to 109, each labelled by formatting its
         // one-based index.
-        for (int i = 1; i <= 10; i++)
+        for (int i = 1; i <= cMaximum; i++)
         {
           getPresetButtons().Add(this.createButton(100 + i - 1, string.Format(Formats.Fluke01, i), string.Empty));
         }
