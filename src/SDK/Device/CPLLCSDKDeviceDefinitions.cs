@@ -1,6 +1,6 @@
 /*
  * The names the device pages publish on their owner (properties, attribute keys, commands) and the
- * fixed texts they show or log. The first commit names these holders but does not hold them.
+ * fixed texts they show or log.
  */
 namespace SOLNOTEC.SDK.Device
 {
