@@ -12,27 +12,27 @@ using SOLNOTEC.SDK.Extension;
 namespace SOLNOTEC.SDK.Device {
 	public partial class CPLLCSDKDeviceMount : ICPLLCDevice, ICPLLCDeviceExtension, IDisposable {
 		public virtual IEnumerable<CPLLCSDKExtensionUIButton> getTimers() {
-			if(getPrimaryButton() != null)
-				yield return getPrimaryButton();
-			if(getSecondaryButton() != null)
-				yield return getSecondaryButton();
+			if(getStopButton() != null)
+				yield return getStopButton();
+			if(getHomeButton() != null)
+				yield return getHomeButton();
 			foreach(var item in getPresetButtons())
 				yield return item;
-			foreach(var item in getMoveButtons())
+			foreach(var item in getPresetSaveButtons())
 				yield return item;
 		}
 		public virtual IEnumerable<CPLLCSDKExtensionUISlider<long>> getSliders() {
-			if(getPrimarySlider() != null)
-				yield return getPrimarySlider();
-			if(getSecondarySlider() != null)
-				yield return getSecondarySlider();
+			if(getElevationSlider() != null)
+				yield return getElevationSlider();
+			if(getAzimuthSlider() != null)
+				yield return getAzimuthSlider();
 		}
 		// stop and home, the preset recalls and saves, elevation and orientation
-		private CPLLCSDKExtensionUIButton getPrimaryButton() => buttonStop;
-		private CPLLCSDKExtensionUIButton getSecondaryButton() => buttonHome;
+		private CPLLCSDKExtensionUIButton getStopButton() => buttonStop;
+		private CPLLCSDKExtensionUIButton getHomeButton() => buttonHome;
 		private IEnumerable<CPLLCSDKExtensionUIButton> getPresetButtons() => buttonsPreset;
-		private IEnumerable<CPLLCSDKExtensionUIButton> getMoveButtons() => buttonsPresetSave;
-		private CPLLCSDKExtensionUISlider<long> getPrimarySlider() => sliderElevation;
-		private CPLLCSDKExtensionUISlider<long> getSecondarySlider() => sliderAzimuth;
+		private IEnumerable<CPLLCSDKExtensionUIButton> getPresetSaveButtons() => buttonsPresetSave;
+		private CPLLCSDKExtensionUISlider<long> getElevationSlider() => sliderElevation;
+		private CPLLCSDKExtensionUISlider<long> getAzimuthSlider() => sliderAzimuth;
 	}
 }
