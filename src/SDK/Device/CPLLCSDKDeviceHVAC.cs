@@ -256,10 +256,9 @@ namespace SOLNOTEC.SDK.Device
 			// no effect.
 			if (!getOwner().Properties.ContainsKey(EntityProperty.IsLicensed)) return;
 
-            var _prop = (SOLNOTECProperty<bool>)getOwner().Properties[EntityProperty.IsLicensed];
             // Published as licensed only when both the licence and the device's availability are
             // true; for example licensed but unavailable gives false.
-            _prop.Value = (license && getDevice().isAvailable);
+            ((SOLNOTECProperty<bool>)getOwner().Properties[EntityProperty.IsLicensed]).Value = (license && getDevice().isAvailable);
 		}
 
 		// =============================================================================================
@@ -432,10 +431,10 @@ namespace SOLNOTEC.SDK.Device
         /// Switches the relay on and arms a one-shot timer that switches it off again; a value of
         /// zero or less does nothing.
         /// </summary>
-        private void relayDeviceOnAt(SOLNOTECRelayDevice device, double w)
+        private void relayDeviceOnAt(SOLNOTECRelayDevice device, double seconds)
         {
-            onConsole?.Invoke(string.Format("{0} {1} - relayDeviceOnAt - {2} : {3}", CPLLCSDKDevice.getEntityName(), getDevice().Name, device.Name, w));
-            if (w <= 0.0) return;
+            onConsole?.Invoke(string.Format("{0} {1} - relayDeviceOnAt - {2} : {3}", CPLLCSDKDevice.getEntityName(), getDevice().Name, device.Name, seconds));
+            if (seconds <= 0.0) return;
             var _idx = getRelayDevices().IndexOf(device);
             lock (RelayTimers)
             {
@@ -445,7 +444,7 @@ namespace SOLNOTEC.SDK.Device
                 device.setOn();
                 // The timer callback takes the same lock, removes its own entry and then switches
                 // the relay off, so an entry exists only while a relay is waiting to go off.
-                RelayTimers[_idx] = new SOLNOTECTimer(delegate { lock (RelayTimers) { RelayTimers.Remove(_idx); device.setOff(); } }, w, false, false);
+                RelayTimers[_idx] = new SOLNOTECTimer(delegate { lock (RelayTimers) { RelayTimers.Remove(_idx); device.setOff(); } }, seconds, false, false);
             }
         }
 
@@ -481,10 +480,10 @@ namespace SOLNOTEC.SDK.Device
             // The four properties are written in one batched update so they change together.
             using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate())
             {
-                var _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.CPLLCUI]).Value = ui;
-                       _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.ModalText]).Value = label;
-                       _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Header]).Value = onAir;
-                       _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Subheader]).Value = onAir;
+                ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.CPLLCUI]).Value = ui;
+                ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.ModalText]).Value = label;
+                ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Header]).Value = onAir;
+                ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Subheader]).Value = onAir;
             }
             onConsole?.Invoke(Labels.UIPrefix + ui + Labels.UIPostfix);
         }
@@ -544,7 +543,7 @@ namespace SOLNOTEC.SDK.Device
             // have to do this because some props are set in custom UI...
             using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate())
             {
-                var _unused = ((SOLNOTECProperty<String>)getOwner().Properties[ApiProperties.CoverType]).Value = getSettings().coverType;
+                ((SOLNOTECProperty<String>)getOwner().Properties[ApiProperties.CoverType]).Value = getSettings().coverType;
                 getUIEnableDisable()?.initializeUI();
                 getUIPinCode()?.initializeUI();
                 getUIHVAC()?.initializeUI();
@@ -633,9 +632,9 @@ namespace SOLNOTEC.SDK.Device
 			onConsole?.Invoke(string.Format("{0} {1} - OnHVACChanged - device: {2}", CPLLCSDKDevice.getEntityName(), getDevice().Name, getSettings().isDevice));
 			using (getOwner().Base.PropertyChangeTracker.StartBatchedUpdate())
 			{
-				var _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Body]).Value = label;
-					   _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Header]).Value = onAir;
-					   _unused = ((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Subheader]).Value = onAir;
+				((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Body]).Value = label;
+				((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Header]).Value = onAir;
+				((SOLNOTECProperty<String>)getOwner().Properties[EntityProperty.Subheader]).Value = onAir;
 			}
 		}
 	}

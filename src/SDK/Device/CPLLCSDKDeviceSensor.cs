@@ -180,11 +180,11 @@ namespace SOLNOTEC.SDK.Device
         /// <summary>
         /// Forwards the licence flag to the helper; licenseStateChanged then also sets Available.
         /// </summary>
-        private void licenseChanged_Capabilities(bool b)
+        private void licenseChanged_Capabilities(bool state)
             {
-            Debug( $"■ device {device.Name}: changing {(b?"on":"off")}line state for capabilities" );
+            Debug( $"■ device {device.Name}: changing {(state?"on":"off")}line state for capabilities" );
 
-            capabilities?.licenseStateChanged(b);
+            capabilities?.licenseStateChanged(state);
             }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace SOLNOTEC.SDK.Device
                 /* generic capabilities */
                 Add_Capabilities();
 
-                ( (BaseDriverEntity) owner.Entity ).RaiseDefinitionChangedEvent();
+                owner.Entity.RaiseDefinitionChangedEvent();
 
                 // While the owner is unlicensed, this Update publishes nothing.
                 Update();
@@ -391,16 +391,16 @@ namespace SOLNOTEC.SDK.Device
             // check in Post_Sensor.
             if ( quality.supportedWarnings.Count > 0 )
                 {
-                var warnsings = new List< DriverEntityAvailableValue >();
+                var warnings = new List< DriverEntityAvailableValue >();
                 foreach ( string item in quality.supportedWarnings )
                     {
-                    warnsings.Add( CPLLCIO.CreateAvailableValue( item , item ) );
+                    warnings.Add( CPLLCIO.CreateAvailableValue( item , item ) );
                     }
 
                 owner.Properties[ "airQualityWarning" ] =
                     new SOLNOTECProperty< IEnumerable< DriverEntityAvailableValue > > ( owner , "airQualityWarning" )
                         {
-                        Value = warnsings
+                        Value = warnings
                         };
                 owner.Properties[ "activeWarnings" ] = new SOLNOTECProperty< List< string > > ( owner , "activeWarnings" ,
                                                                                              avail : "airQualityWarning" );
@@ -747,7 +747,7 @@ namespace SOLNOTEC.SDK.Device
 
                 // autoCommitUpdates is false, and the using block closes the batch scope on both
                 // the normal path and the early return.
-                using ( ( (BaseDriverEntity) owner.Entity ).PropertyChangeTracker.StartBatchedUpdate( autoCommitUpdates: false ) )
+                using ( owner.Entity.PropertyChangeTracker.StartBatchedUpdate( autoCommitUpdates: false ) )
                     {
                     ( owner.Properties[ Properties.AVAILABLE_PROPERTY_NAME ] as SOLNOTECProperty< bool > ).Value = device.isAvailable;
 
