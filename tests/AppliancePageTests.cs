@@ -6,7 +6,7 @@ using SOLNOTEC.BaseClass;
 using SOLNOTEC.SDK.Device;
 using Xunit;
 
-// Device pages of issue 11, each created by a driver over its device and run against the host stand-in.
+// Device pages, each created by a driver over its device and run against the host stand-in.
 public class AppliancePageTests
 {
     class Washer : SOLNOTECApplianceDevice

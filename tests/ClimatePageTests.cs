@@ -9,7 +9,7 @@ using SOLNOTEC.SDK.Device;
 using SOLNOTEC.SDK.Extension;
 using Xunit;
 
-// Device pages of issue 10, each created by a driver over its device and run against the host stand-in.
+// Device pages, each created by a driver over its device and run against the host stand-in.
 public class ClimatePageTests
 {
     class Thermostat : CPLLCHVACDevice

@@ -13,7 +13,7 @@ using SOLNOTEC.SDK.EntityModel;
 using SOLNOTEC.SDK.Host;
 using Xunit;
 
-// The entity-model bridge (jobs E1, E2): device models over devices with several capabilities, on a driver that runs
+// The entity-model bridge: device models over devices with several capabilities, on a driver that runs
 // within its trial, played against the host stand-in.
 public class EntityModelTests : IDisposable
 {

@@ -73,7 +73,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.True(host.WaitFor(() => service.Controller.SpaPump && host.Find("Spa Pump").Value == "true"));
     }
 
-    [Fact] // P1
+    [Fact]
     public void OffersItsConfigurationItemsAndTileProperties()
     {
         host = new Host(new Dictionary<string, string>());
@@ -83,7 +83,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.NotNull(host.Value("uiOnline"));
     }
 
-    [Fact] // P2
+    [Fact]
     public void AppliedServerAndKeyMakeTheDeviceAvailableWithOneControlPerValue()
     {
         started();
@@ -96,7 +96,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.Contains("S|pool_pump|value|Pool Pump", host.Configuration.SavedValues["SDKDevicePool Keys"].Value.StringValue);
     }
 
-    [Fact] // P3
+    [Fact]
     public void TileStatusLinesAndControlsFollowTheServiceByPolling()
     {
         started();
@@ -108,7 +108,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.Contains("Jandy iAqualink 1.0", host.StatusLines());
     }
 
-    [Fact] // P4
+    [Fact]
     public void ToggleAndSequenceSwitchAPartAtTheService()
     {
         started();
@@ -117,7 +117,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.True(host.WaitFor(() => !service.Controller.SpaPump && host.Find("Spa Pump").Value == "false"));
     }
 
-    [Fact] // P5
+    [Fact]
     public void SetPointInRangeIsSentAndOutOfRangeIsNot()
     {
         started();
@@ -129,7 +129,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.Equal(86, service.Controller.PoolSetPoint);
     }
 
-    [Fact] // P6
+    [Fact]
     public void OfferedChoiceIsSentAndOneNotOfferedIsNot()
     {
         started();
@@ -141,7 +141,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.Equal(2, service.Controller.Aux[2].Light);
     }
 
-    [Fact] // P7
+    [Fact]
     public void RestartRestoresTheSavedControlsBeforeTheServiceAnswers()
     {
         started();
@@ -151,7 +151,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.False(host.isAvailable);
     }
 
-    [Fact] // P8
+    [Fact]
     public async Task OnlineOfflineAndOnOffEventsFire()
     {
         started();
@@ -163,7 +163,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.True(host.WaitFor(() => !host.isAvailable && host.Fired("iAqualink Offline")));
     }
 
-    [Fact] // P9
+    [Fact]
     public void DisabledHidesThePageAndTheTile()
     {
         started();
@@ -176,7 +176,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.Equal("78°F to 82°F", host.Tile);
     }
 
-    [Fact] // P10
+    [Fact]
     public void PinLocksThePageUntilTheRightPinIsEntered()
     {
         started("Pin=1234");
@@ -188,7 +188,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.False(host.isLocked);
     }
 
-    [Fact] // P11
+    [Fact]
     public void UnlicensedStopsUpdatesAndShowsTheDeviceUnavailable()
     {
         started();
@@ -203,7 +203,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.Equal("78", host.Find("Pool Water Temperature °F").Value);
     }
 
-    [Fact] // P11, a start after the trial has run out
+    [Fact]
     public void StartAfterTheTrialHasRunOutShowsTheDeviceUnavailable()
     {
         File.WriteAllText(trialFile, DateTime.UtcNow.AddHours(-3).ToString("o"));
@@ -213,7 +213,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.False(host.Driver.Device.isAvailable);
     }
 
-    [Fact] // P12
+    [Fact]
     public void DebugSwitchTurnsLoggingOnAndOffWhileRunning()
     {
         host = new Host(new Dictionary<string, string>());
@@ -237,7 +237,7 @@ public class ExtensionTests : IAsyncLifetime
         }
     }
 
-    [Fact] // P13
+    [Fact]
     public void EmptyKeyStartsNothingAndAWrongKeyIsReportedAsInvalidLogin()
     {
         start(string.Empty);
@@ -248,7 +248,7 @@ public class ExtensionTests : IAsyncLifetime
         Assert.False(host.isAvailable);
     }
 
-    [Fact] // P14
+    [Fact]
     public void DisposeStopsPolling()
     {
         started();

@@ -7,7 +7,7 @@ using SOLNOTEC.SDK;
 using SOLNOTEC.SDK.Device;
 using Xunit;
 
-// Device pages of issue 9, each created by a driver over its device and run against the host stand-in.
+// Device pages, each created by a driver over its device and run against the host stand-in.
 public class ListPageTests
 {
     class Button : SOLNOTECButtonDevice

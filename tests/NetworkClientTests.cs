@@ -10,7 +10,7 @@ using Newtonsoft.Json.Linq;
 using SOLNOTEC.Support;
 using Xunit;
 
-// src/Support's network clients (jobs S1-S5) against the stand-ins in stubs/NetServers, all on 127.0.0.1.
+// src/Support's network clients against the stand-ins in stubs/NetServers, all on 127.0.0.1.
 public class NetworkClientTests : IClassFixture<TrustedCertificate>
 {
     private readonly TrustedCertificate tls;
