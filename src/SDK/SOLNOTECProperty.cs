@@ -84,7 +84,7 @@ namespace SOLNOTEC.SDK
 
 
         private Boolean verified { get; set; }
-        private T locker { get; set; }
+        private T lastSent { get; set; }
 
         /// <summary>
         ///  Creates an unlinked property.
@@ -228,7 +228,7 @@ namespace SOLNOTEC.SDK
             set {
                 try {
                     onConsole?.Invoke($"{this.Name}: Value({value})");
-                    if (this.verified && isSimpleType && this.Name != "State" && EqualityComparer<T>.Default.Equals(locker, value)) {
+                    if (this.verified && isSimpleType && this.Name != "State" && EqualityComparer<T>.Default.Equals(lastSent, value)) {
                         inner = value;
                         return;
                     }
@@ -236,7 +236,7 @@ namespace SOLNOTEC.SDK
                     var v = SOLNOTECGetType.getDriverEntityValue<T>(owner, this.type, this.inner, this.Name, this.isTesting);
                     onConsole?.Invoke($"{this.Name}: Value({v})");
                     this.entity?.NotifyPropertyChanged(this.Name, v);
-                    locker = value;
+                    lastSent = value;
                     this.verified = this.entity != null;
                 }
                 catch (Exception o) {
@@ -256,7 +256,7 @@ namespace SOLNOTEC.SDK
 
                 var v = SOLNOTECGetType.getDriverEntityValue<T>(owner, this.type, this.inner, this.Name, this.isTesting);
                 this.entity?.NotifyPropertyChanged(this.Name, v);
-                locker = Value;
+                lastSent = Value;
                 this.verified = true;
             }
             catch (Exception o) {

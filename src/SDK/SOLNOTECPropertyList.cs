@@ -68,12 +68,12 @@ namespace SOLNOTEC.SDK
         /// <summary>
         ///  Maintains a thread-save mirrored copy of the desired collection for conversion to and update notification
         /// </summary>
-        private readonly List<T> mirror = new List<T>();
+        private readonly List<T> items = new List<T>();
 
         /// <summary>
         ///  Provides sync locking for thread safety when accessing the mirrored collection.
         /// </summary>
-        private readonly Object clocker = new object();
+        private readonly Object itemsLock = new object();
 
         /// <summary>
         ///  Creates an unlinked property list.
@@ -139,12 +139,12 @@ namespace SOLNOTEC.SDK
         /// <summary>
         ///  Returns the number of items in the list
         /// </summary>
-        public Int32 Count { get { lock (clocker) { return mirror.Count; } } }
+        public Int32 Count { get { lock (itemsLock) { return items.Count; } } }
 
         /// <summary>
         ///  Retrieves a thread-safe copy of the item at the provided index;
         /// </summary>
-        public T this[Int32 index] { get { lock (clocker) { return mirror[index]; } } }
+        public T this[Int32 index] { get { lock (itemsLock) { return items[index]; } } }
 
         /// <summary>
         ///  Updates or gets the value of the collection.  Get will return a completely
@@ -152,14 +152,14 @@ namespace SOLNOTEC.SDK
         ///  add all the items to a <see cref="List{_}"/> for quick reference and passing./>
         /// </summary>
         public IEnumerable<T> Value {
-            get { lock (clocker) { return new List<T>(mirror); } }
+            get { lock (itemsLock) { return new List<T>(items); } }
             set {
                 try {
                     onConsole?.Invoke($"{this.Name}: Value:set");
-                    lock (clocker) {
-                        mirror.Clear();
+                    lock (itemsLock) {
+                        items.Clear();
                         if (value != null)
-                            mirror.AddRange(value);
+                            items.AddRange(value);
                     }
                     this.entity?.NotifyPropertyChanged(this.Name, getValue());
                 }
@@ -185,7 +185,7 @@ namespace SOLNOTEC.SDK
         /// <summary>
         ///  Searches the mirrored list and returns the index of the item if it exists, or -1;
         /// </summary>
-        public Int32 IndexOf(T item) { lock (clocker) { return mirror.IndexOf(item); } }
+        public Int32 IndexOf(T item) { lock (itemsLock) { return items.IndexOf(item); } }
 
         /// <summary>
         ///  Adds a new item to the end of the mirrored collection, updating any listeners with new data. 
@@ -194,11 +194,11 @@ namespace SOLNOTEC.SDK
             onConsole?.Invoke($"{this.Name}: Add");
             try {
                 Int32 index;
-                lock (clocker) {
-                    index = mirror.Count;
-                    mirror.Insert(index, item);
+                lock (itemsLock) {
+                    index = items.Count;
+                    items.Insert(index, item);
                 }
-                sendu(DriverEntityValueUpdate.CreateListInsertion(index, converto(item)));
+                sendUpdate(DriverEntityValueUpdate.CreateListInsertion(index, toEntityValue(item)));
             }
             catch (Exception o) {
                 onException?.Invoke($"{this.Name}: Add", o);
@@ -211,10 +211,10 @@ namespace SOLNOTEC.SDK
         public void Insert(Int32 index, T item) {
             try {
                 onConsole?.Invoke($"{this.Name}: Insert({index})");
-                lock (clocker) {
-                    mirror.Insert(index, item);
+                lock (itemsLock) {
+                    items.Insert(index, item);
                 }
-                sendu(DriverEntityValueUpdate.CreateListInsertion(index, converto(item)));
+                sendUpdate(DriverEntityValueUpdate.CreateListInsertion(index, toEntityValue(item)));
             }
             catch (Exception o) {
                 onException?.Invoke($"{this.Name}: Insert", o);
@@ -227,10 +227,10 @@ namespace SOLNOTEC.SDK
         public void RemoveAt(Int32 index) {
             try {
                 onConsole?.Invoke($"{this.Name}: RemoveAt({index})");
-                lock (clocker) {
-                    mirror.RemoveAt(index);
+                lock (itemsLock) {
+                    items.RemoveAt(index);
                 }
-                sendu(DriverEntityValueUpdate.CreateDeletion(index));
+                sendUpdate(DriverEntityValueUpdate.CreateDeletion(index));
             }
             catch (Exception o) {
                 onException?.Invoke($"{this.Name}: RemoveAt", o);
@@ -243,10 +243,10 @@ namespace SOLNOTEC.SDK
         public void Replace(Int32 index, T item) {
             try {
                 onConsole?.Invoke($"{this.Name}: Replace({index})");
-                lock (clocker) {
-                    mirror[index] = item;
+                lock (itemsLock) {
+                    items[index] = item;
                 }
-                sendu(DriverEntityValueUpdate.Create(index, converto(item)));
+                sendUpdate(DriverEntityValueUpdate.Create(index, toEntityValue(item)));
             }
             catch (Exception o) {
                 onException?.Invoke($"{this.Name}: Replace", o);
@@ -265,7 +265,7 @@ namespace SOLNOTEC.SDK
         ///  Sends an update of a specific item in the list when a change occurs.
         /// </summary>
         /// <param name="item"></param>
-        private void sendu(DriverEntityValueUpdate item) {
+        private void sendUpdate(DriverEntityValueUpdate item) {
             onConsole?.Invoke($"{this.Name}: sendu");
             this.entity?.NotifyPropertyChanged(this.Name, 
                 DriverEntityValueUpdate.Create(new[] { item }));
@@ -274,7 +274,7 @@ namespace SOLNOTEC.SDK
         /// <summary>
         ///  Converts a given value of <T/> to a <see cref="DriverEntityValue"/> for publishing.
         /// </summary>
-        private DriverEntityValue converto(T item) {
+        private DriverEntityValue toEntityValue(T item) {
             return SOLNOTECEntityConvert.toValue(item,
                 SOLNOTECEntityConvert.lookupFor(this.owner));
         }
@@ -284,8 +284,8 @@ namespace SOLNOTEC.SDK
         /// </summary>
         private DriverEntityValue getValue() { 
             List<T> vs;
-            lock(clocker)
-                vs = new List<T>(mirror);
+            lock(itemsLock)
+                vs = new List<T>(items);
 
             return SOLNOTECEntityConvert.toValue(vs,
                 SOLNOTECEntityConvert.lookupFor(this.owner));
