@@ -64,7 +64,7 @@ namespace SOLNOTEC.SDK
         {
             this.onConsole?.Invoke("holdSaved Configuration Elements");
             // bulding request
-            lock (this.entities)
+            lock (this.heldValues)
             {
                 this.isHolding = true;
             }
@@ -81,13 +81,13 @@ namespace SOLNOTEC.SDK
                 // synchronize updates
                 List<KeyValuePair<string, DriverEntityValue?>> copy;
                 DataDrivenConfigurationController controller;
-                lock (this.entities)
+                lock (this.heldValues)
                 {
                     // clear request
                     this.isHolding = false;
-                    copy = entities.ToList();
+                    copy = heldValues.ToList();
                     controller = this.cache ?? this.ConfigurationController;
-                    entities.Clear();
+                    heldValues.Clear();
                 }
 
                 if (copy.Count > 0)
@@ -165,13 +165,13 @@ namespace SOLNOTEC.SDK
                 }
 
                 // synchronize updates
-                lock (this.entities)
+                lock (this.heldValues)
                 {
                     // handle holding request
                     if (this.isHolding)
                     {
                         // store the value in the dictionary
-                        entities[key] = new DriverEntityValue(SOLNOTECEntityConvert.toValue(value));
+                        heldValues[key] = new DriverEntityValue(SOLNOTECEntityConvert.toValue(value));
                         // store the configuration controller in case saving is called before feedbacks dispatched
                         this.cache = controller ?? ConfigurationController;
                         // and we're done
@@ -341,10 +341,10 @@ namespace SOLNOTEC.SDK
         /// </summary>
         public void addDevelopedBy()
         {
-            this.addURL("Developer", "developedBy", CPLLCIO.edby, CPLLCIO.edurl, "Visit");
+            this.addURL("Developer", "developedBy", CPLLCIO.developedBy, CPLLCIO.developerUrl, "Visit");
         }
-        static string edby = "SOLNOTEC";
-        static string edurl = "https://developer.example";
+        static string developedBy = "SOLNOTEC";
+        static string developerUrl = "https://developer.example";
 
 
         // Configuration Items

@@ -33,7 +33,7 @@ namespace SOLNOTEC.SDK
         private bool lmAdded;
 
         // the cross controller property collection
-        private readonly Dictionary<string, DriverEntityValue?> entities = new Dictionary<string, DriverEntityValue?>();
+        private readonly Dictionary<string, DriverEntityValue?> heldValues = new Dictionary<string, DriverEntityValue?>();
         // validation error lookup by kind
         private readonly Dictionary<string, List<string>> errorTable = new Dictionary<string, List<string>>();
 
@@ -409,10 +409,10 @@ namespace SOLNOTEC.SDK
         /// <summary>
         /// Show feedback
         /// </summary>
-        /// <param name="click">enabled</param>
-        public void addFeedback(bool click = false)
+        /// <param name="feedback">enabled</param>
+        public void addFeedback(bool feedback = false)
         {
-            this.addBoolean("Feedback", "Feedback", "Show the feedback", click, true, false);
+            this.addBoolean("Feedback", "Feedback", "Show the feedback", feedback, true, false);
         }
 
         /// <summary>
