@@ -177,15 +177,15 @@ public class CPLLCSDKExtension : CPLLCSDKExtensionBase
     /// <summary>
     /// onDebuggingChanged
     /// </summary>
-    /// <param name="b"></param>
-    private void onDebuggingChanged(bool b)
+    /// <param name="on"></param>
+    private void onDebuggingChanged(bool on)
     {
-        isTesting = b;
-        Settings.isTesting = b;
-        GetDebugSwitch().onConsole = b ? toConsole : null;
-        onConsole?.Invoke($"CPLLCSDKExtension -> onDebuggingChanged -> isTesting={b} -> (nd != null) = {nd != null}");
-        if (nd != null) nd.onConsole = b ? toConsole : null;
-        debuggingChanged(b);
+        isTesting = on;
+        Settings.isTesting = on;
+        GetDebugSwitch().onConsole = on ? toConsole : null;
+        onConsole?.Invoke($"CPLLCSDKExtension -> onDebuggingChanged -> isTesting={on} -> (nd != null) = {nd != null}");
+        if (nd != null) nd.onConsole = on ? toConsole : null;
+        debuggingChanged(on);
     }
 
     /// <summary>
