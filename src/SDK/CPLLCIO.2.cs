@@ -1073,8 +1073,7 @@ namespace SOLNOTEC.SDK
         /// <returns></returns>
         public static DriverEntityAvailableValue CreateAvailableValue(string key, string value)
         {
-            var localizedValue = new DriverEntityLocalizedString(value, value);
-            return new DriverEntityAvailableValue(key, localizedValue, false);
+            return new DriverEntityAvailableValue(key, new DriverEntityLocalizedString(value, value), false);
         }
 
         /// <summary>

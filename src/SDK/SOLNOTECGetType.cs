@@ -76,7 +76,7 @@ namespace SOLNOTEC.SDK
                 case PropertyTypes.DriverEntityAvailableValue:
                     return SOLNOTECEntityConvert.toValue(value, SOLNOTECEntityConvert.lookupFor(owner));
                 default:
-                    return new DriverEntityValue((object)value);
+                    return new DriverEntityValue(value);
             }
         }
     }

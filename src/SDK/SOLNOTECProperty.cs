@@ -254,8 +254,7 @@ namespace SOLNOTEC.SDK
                 if (this.entity == null)
                     return;
 
-                var v = SOLNOTECGetType.getDriverEntityValue<T>(owner, this.type, this.inner, this.Name, this.isTesting);
-                this.entity?.NotifyPropertyChanged(this.Name, v);
+                this.entity?.NotifyPropertyChanged(this.Name, SOLNOTECGetType.getDriverEntityValue<T>(owner, this.type, this.inner, this.Name, this.isTesting));
                 lastSent = Value;
                 this.verified = true;
             }

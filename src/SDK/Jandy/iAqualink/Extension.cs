@@ -165,7 +165,7 @@ namespace SOLNOTEC.SDK.Jandy.iAqualink
             string apikey = nd.getString (Definitions.nameApikey) ?? string.Empty;
             string deviceId = (nd.getString (Definitions.nameDeviceId) ?? string.Empty).Trim ();
             string email = SOLNOTEC.License.SOLNOTECLicenseFiles.isDevelopment() ? (nd.getString (Definitions.nameEmail) ?? string.Empty).Trim () : string.Empty;
-            long code = SOLNOTEC.License.SOLNOTECLicenseFiles.isDevelopment() ? (long) nd.getLong (Definitions.namePin) : 0;
+            long code = SOLNOTEC.License.SOLNOTECLicenseFiles.isDevelopment() ? nd.getLong (Definitions.namePin) : 0;
             string proof = email.Length > 0 ? string.Format (Definitions.proofiAqualink, email, code) : string.Empty;
             string key = server + Definitions.textDelimiter + apikey + Definitions.textDelimiter + deviceId + Definitions.textDelimiter + proof;
 
