@@ -11,117 +11,117 @@ namespace SOLNOTEC.SDK.EntityModel;
 
 public partial class CPLLCSDKCapabilities : IDisposable
 {
-	private void det(SOLNOTECPool pool)
+	private void updateCapabilities(SOLNOTECPool pool)
 	{
 		onConsole?.Invoke("["+Name+"] Setting capabilities for Pool model...");
 		if (pool.hasIsEnabled)
 		{
-			deu("isEnabled", pool.isEnabled);
+			setProperty("isEnabled", pool.isEnabled);
 		}
 		if (pool.hasParts)
 		{
-			det("parts", pool.parts);
+			setDevices("parts", pool.parts);
 		}
 		if (pool.hasSections)
 		{
-			deu("sections", pool.sections);
+			setProperty("sections", pool.sections);
 		}
 		if (pool.hasType)
 		{
-			deu("type", pool.type);
+			setProperty("type", pool.type);
 		}
 	}
 
-	private void des(SOLNOTECPoolController controller)
+	private void createCapabilities(SOLNOTECPoolController controller)
 	{
 		onConsole?.Invoke("["+Name+"] Adding capabilities for Pool Controller model...");
 		if (controller.hasIsPoolController)
 		{
-			des<bool>("isPoolController", null, null, null, null, null, null);
+			addProperty<bool>("isPoolController", null, null, null, null, null, null);
 		}
 		if (controller.hasParts)
 		{
-			des("parts", controller.parts);
+			addDevices("parts", controller.parts);
 		}
 	}
 
-	private void det(SOLNOTECPoolController controller)
+	private void updateCapabilities(SOLNOTECPoolController controller)
 	{
 		onConsole?.Invoke("["+Name+"] Setting capabilities for Pool Controller model...");
 		if (controller.hasIsPoolController)
 		{
-			deu("isPoolController", controller.isPoolController);
+			setProperty("isPoolController", controller.isPoolController);
 		}
 		if (controller.hasParts)
 		{
-			det("parts", controller.parts);
+			setDevices("parts", controller.parts);
 		}
 	}
 
-	private void des(SOLNOTECPoolPart part)
+	private void createCapabilities(SOLNOTECPoolPart part)
 	{
 		onConsole?.Invoke("["+Name+"] Adding capabilities for Pool Part model...");
 		if (part.hasProperties)
 		{
-			des<List<SOLNOTECPoolPartProperty>>("properties", null, null, null, null, null, null);
+			addProperty<List<SOLNOTECPoolPartProperty>>("properties", null, null, null, null, null, null);
 		}
 		if (part.hasSectionId)
 		{
-			des<string>("sectionId", null, null, null, null, null, null);
+			addProperty<string>("sectionId", null, null, null, null, null, null);
 		}
 		if (part.hasType)
 		{
-			des<SOLNOTECPoolPartPartType>("type", null, null, null, null, null, null);
+			addProperty<SOLNOTECPoolPartPartType>("type", null, null, null, null, null, null);
 		}
 	}
 
-	private void det(SOLNOTECPoolPart part)
+	private void updateCapabilities(SOLNOTECPoolPart part)
 	{
 		onConsole?.Invoke("["+Name+"] Setting capabilities for Pool Part model...");
 		if (part.hasProperties)
 		{
-			deu("properties", part.properties);
+			setProperty("properties", part.properties);
 		}
 
 		if (part.hasSectionId)
 		{
-			deu("sectionId", part.sectionId);
+			setProperty("sectionId", part.sectionId);
 		}
 
 		if (part.hasType)
 		{
-			deu("type", part.type);
+			setProperty("type", part.type);
 		}
 	}
 
-	void deu(SOLNOTECPoolController controller)
+	void createDynamicCapabilities(SOLNOTECPoolController controller)
 	{
 		onConsole?.Invoke($"[{Name}] {"Building current platorm"} country capabilities for {controller.pools?.Count ?? 0} models...");
-		des<Dictionary<string, PlatformManagedDevice>>("managedDevices", null, null, null, null, null, null);
+		addProperty<Dictionary<string, PlatformManagedDevice>>("managedDevices", null, null, null, null, null, null);
 
-		if (!dep.ContainsKey("managedDevices"))
+		if (!childDeviceIds.ContainsKey("managedDevices"))
 		{
-			dep["managedDevices"] = new List<string>();
+			childDeviceIds["managedDevices"] = new List<string>();
 		}
 	}
 
-	void dev(SOLNOTECPoolController controller)
+	void updateDynamicCapabilities(SOLNOTECPoolController controller)
 	{
-		if (!den.Contains("managedDevices"))
+		if (!createdNames.Contains("managedDevices"))
 		{
 			return;
 		}
 		List<SOLNOTECBaseDevice> devices = (from it in (controller.pools ?? new List<SOLNOTECBaseDevice>())
 										  select it).ToList();
-		if (des("managedDevices", (object)devices))
+		if (hasChanged("managedDevices", (object)devices))
 		{
-			deu("managedDevices", devices);
+			setChildDevices("managedDevices", devices);
 		}
 		Dictionary<string, PlatformManagedDevice> dictionary = new Dictionary<string, PlatformManagedDevice>();
 		foreach (SOLNOTECBaseDevice current in devices)
 		{
 			CPLLCSDKDeviceChild child;
-			if (!deq.TryGetValue(current.ID, out child))
+			if (!childDevices.TryGetValue(current.ID, out child))
 			{
 				continue;
 			}
@@ -132,10 +132,10 @@ public partial class CPLLCSDKCapabilities : IDisposable
 			}
 			dictionary[child.ControllerId] = new PlatformManagedDevice(catalog, current.Name, current.Manufacturer, current.Model, current.SerialNumber);
 		}
-		deu("managedDevices", dictionary);
+		setProperty("managedDevices", dictionary);
 	}
 
-	private void deu(SOLNOTECPoolPart part)
+	private void createDynamicCapabilities(SOLNOTECPoolPart part)
 	{
 		onConsole?.Invoke($"[{Name}] {"Building Pool Part"} country capabilities for {part.values.Count} models...");
 		foreach (var current in part.values.ToList<SOLNOTECPoolPartValue>())
@@ -150,36 +150,36 @@ public partial class CPLLCSDKCapabilities : IDisposable
 			switch (current.Kind)
 			{
 				case SOLNOTECPoolValueKind.OnOff:
-					des<bool>(text, null, null, null, null, null, null);
+					addProperty<bool>(text, null, null, null, null, null, null);
 					break;
 				case SOLNOTECPoolValueKind.Number:
-					var dict = (current.range != null) ? des(current.range.min, current.range.max) : null;
-					des<double>(text, null, null, null, des(current.units), null, dict);
+					var dict = (current.range != null) ? numberRange(current.range.min, current.range.max) : null;
+					addProperty<double>(text, null, null, null, unitsOrNull(current.units), null, dict);
 					break;
 				default:
 					var text2 = current.available.Count > 0 ? text + "Available" : null;
 					if (text2 != null)
 					{
-						des(text2, current.available);
+						addPropertyList(text2, current.available);
 					}
-					des<string>(text, null, null, text2, null, null, null);
+					addProperty<string>(text, null, null, text2, null, null, null);
 					break;
 			}
 			if (current.canSet)
 			{
-				des(current);
+				createSetCommand(current);
 			}
 		}
 	}
 
-	private void des(SOLNOTECPoolPartValue value)
+	private void createSetCommand(SOLNOTECPoolPartValue value)
 	{
 		onConsole?.Invoke($"[{Name}] Building 'Input' command for {value.Property.SetCommand}");
 
 		switch (value.Kind)
 		{
 			case SOLNOTECPoolValueKind.OnOff:
-				des(value.Property.SetCommand, delegate (SOLNOTECAction cmd)
+				addCommand(value.Property.SetCommand, delegate (SOLNOTECAction cmd)
 				{
 					cmd.AddParameter<bool>(SOLNOTECPoolPartValue.cvValueParameter);
 				},
@@ -191,8 +191,8 @@ public partial class CPLLCSDKCapabilities : IDisposable
 				});
 				break;
 			case SOLNOTECPoolValueKind.Number:
-				var dict = value.range != null ? des(value.range.min, value.range.max) : null;
-				des(value.Property.SetCommand, delegate (SOLNOTECAction cmd)
+				var dict = value.range != null ? numberRange(value.range.min, value.range.max) : null;
+				addCommand(value.Property.SetCommand, delegate (SOLNOTECAction cmd)
 				{
 					cmd.AddParameter<double>(SOLNOTECPoolPartValue.cvValueParameter);
 				},
@@ -205,7 +205,7 @@ public partial class CPLLCSDKCapabilities : IDisposable
 				break;
 			default:
 				var text2 = value.available.Count > 0 ? value.Property.Name + "Available" : null;
-				des(value.Property.SetCommand, delegate (SOLNOTECAction cmd)
+				addCommand(value.Property.SetCommand, delegate (SOLNOTECAction cmd)
 				{
 					cmd.AddParameter<string>(SOLNOTECPoolPartValue.cvValueParameter);
 				},
@@ -219,7 +219,7 @@ public partial class CPLLCSDKCapabilities : IDisposable
 		}
 	}
 
-	private void dev(SOLNOTECPoolPart part)
+	private void updateDynamicCapabilities(SOLNOTECPoolPart part)
 	{
 		onConsole?.Invoke("["+Name+"]Updating Pool Part capabilities...");
 		foreach (SOLNOTECPoolPartValue current in part.values.ToList<SOLNOTECPoolPartValue>())
@@ -229,22 +229,22 @@ public partial class CPLLCSDKCapabilities : IDisposable
 			switch (current.Kind)
 			{
 				case SOLNOTECPoolValueKind.OnOff:
-					deu(propertyName, current.isOn);
+					setProperty(propertyName, current.isOn);
 					continue;
 				case SOLNOTECPoolValueKind.Number:
-					deu(propertyName, current.number);
+					setProperty(propertyName, current.number);
 					continue;
 			}
 
-			deu(propertyName, current.text ?? string.Empty);
+			setProperty(propertyName, current.text ?? string.Empty);
 			if (current.available.Count > 0)
 			{
-				det(propertyName + "Available", current.available);
+				setPropertyList(propertyName + "Available", current.available);
 			}
 		}
 	}
 
-	private static string des(string value)
+	private static string unitsOrNull(string value)
 	{
 		if (!string.IsNullOrEmpty(value))
 		{
@@ -253,289 +253,289 @@ public partial class CPLLCSDKCapabilities : IDisposable
 		return null;
 	}
 
-	private void des(SOLNOTECSchedulingService service)
+	private void createCapabilities(SOLNOTECSchedulingService service)
 	{
 		onConsole?.Invoke("["+Name+"]Adding Scheduling Service capabilities...");
 		if (service.hasMeetings)
 		{
-			des<List<SOLNOTECSchedulingServiceMeeting>>("meetings", null, null, null, null, null, null);
+			addProperty<List<SOLNOTECSchedulingServiceMeeting>>("meetings", null, null, null, null, null, null);
 		}
 		if (service.hasCheckIntoMeeting)
 		{
-			des("checkIntoMeeting", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpId), (IDictionary<string, DriverEntityValue> values) => { service.onCheckIntoMeeting?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId)); return null; });
+			addCommand("checkIntoMeeting", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpId), (IDictionary<string, DriverEntityValue> values) => { service.onCheckIntoMeeting?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId)); return null; });
 		}
 		if (service.hasEndMeeting)
 		{
-			des("endMeeting", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpId), (IDictionary<string, DriverEntityValue> values) => { service.onEndMeeting?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId)); return null; });
+			addCommand("endMeeting", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpId), (IDictionary<string, DriverEntityValue> values) => { service.onEndMeeting?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId)); return null; });
 		}
 		if (service.hasExtendMeeting)
 		{
-			des("extendMeeting", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpId); cmd.AddParameter<SOLNOTECSchedulingServiceMeetingDuration>(SOLNOTECApiCons.cxpExtensionTime); }, (IDictionary<string, DriverEntityValue> values) => { service.onExtendMeeting?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId), getType<SOLNOTECSchedulingServiceMeetingDuration>(values, SOLNOTECApiCons.cxpExtensionTime)); return null; });
+			addCommand("extendMeeting", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpId); cmd.AddParameter<SOLNOTECSchedulingServiceMeetingDuration>(SOLNOTECApiCons.cxpExtensionTime); }, (IDictionary<string, DriverEntityValue> values) => { service.onExtendMeeting?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId), getType<SOLNOTECSchedulingServiceMeetingDuration>(values, SOLNOTECApiCons.cxpExtensionTime)); return null; });
 		}
 		if (service.hasReserveNow)
 		{
-			des("reserveNow", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpTitle); cmd.AddParameter<string>(SOLNOTECApiCons.cxpOrganizerName); cmd.AddParameter<SOLNOTECSchedulingServiceMeetingDuration>(SOLNOTECApiCons.cxpDuration); }, (IDictionary<string, DriverEntityValue> values) => { service.onReserveNow?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpTitle), getType<string>(values, SOLNOTECApiCons.cxpOrganizerName), getType<SOLNOTECSchedulingServiceMeetingDuration>(values, SOLNOTECApiCons.cxpDuration)); return null; });
+			addCommand("reserveNow", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpTitle); cmd.AddParameter<string>(SOLNOTECApiCons.cxpOrganizerName); cmd.AddParameter<SOLNOTECSchedulingServiceMeetingDuration>(SOLNOTECApiCons.cxpDuration); }, (IDictionary<string, DriverEntityValue> values) => { service.onReserveNow?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpTitle), getType<string>(values, SOLNOTECApiCons.cxpOrganizerName), getType<SOLNOTECSchedulingServiceMeetingDuration>(values, SOLNOTECApiCons.cxpDuration)); return null; });
 		}
 	}
 
-	private void det(SOLNOTECSchedulingService service)
+	private void updateCapabilities(SOLNOTECSchedulingService service)
 	{
 		onConsole?.Invoke("["+Name+"]Updating Scheduling Service capabilities...");
 		if (service.hasMeetings)
 		{
-			deu("meetings", service.meetings);
+			setProperty("meetings", service.meetings);
 		}
 	}
 
-	private void des(SOLNOTECSecuritySystem securitySystem)
+	private void createCapabilities(SOLNOTECSecuritySystem securitySystem)
 	{
 		onConsole?.Invoke("["+Name+"]Adding Security System capabilities...");
 		if (securitySystem.hasSetCustomArmingMode)
 		{
-			des("customArmingOperations", securitySystem.customArmingOperations);
+			addPropertyList("customArmingOperations", securitySystem.customArmingOperations);
 		}
 		if (securitySystem.hasArmingMode)
 		{
-			des<SOLNOTECSecuritySystemArmingMode>("armingMode", null, null, null, null, null, null);
+			addProperty<SOLNOTECSecuritySystemArmingMode>("armingMode", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasCustomArmingMode)
 		{
-			des<string>("customArmingMode", null, null, null, null, null, null);
+			addProperty<string>("customArmingMode", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasEmulatedFunctionButtons)
 		{
-			des<Dictionary<string, SOLNOTECSecuritySystemFunctionButton>>("emulatedFunctionButtons", null, null, null, null, null, null);
+			addProperty<Dictionary<string, SOLNOTECSecuritySystemFunctionButton>>("emulatedFunctionButtons", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasEmulatedIndicatorLights)
 		{
-			des<Dictionary<string, SOLNOTECSecuritySystemIndicatorLight>>("emulatedIndicatorLights", null, null, null, null, null, null);
+			addProperty<Dictionary<string, SOLNOTECSecuritySystemIndicatorLight>>("emulatedIndicatorLights", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasIsAlarmActive)
 		{
-			des<bool>("isAlarmActive", null, null, null, null, null, null);
+			addProperty<bool>("isAlarmActive", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasIsBurglarAlarmActive)
 		{
-			des<bool>("isBurglarAlarmActive", null, null, null, null, null, null);
+			addProperty<bool>("isBurglarAlarmActive", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasIsEntryDelayActive)
 		{
-			des<bool>("isEntryDelayActive", null, null, null, null, null, null);
+			addProperty<bool>("isEntryDelayActive", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasIsExitDelayActive)
 		{
-			des<bool>("isExitDelayActive", null, null, null, null, null, null);
+			addProperty<bool>("isExitDelayActive", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasIsFireAlarmActive)
 		{
-			des<bool>("isFireAlarmActive", null, null, null, null, null, null);
+			addProperty<bool>("isFireAlarmActive", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasIsMedicalAlarmActive)
 		{
-			des<bool>("isMedicalAlarmActive", null, null, null, null, null, null);
+			addProperty<bool>("isMedicalAlarmActive", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasIsPowerFailure)
 		{
-			des<bool>("isPowerFailure", null, null, null, null, null, null);
+			addProperty<bool>("isPowerFailure", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasIsReady)
 		{
-			des<bool>("isReady", null, null, null, null, null, null);
+			addProperty<bool>("isReady", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasIsTamperAlarmActive)
 		{
-			des<bool>("isTamperAlarmActive", null, null, null, null, null, null);
+			addProperty<bool>("isTamperAlarmActive", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasIsTelcoFailure)
 		{
-			des<bool>("isTelcoFailure", null, null, null, null, null, null);
+			addProperty<bool>("isTelcoFailure", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasSupportedArmingOperations)
 		{
-			des<List<SOLNOTECSecuritySystemArmingOperation>>("supportedArmingOperations", null, null, null, null, null, null);
+			addProperty<List<SOLNOTECSecuritySystemArmingOperation>>("supportedArmingOperations", null, null, null, null, null, null);
 		}
 		if (securitySystem.hasSetArmingMode)
 		{
-			des("setArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<SOLNOTECSecuritySystemArmingOperation>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { securitySystem.onSetArmingMode?.Invoke(getType<SOLNOTECSecuritySystemArmingOperation>(values, SOLNOTECApiCons.cxpOperation), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
+			addCommand("setArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<SOLNOTECSecuritySystemArmingOperation>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { securitySystem.onSetArmingMode?.Invoke(getType<SOLNOTECSecuritySystemArmingOperation>(values, SOLNOTECApiCons.cxpOperation), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 		if (securitySystem.hasSetCustomArmingMode)
 		{
-			des("setCustomArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { securitySystem.onSetCustomArmingMode?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpOperation), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
+			addCommand("setCustomArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { securitySystem.onSetCustomArmingMode?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpOperation), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 		if (securitySystem.hasTriggerFunctionButton)
 		{
-			des("triggerFunctionButton", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpId), (IDictionary<string, DriverEntityValue> values) => { securitySystem.onTriggerFunctionButton?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId)); return null; });
+			addCommand("triggerFunctionButton", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpId), (IDictionary<string, DriverEntityValue> values) => { securitySystem.onTriggerFunctionButton?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpId)); return null; });
 		}
 	}
 
-	private void det(SOLNOTECSecuritySystem securitySystem)
+	private void updateCapabilities(SOLNOTECSecuritySystem securitySystem)
 	{
 		onConsole?.Invoke("["+Name+"]Updating Security System capabilities...");
 		if (securitySystem.hasArmingMode)
 		{
-			deu("armingMode", securitySystem.armingMode);
+			setProperty("armingMode", securitySystem.armingMode);
 		}
 		if (securitySystem.hasCustomArmingMode)
 		{
-			deu("customArmingMode", securitySystem.customArmingMode);
+			setProperty("customArmingMode", securitySystem.customArmingMode);
 		}
 		if (securitySystem.hasSetCustomArmingMode)
 		{
-			det("customArmingOperations", securitySystem.customArmingOperations);
+			setPropertyList("customArmingOperations", securitySystem.customArmingOperations);
 		}
 		if (securitySystem.hasEmulatedFunctionButtons)
 		{
-			deu("emulatedFunctionButtons", securitySystem.emulatedFunctionButtons);
+			setProperty("emulatedFunctionButtons", securitySystem.emulatedFunctionButtons);
 		}
 		if (securitySystem.hasEmulatedIndicatorLights)
 		{
-			deu("emulatedIndicatorLights", securitySystem.emulatedIndicatorLights);
+			setProperty("emulatedIndicatorLights", securitySystem.emulatedIndicatorLights);
 		}
 		if (securitySystem.hasIsAlarmActive)
 		{
-			deu("isAlarmActive", securitySystem.isAlarmActive);
+			setProperty("isAlarmActive", securitySystem.isAlarmActive);
 		}
 		if (securitySystem.hasIsBurglarAlarmActive)
 		{
-			deu("isBurglarAlarmActive", securitySystem.isBurglarAlarmActive);
+			setProperty("isBurglarAlarmActive", securitySystem.isBurglarAlarmActive);
 		}
 		if (securitySystem.hasIsEntryDelayActive)
 		{
-			deu("isEntryDelayActive", securitySystem.isEntryDelayActive);
+			setProperty("isEntryDelayActive", securitySystem.isEntryDelayActive);
 		}
 		if (securitySystem.hasIsExitDelayActive)
 		{
-			deu("isExitDelayActive", securitySystem.isExitDelayActive);
+			setProperty("isExitDelayActive", securitySystem.isExitDelayActive);
 		}
 		if (securitySystem.hasIsFireAlarmActive)
 		{
-			deu("isFireAlarmActive", securitySystem.isFireAlarmActive);
+			setProperty("isFireAlarmActive", securitySystem.isFireAlarmActive);
 		}
 		if (securitySystem.hasIsMedicalAlarmActive)
 		{
-			deu("isMedicalAlarmActive", securitySystem.isMedicalAlarmActive);
+			setProperty("isMedicalAlarmActive", securitySystem.isMedicalAlarmActive);
 		}
 		if (securitySystem.hasIsPowerFailure)
 		{
-			deu("isPowerFailure", securitySystem.isPowerFailure);
+			setProperty("isPowerFailure", securitySystem.isPowerFailure);
 		}
 		if (securitySystem.hasIsReady)
 		{
-			deu("isReady", securitySystem.isReady);
+			setProperty("isReady", securitySystem.isReady);
 		}
 		if (securitySystem.hasIsTamperAlarmActive)
 		{
-			deu("isTamperAlarmActive", securitySystem.isTamperAlarmActive);
+			setProperty("isTamperAlarmActive", securitySystem.isTamperAlarmActive);
 		}
 		if (securitySystem.hasIsTelcoFailure)
 		{
-			deu("isTelcoFailure", securitySystem.isTelcoFailure);
+			setProperty("isTelcoFailure", securitySystem.isTelcoFailure);
 		}
 		if (securitySystem.hasSupportedArmingOperations)
 		{
-			deu("supportedArmingOperations", securitySystem.supportedArmingOperations);
+			setProperty("supportedArmingOperations", securitySystem.supportedArmingOperations);
 		}
 	}
 
-	private void des(SOLNOTECSecuritySystemArea area)
+	private void createCapabilities(SOLNOTECSecuritySystemArea area)
 	{
 		onConsole?.Invoke("["+Name+"]Adding Security System Area capabilities...");
 		if (area.hasZones)
 		{
-			des("zones", area.zones);
+			addDevices("zones", area.zones);
 		}
 	}
 
-	private void det(SOLNOTECSecuritySystemArea area)
+	private void updateCapabilities(SOLNOTECSecuritySystemArea area)
 	{
 		onConsole?.Invoke("["+Name+"]Updating Security System Area capabilities...");
 		if (area.hasZones)
 		{
-			det("zones", area.zones);
+			setDevices("zones", area.zones);
 		}
 	}
 
-	private void des(SOLNOTECSecuritySystemAreaContainer container)
+	private void createCapabilities(SOLNOTECSecuritySystemAreaContainer container)
 	{
 		onConsole?.Invoke("["+Name+"]Adding Security System Area Container capabilities...");
 		if (container.hasAreas)
 		{
-			des("areas", container.areas);
+			addDevices("areas", container.areas);
 		}
 		if (container.hasSetArmingMode)
 		{
-			des("setArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<SOLNOTECSecuritySystemArmingOperation>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<List<string>>(SOLNOTECApiCons.cxpAreas); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { container.onSetArmingMode?.Invoke(getType<SOLNOTECSecuritySystemArmingOperation>(values, SOLNOTECApiCons.cxpOperation), getType<List<string>>(values, SOLNOTECApiCons.cxpAreas), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
+			addCommand("setArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<SOLNOTECSecuritySystemArmingOperation>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<List<string>>(SOLNOTECApiCons.cxpAreas); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { container.onSetArmingMode?.Invoke(getType<SOLNOTECSecuritySystemArmingOperation>(values, SOLNOTECApiCons.cxpOperation), getType<List<string>>(values, SOLNOTECApiCons.cxpAreas), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 		if (container.hasSetCustomArmingMode)
 		{
-			des("setCustomArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<List<string>>(SOLNOTECApiCons.cxpAreas); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { container.onSetCustomArmingMode?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpOperation), getType<List<string>>(values, SOLNOTECApiCons.cxpAreas), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
+			addCommand("setCustomArmingMode", (SOLNOTECAction cmd) => { cmd.AddParameter<string>(SOLNOTECApiCons.cxpOperation); cmd.AddParameter<List<string>>(SOLNOTECApiCons.cxpAreas); cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword); }, (IDictionary<string, DriverEntityValue> values) => { container.onSetCustomArmingMode?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpOperation), getType<List<string>>(values, SOLNOTECApiCons.cxpAreas), getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 	}
 
-	private void det(SOLNOTECSecuritySystemAreaContainer container)
+	private void updateCapabilities(SOLNOTECSecuritySystemAreaContainer container)
 	{
 		onConsole?.Invoke("["+Name+"]Updating Security System Area Container capabilities...");
 		if (container.hasAreas)
 		{
-			det("areas", container.areas);
+			setDevices("areas", container.areas);
 		}
 	}
 
-	private void des(SOLNOTECSecuritySystemZone zone)
+	private void createCapabilities(SOLNOTECSecuritySystemZone zone)
 	{
 		onConsole?.Invoke("["+Name+"]Adding Security System Zone capabilities...");
 		if (zone.hasIsBypassed)
 		{
-			des<bool>("isBypassed", null, null, null, null, null, null);
+			addProperty<bool>("isBypassed", null, null, null, null, null, null);
 		}
 		if (zone.hasIsFaulted)
 		{
-			des<bool>("isFaulted", null, null, null, null, null, null);
+			addProperty<bool>("isFaulted", null, null, null, null, null, null);
 		}
 		if (zone.hasIsMissing)
 		{
-			des<bool>("isMissing", null, null, null, null, null, null);
+			addProperty<bool>("isMissing", null, null, null, null, null, null);
 		}
 		if (zone.hasIsTampered)
 		{
-			des<bool>("isTampered", null, null, null, null, null, null);
+			addProperty<bool>("isTampered", null, null, null, null, null, null);
 		}
 		if (zone.hasType)
 		{
-			des<SOLNOTECSecuritySystemZoneType>("type", null, null, null, null, null, null);
+			addProperty<SOLNOTECSecuritySystemZoneType>("type", null, null, null, null, null, null);
 		}
 		if (zone.hasBypass)
 		{
-			des("bypass", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword), (IDictionary<string, DriverEntityValue> values) => { zone.onBypass?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
+			addCommand("bypass", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword), (IDictionary<string, DriverEntityValue> values) => { zone.onBypass?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 		if (zone.hasUnbypass)
 		{
-			des("unbypass", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword), (IDictionary<string, DriverEntityValue> values) => { zone.onUnbypass?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
+			addCommand("unbypass", (SOLNOTECAction cmd) => cmd.AddParameter<string>(SOLNOTECApiCons.cxpPassword), (IDictionary<string, DriverEntityValue> values) => { zone.onUnbypass?.Invoke(getType<string>(values, SOLNOTECApiCons.cxpPassword)); return null; });
 		}
 	}
 
-	private void det(SOLNOTECSecuritySystemZone zone)
+	private void updateCapabilities(SOLNOTECSecuritySystemZone zone)
 	{
 		onConsole?.Invoke("["+Name+"]Updating Security System Zone capabilities...");
 		if (zone.hasIsBypassed)
 		{
-			deu("isBypassed", zone.isBypassed);
+			setProperty("isBypassed", zone.isBypassed);
 		}
 		if (zone.hasIsFaulted)
 		{
-			deu("isFaulted", zone.isFaulted);
+			setProperty("isFaulted", zone.isFaulted);
 		}
 		if (zone.hasIsMissing)
 		{
-			deu("isMissing", zone.isMissing);
+			setProperty("isMissing", zone.isMissing);
 		}
 		if (zone.hasIsTampered)
 		{
-			deu("isTampered", zone.isTampered);
+			setProperty("isTampered", zone.isTampered);
 		}
 		if (zone.hasType)
 		{
-			deu("type", zone.type);
+			setProperty("type", zone.type);
 		}
 	}
 }

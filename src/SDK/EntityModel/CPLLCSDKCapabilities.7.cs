@@ -17,8 +17,8 @@ namespace SOLNOTEC.SDK.EntityModel
     {
         public Action<string> onConsole
         {
-            get { return (getOwner()?.isTesting ?? true) ? dek : null; }
-            set { dek = value; }
+            get { return (getOwner()?.isTesting ?? true) ? consoleHandler : null; }
+            set { consoleHandler = value; }
         }
 
         public string Name
@@ -27,13 +27,13 @@ namespace SOLNOTEC.SDK.EntityModel
         }
 
         // Internal methods for interacting with outside world..
-        internal ICPLLCOwner getOwner() { return del; }
+        internal ICPLLCOwner getOwner() { return owner; }
 
-        internal void setOwner(ICPLLCOwner value) { del = value; }
+        internal void setOwner(ICPLLCOwner value) { owner = value; }
 
-        internal SOLNOTECBaseDevice getDevice() { return dem; }
+        internal SOLNOTECBaseDevice getDevice() { return device; }
 
-        internal void setDevice(SOLNOTECBaseDevice value) { dem = value; }
+        internal void setDevice(SOLNOTECBaseDevice value) { device = value; }
 
         private void linkBaseCapabilities(SOLNOTECCapabilities capabilities)
         {
@@ -331,7 +331,7 @@ namespace SOLNOTEC.SDK.EntityModel
                 if (cap.poolPart != null)
                     updatePoolPartCapability(cap.poolPart);
                 // for children
-                foreach (var child in deq.Values.ToList())
+                foreach (var child in childDevices.Values.ToList())
                 {
                     child.isTesting = getOwner().isTesting;
                     child.Update();
@@ -347,19 +347,19 @@ namespace SOLNOTEC.SDK.EntityModel
         {
             onConsole?.Invoke($"Extension({Name}).licenseStateChanged({state})");
             // for children
-            foreach (var child in deq.Values.ToList())
+            foreach (var child in childDevices.Values.ToList())
                 child.licenseStateChanged(state);
         }
 
         public void Dispose()
         {
-            onConsole?.Invoke($"Extension({Name}).Dispose({deq.Count})");
-            if (deq.Count == 0)
+            onConsole?.Invoke($"Extension({Name}).Dispose({childDevices.Count})");
+            if (childDevices.Count == 0)
                 return;
-            var keys = deq.Values.Select(c => c.ControllerId).ToList();
-            foreach (var child in deq.Values)
+            var keys = childDevices.Values.Select(c => c.ControllerId).ToList();
+            foreach (var child in childDevices.Values)
                 child.Remove();
-            deq.Clear();
+            childDevices.Clear();
             updateDevices(new List<ConfigurableDriverEntity>(), keys);
         }
 
@@ -367,7 +367,7 @@ namespace SOLNOTEC.SDK.EntityModel
         {
             if (getOwner().Properties.ContainsKey(name) || getOwner().Actions.ContainsKey(name))
                 return false;
-            den.Add(name);
+            createdNames.Add(name);
             return true;
         }
 
@@ -428,7 +428,7 @@ namespace SOLNOTEC.SDK.EntityModel
             if (!createProperty(name))
                 return;
             var action = new SOLNOTECAction(getOwner(), name, null);
-            action.onConsole = dek;
+            action.onConsole = consoleHandler;
             action.onException = onException;
             if (setup != null)
                 setup(action);
@@ -452,7 +452,7 @@ namespace SOLNOTEC.SDK.EntityModel
         private void updateProperty<T>(string name, T value)
         {
             name = qualify(name);
-            if (!den.Contains(name))
+            if (!createdNames.Contains(name))
                 return;
             var property = getOwner().Properties[name] as SOLNOTECProperty<T>;
             if (property == null)
@@ -470,7 +470,7 @@ namespace SOLNOTEC.SDK.EntityModel
         private void updateRangeProperty(string name, SOLNOTECRange range)
         {
             name = qualify(name);
-            if (!den.Contains(name))
+            if (!createdNames.Contains(name))
                 return;
             if (!shouldUpdate(name, range))
                 return;
@@ -482,7 +482,7 @@ namespace SOLNOTEC.SDK.EntityModel
         private void updateRelativeRangeProperty(string name, SOLNOTECRange range)
         {
             name = qualify(name);
-            if (!den.Contains(name))
+            if (!createdNames.Contains(name))
                 return;
             if (!shouldUpdate(name, range))
                 return;
@@ -497,7 +497,7 @@ namespace SOLNOTEC.SDK.EntityModel
         private void updatePropertyList(string name, List<string> values)
         {
             name = qualify(name);
-            if (!den.Contains(name))
+            if (!createdNames.Contains(name))
                 return;
             if (!shouldUpdate(name, values))
                 return;
@@ -514,9 +514,9 @@ namespace SOLNOTEC.SDK.EntityModel
         {
             var hash = hashObject(newValue);
             string oldValue;
-            if (deo.TryGetValue(name, out oldValue) && oldValue == hash)
+            if (sentHashes.TryGetValue(name, out oldValue) && oldValue == hash)
                 return false;
-            deo[name] = hash;
+            sentHashes[name] = hash;
             return true;
         }
 
@@ -598,14 +598,14 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private static PropertyInfo[] getProperties(Type type)
         {
-            lock (der)
+            lock (propertyCache)
             {
                 PropertyInfo[] properties;
-                if (der.TryGetValue(type, out properties))
+                if (propertyCache.TryGetValue(type, out properties))
                     return properties;
                 properties = type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanRead && p.GetIndexParameters().Length == 0)
                     .ToArray();
-                der[type] = properties;
+                propertyCache[type] = properties;
                 return properties;
             }
         }
@@ -622,13 +622,13 @@ namespace SOLNOTEC.SDK.EntityModel
             if (!createProperty(name))
                 return;
             getOwner().Properties[name] = new SOLNOTECPropertyList<string>(getOwner(), name, null, DriverEntityValueType.CSV);
-            dep[name] = new List<string>();
+            childDeviceIds[name] = new List<string>();
         }
 
         private void updateDevices(string name, List<SOLNOTECBaseDevice> devices)
         {
             name = qualify(name);
-            if (!den.Contains(name))
+            if (!createdNames.Contains(name))
                 return;
             if (!shouldUpdate(name, devices))
                 return;
@@ -636,7 +636,7 @@ namespace SOLNOTEC.SDK.EntityModel
             updateChildDevices(name, devices);
             var property = getOwner().Properties[name] as SOLNOTECPropertyList<string>;
             if (property != null)
-                property.Value = dep[name].Where(isChildDevice).Select(getChildDeviceKey).ToList();
+                property.Value = childDeviceIds[name].Where(isChildDevice).Select(getChildDeviceKey).ToList();
         }
 
         private void updateChildDevices(string name, List<SOLNOTECBaseDevice> deviceList)
@@ -645,29 +645,29 @@ namespace SOLNOTEC.SDK.EntityModel
                 try
                 {
                     deviceList = (deviceList ?? new List<SOLNOTECBaseDevice>()).Where(d => d != null).ToList();
-                    dep[name] = deviceList.Select(d => d.ID).Distinct().ToList();
+                    childDeviceIds[name] = deviceList.Select(d => d.ID).Distinct().ToList();
                     var adds = new List<ConfigurableDriverEntity>();
                     var removes = new List<string>();
                     var linkers = new List<CPLLCSDKDeviceChild>();
                     foreach (var device in deviceList)
                     {
-                        if (!deq.ContainsKey(device.ID))
+                        if (!childDevices.ContainsKey(device.ID))
                         {
                             var child = createDevice(device);
                             if (child != null)
                             {
-                                deq[device.ID] = child;
+                                childDevices[device.ID] = child;
                                 linkers.Add(child);
                                 adds.Add(new ConfigurableDriverEntity(child.ControllerId, child, NoConfigurationController.Instance));
                             }
                         }
                     }
-                    var kept = new HashSet<string>(dep.Values.SelectMany(l => l));
-                    foreach (var key in deq.Keys.Where(k => !kept.Contains(k)).ToList())
+                    var kept = new HashSet<string>(childDeviceIds.Values.SelectMany(l => l));
+                    foreach (var key in childDevices.Keys.Where(k => !kept.Contains(k)).ToList())
                     {
-                        removes.Add(deq[key].ControllerId);
-                        deq[key].Remove();
-                        deq.Remove(key);
+                        removes.Add(childDevices[key].ControllerId);
+                        childDevices[key].Remove();
+                        childDevices.Remove(key);
                     }
                     if (adds.Count > 0 || removes.Count > 0)
                     {
@@ -693,7 +693,7 @@ namespace SOLNOTEC.SDK.EntityModel
                 }
 
                 var device = new CPLLCSDKDeviceChild(extension, child, getEntityDeviceId(child));
-                device.onConsole = dek;
+                device.onConsole = consoleHandler;
                 device.onChildException = onException;
                 return device;
             }

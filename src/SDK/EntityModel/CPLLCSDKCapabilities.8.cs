@@ -25,7 +25,7 @@ namespace SOLNOTEC.SDK.EntityModel
             var childrenIds = new List<string>();
             foreach (string item in solnotecChildIDs ?? new List<string>())
             {
-                var solnotecChild = deq.Values.FirstOrDefault(_ => _.ControllerId == item);
+                var solnotecChild = childDevices.Values.FirstOrDefault(_ => _.ControllerId == item);
                 childrenIds.Add(solnotecChild != null ? solnotecChild.Child.ID : item);
             }
 
@@ -70,12 +70,12 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private bool _isPropertyAvailable(string name)
         {
-            return deq.ContainsKey(name);
+            return childDevices.ContainsKey(name);
         }
 
         private string _getControllerId(string name)
         {
-            return (deq[name] as BaseDriverEntity).ControllerId;
+            return (childDevices[name] as BaseDriverEntity).ControllerId;
         }
 
         #endregion

@@ -92,14 +92,14 @@ namespace SOLNOTEC.SDK.EntityModel
                     case SOLNOTECPowerBankContainer c: if (link) RegisterCapabilities(c); else UpdateValues(c); break;
                     case SOLNOTECPowerFaults c: if (link) RegisterCapabilities(c); else UpdateValues(c); break;
                     case SOLNOTECPowerOverEthernetPort c: if (link) RegisterCapabilities(c); else UpdateValues(c); break;
-                    case SOLNOTECPool c: if (link) RegisterCapabilities(c); else det(c); break;
-                    case SOLNOTECPoolController c: if (link) des(c); else det(c); break;
-                    case SOLNOTECPoolPart c: if (link) des(c); else det(c); break;
-                    case SOLNOTECSchedulingService c: if (link) des(c); else det(c); break;
-                    case SOLNOTECSecuritySystem c: if (link) des(c); else det(c); break;
-                    case SOLNOTECSecuritySystemArea c: if (link) des(c); else det(c); break;
-                    case SOLNOTECSecuritySystemAreaContainer c: if (link) des(c); else det(c); break;
-                    case SOLNOTECSecuritySystemZone c: if (link) des(c); else det(c); break;
+                    case SOLNOTECPool c: if (link) RegisterCapabilities(c); else updateCapabilities(c); break;
+                    case SOLNOTECPoolController c: if (link) createCapabilities(c); else updateCapabilities(c); break;
+                    case SOLNOTECPoolPart c: if (link) createCapabilities(c); else updateCapabilities(c); break;
+                    case SOLNOTECSchedulingService c: if (link) createCapabilities(c); else updateCapabilities(c); break;
+                    case SOLNOTECSecuritySystem c: if (link) createCapabilities(c); else updateCapabilities(c); break;
+                    case SOLNOTECSecuritySystemArea c: if (link) createCapabilities(c); else updateCapabilities(c); break;
+                    case SOLNOTECSecuritySystemAreaContainer c: if (link) createCapabilities(c); else updateCapabilities(c); break;
+                    case SOLNOTECSecuritySystemZone c: if (link) createCapabilities(c); else updateCapabilities(c); break;
                     case SOLNOTECShadeAdvancedMotorControls c: if (link) RegisterAdvancedMotorControls(c); else UpdateAdvancedMotorControls(c); break;
                     case SOLNOTECShadeErrorStatus c: if (link) RegisterErrorStatus(c); else UpdateErrorStatus(c); break;
                     case SOLNOTECShadeLimitAutomaticAdjustment c: if (link) RegisterLimitAutomaticAdjustment(c); else UpdateLimitAutomaticAdjustment(c); break;
@@ -122,13 +122,13 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private void updatePowerMeteringCapability(SOLNOTECPowerMeter capability) { _updateFeedback(capability); }
 
-        private void linkPoolControllerCapability(SOLNOTECPoolController capability) { deu(capability); }
+        private void linkPoolControllerCapability(SOLNOTECPoolController capability) { createDynamicCapabilities(capability); }
 
-        private void updatePoolControllerCapability(SOLNOTECPoolController capability) { dev(capability); }
+        private void updatePoolControllerCapability(SOLNOTECPoolController capability) { updateDynamicCapabilities(capability); }
 
-        private void linkPoolPartCapability(SOLNOTECPoolPart capability) { deu(capability); }
+        private void linkPoolPartCapability(SOLNOTECPoolPart capability) { createDynamicCapabilities(capability); }
 
-        private void updatePoolPartCapability(SOLNOTECPoolPart capability) { dev(capability); }
+        private void updatePoolPartCapability(SOLNOTECPoolPart capability) { updateDynamicCapabilities(capability); }
 
         #endregion
 
@@ -290,26 +290,26 @@ namespace SOLNOTEC.SDK.EntityModel
 
         #region CPLLCSDKCapabilities.5.cs
 
-        private void des<T>(string name, string rangeProperty, string relativeRangeProperty, string availableValues, string units, string unitsProperty,
+        private void addProperty<T>(string name, string rangeProperty, string relativeRangeProperty, string availableValues, string units, string unitsProperty,
             DriverEntityValueRange range) { createNumericProperty<T>(name, rangeProperty, relativeRangeProperty, availableValues, units, unitsProperty, range); }
 
-        private void des(string name, List<string> values) { createPropertyList(name, values); }
+        private void addPropertyList(string name, List<string> values) { createPropertyList(name, values); }
 
-        private void des(string name, List<SOLNOTECBaseDevice> devices) { createDevices(name, devices); }
+        private void addDevices(string name, List<SOLNOTECBaseDevice> devices) { createDevices(name, devices); }
 
-        private void des(string name, Action<SOLNOTECAction> setup, Func<IDictionary<string, DriverEntityValue>, object> executor) { createAction(name, setup, executor); }
+        private void addCommand(string name, Action<SOLNOTECAction> setup, Func<IDictionary<string, DriverEntityValue>, object> executor) { createAction(name, setup, executor); }
 
-        private static DriverEntityValueRange des(double? min, double? max) { return getRange(min, max); }
+        private static DriverEntityValueRange numberRange(double? min, double? max) { return getRange(min, max); }
 
-        private bool des(string name, object value) { return shouldUpdate(name, value); }
+        private bool hasChanged(string name, object value) { return shouldUpdate(name, value); }
 
-        private void det(string name, List<string> values) { updatePropertyList(name, values); }
+        private void setPropertyList(string name, List<string> values) { updatePropertyList(name, values); }
 
-        private void det(string name, List<SOLNOTECBaseDevice> devices) { updateDevices(name, devices); }
+        private void setDevices(string name, List<SOLNOTECBaseDevice> devices) { updateDevices(name, devices); }
 
-        private void deu<T>(string name, T value) { updateProperty(name, value); }
+        private void setProperty<T>(string name, T value) { updateProperty(name, value); }
 
-        private void deu(string name, List<SOLNOTECBaseDevice> devices) { updateChildDevices(name, devices); }
+        private void setChildDevices(string name, List<SOLNOTECBaseDevice> devices) { updateChildDevices(name, devices); }
 
         #endregion
 

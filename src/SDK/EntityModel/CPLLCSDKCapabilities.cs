@@ -10,14 +10,14 @@ namespace SOLNOTEC.SDK.EntityModel
 	/// </summary>
 	public partial class CPLLCSDKCapabilities : IDisposable
 	{
-		private readonly HashSet<string> den = new HashSet<string>();
-		private readonly Dictionary<string, string> deo = new Dictionary<string, string>();
-		private readonly Dictionary<string, List<string>> dep = new Dictionary<string, List<string>>();
-		private readonly Dictionary<string, CPLLCSDKDeviceChild> deq = new Dictionary<string, CPLLCSDKDeviceChild>();
-		private Action<string> dek;
+		private readonly HashSet<string> createdNames = new HashSet<string>();
+		private readonly Dictionary<string, string> sentHashes = new Dictionary<string, string>();
+		private readonly Dictionary<string, List<string>> childDeviceIds = new Dictionary<string, List<string>>();
+		private readonly Dictionary<string, CPLLCSDKDeviceChild> childDevices = new Dictionary<string, CPLLCSDKDeviceChild>();
+		private Action<string> consoleHandler;
 		public Action<string, Exception> onException;
-		private ICPLLCOwner del;
-		private SOLNOTEC.BaseClass.SOLNOTECBaseDevice dem;
+		private ICPLLCOwner owner;
+		private SOLNOTEC.BaseClass.SOLNOTECBaseDevice device;
 
 		/// <summary>
 		/// Creates a new instance of the <see cref="CPLLCSDKCapabilities"/> class.
@@ -130,7 +130,7 @@ namespace SOLNOTEC.SDK.EntityModel
 		}
 
 
-		private static readonly Dictionary<Type, System.Reflection.PropertyInfo[]> der = new Dictionary<Type, System.Reflection.PropertyInfo[]>();
+		private static readonly Dictionary<Type, System.Reflection.PropertyInfo[]> propertyCache = new Dictionary<Type, System.Reflection.PropertyInfo[]>();
 
 
 		/// <summary>
