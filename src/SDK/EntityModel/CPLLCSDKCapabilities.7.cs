@@ -371,22 +371,22 @@ namespace SOLNOTEC.SDK.EntityModel
             return true;
         }
 
-        private void createNumericProperty<T>(string name, string label, string maxLengthKey, string minValueKey, string maxValueKey,
-            string numericValueFormatKey, DriverEntityValueRange suggestedRange)
+        private void createNumericProperty<T>(string name, string rangeProperty, string relativeRangeProperty, string availableValues, string units,
+            string unitsProperty, DriverEntityValueRange range)
         {
-            name = qualify(name); label = qualify(label); maxLengthKey = qualify(maxLengthKey); minValueKey = qualify(minValueKey); numericValueFormatKey = qualify(numericValueFormatKey);
+            name = qualify(name); rangeProperty = qualify(rangeProperty); relativeRangeProperty = qualify(relativeRangeProperty); availableValues = qualify(availableValues); unitsProperty = qualify(unitsProperty);
             onConsole?.Invoke($"{Name}.createNumericProperty({name})");
             if (!createProperty(name))
                 return;
-            string valueType = null;
+            string itemTypeRef = null;
             var type = SOLNOTECEntityConvert.keyValueType(typeof(T));
             if (type != null)
             {
                 if (type.IsEnum || SOLNOTECEntityConvert.isObject(type))
-                    valueType = SOLNOTECTypeDefinition.FromType(getOwner(), type, null);
+                    itemTypeRef = SOLNOTECTypeDefinition.FromType(getOwner(), type, null);
             }
-            getOwner().Properties[name] = new SOLNOTECProperty<T>(getOwner(), name, label, minValueKey, maxValueKey, null, false, true, false, valueType, maxLengthKey,
-                numericValueFormatKey, suggestedRange, null);
+            getOwner().Properties[name] = new SOLNOTECProperty<T>(getOwner(), name, rangeProperty, availableValues, units, null, false, true, false, itemTypeRef, relativeRangeProperty,
+                unitsProperty, range, null);
         }
 
         private void createRangeProperty(string name, SOLNOTECRange range)
