@@ -396,8 +396,8 @@ namespace SOLNOTEC.SDK.EntityModel
                     return;
 
                 //**** Device Availability ****
-                var m = string.IsNullOrEmpty(getSettings().ui) ? "Pool" : getSettings().ui;
-                availabilityEvent = createChangeEvent(ceOffline, m + " Offline", ceOnline, m + " Online");
+                var label = string.IsNullOrEmpty(getSettings().ui) ? "Pool" : getSettings().ui;
+                availabilityEvent = createChangeEvent(ceOffline, label + " Offline", ceOnline, label + " Online");
                 //**** Device Availability ****
             }
             catch (Exception ex)
@@ -427,14 +427,14 @@ namespace SOLNOTEC.SDK.EntityModel
             }
         }
 
-        private SOLNOTECChangeEvent createChangeEvent(string e1, string ne1, string e2, string ne2)
+        private SOLNOTECChangeEvent createChangeEvent(string eventOn, string textOn, string eventOff, string textOff)
         {
-            return new SOLNOTECChangeEvent(getOwner(), e1, ne1, e2, ne2) { onConsole = consoleHandler, onException = onException };
+            return new SOLNOTECChangeEvent(getOwner(), eventOn, textOn, eventOff, textOff) { onConsole = consoleHandler, onException = onException };
         }
 
-        private static string eventName(PoolControl control, string ceOptionalSwitch)
+        private static string eventName(PoolControl control, string state)
         {
-            return string.Format("{0} {1}: {2}", "SDKDevicePool", control.Index + 1, ceOptionalSwitch);
+            return string.Format("{0} {1}: {2}", "SDKDevicePool", control.Index + 1, state);
         }
 
         private IEnumerable<KeyValuePair<SOLNOTECBaseDevice, SOLNOTECPoolPartValue>> getPartValues()
@@ -751,9 +751,9 @@ namespace SOLNOTEC.SDK.EntityModel
                 + CPLLCSDKUIX.uiFooter(string.Empty);
         }
 
-        private void updateTile(bool b)
+        private void updateTile(bool enabled)
         {
-            var uiIcon = b ? tileStatus() : "hidden";
+            var uiIcon = enabled ? tileStatus() : "hidden";
 
             onConsole?.Invoke("Update tile on SDKDevicePool \"" + getDevice().Name + "\" - uiIcon: " + uiIcon);
 
@@ -878,13 +878,13 @@ namespace SOLNOTEC.SDK.EntityModel
 
             foreach (var j in getParts())
             {
-                var p = j.Capabilities.poolPart;
-                if (p != null)
+                var part = j.Capabilities.poolPart;
+                if (part != null)
                 {
-                    var v = p.values.Where(k => k.canSet).Select(valueText).Where(k => !string.IsNullOrEmpty(k)).ToArray();
-                    if (v.Length > 0)
+                    var texts = part.values.Where(k => k.canSet).Select(valueText).Where(k => !string.IsNullOrEmpty(k)).ToArray();
+                    if (texts.Length > 0)
                     {
-                        result.Add(j.Name + " set to: " + string.Join(", ", v));
+                        result.Add(j.Name + " set to: " + string.Join(", ", texts));
                     }
                 }
             }
