@@ -1058,7 +1058,7 @@ namespace SOLNOTEC.SDK.EntityModel
 
             internal CPLLCSDKExtensionUIBase getExtension()
             {
-                return (CPLLCSDKExtensionUIBase)this.ToggleSwitch ?? (CPLLCSDKExtensionUIBase)this.DropDown ?? (CPLLCSDKExtensionUIBase)this.Slider;
+                return (CPLLCSDKExtensionUIBase)this.ToggleSwitch ?? this.DropDown ?? (CPLLCSDKExtensionUIBase)this.Slider;
             }
         }
     }
