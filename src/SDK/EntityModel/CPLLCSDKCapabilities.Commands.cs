@@ -182,68 +182,68 @@ namespace SOLNOTEC.SDK.EntityModel
 
         private sealed class PingDeviceMonitoringCommands
         {
-            public SOLNOTECPingDeviceMonitoring a0_SOLNOTECPingDeviceMonitoring;
-            public CPLLCSDKCapabilities a1_CPLLCSDKCapabilities;
-            public object ClearPingTargets(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPingDeviceMonitoring.onClearPingTargets?.Invoke(); return null; }
-            public object Disable(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPingDeviceMonitoring.onDisable?.Invoke(); return null; }
-            public object Enable(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPingDeviceMonitoring.onEnable?.Invoke(); return null; }
-            public object SetPingDelay(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPingDeviceMonitoring.onSetPingDelay?.Invoke(getType<long>(parameters, SOLNOTECApiCons.cxpTime)); return null; }
-            public object SetPingInterval(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPingDeviceMonitoring.onSetPingInterval?.Invoke(getType<long>(parameters, SOLNOTECApiCons.cxpInterval)); return null; }
-            public object SetPingRetries(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPingDeviceMonitoring.onSetPingRetries?.Invoke(getType<long>(parameters, SOLNOTECApiCons.cxpNumber)); return null; }
-            public object SetPingTargets(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPingDeviceMonitoring.onSetPingTargets?.Invoke(getType<List<string>>(parameters, SOLNOTECApiCons.cxpTargets)); return null; }
-            public object SetPingTimeout(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPingDeviceMonitoring.onSetPingTimeout?.Invoke(getType<long>(parameters, SOLNOTECApiCons.cxpTimeout)); return null; }
-            public object SetRebootAttempts(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPingDeviceMonitoring.onSetRebootAttempts?.Invoke(getType<long>(parameters, SOLNOTECApiCons.cxpNumber)); return null; }
-            public object SetRebootMode(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPingDeviceMonitoring.onSetRebootMode?.Invoke(getType<SOLNOTECPingDeviceMonitoringPingTargetRebootMode>(parameters, SOLNOTECApiCons.cxpMode)); return null; }
+            public SOLNOTECPingDeviceMonitoring pingDeviceMonitoring;
+            public CPLLCSDKCapabilities capabilities;
+            public object ClearPingTargets(IDictionary<string, DriverEntityValue> parameters) { pingDeviceMonitoring.onClearPingTargets?.Invoke(); return null; }
+            public object Disable(IDictionary<string, DriverEntityValue> parameters) { pingDeviceMonitoring.onDisable?.Invoke(); return null; }
+            public object Enable(IDictionary<string, DriverEntityValue> parameters) { pingDeviceMonitoring.onEnable?.Invoke(); return null; }
+            public object SetPingDelay(IDictionary<string, DriverEntityValue> parameters) { pingDeviceMonitoring.onSetPingDelay?.Invoke(getType<long>(parameters, SOLNOTECApiCons.cxpTime)); return null; }
+            public object SetPingInterval(IDictionary<string, DriverEntityValue> parameters) { pingDeviceMonitoring.onSetPingInterval?.Invoke(getType<long>(parameters, SOLNOTECApiCons.cxpInterval)); return null; }
+            public object SetPingRetries(IDictionary<string, DriverEntityValue> parameters) { pingDeviceMonitoring.onSetPingRetries?.Invoke(getType<long>(parameters, SOLNOTECApiCons.cxpNumber)); return null; }
+            public object SetPingTargets(IDictionary<string, DriverEntityValue> parameters) { pingDeviceMonitoring.onSetPingTargets?.Invoke(getType<List<string>>(parameters, SOLNOTECApiCons.cxpTargets)); return null; }
+            public object SetPingTimeout(IDictionary<string, DriverEntityValue> parameters) { pingDeviceMonitoring.onSetPingTimeout?.Invoke(getType<long>(parameters, SOLNOTECApiCons.cxpTimeout)); return null; }
+            public object SetRebootAttempts(IDictionary<string, DriverEntityValue> parameters) { pingDeviceMonitoring.onSetRebootAttempts?.Invoke(getType<long>(parameters, SOLNOTECApiCons.cxpNumber)); return null; }
+            public object SetRebootMode(IDictionary<string, DriverEntityValue> parameters) { pingDeviceMonitoring.onSetRebootMode?.Invoke(getType<SOLNOTECPingDeviceMonitoringPingTargetRebootMode>(parameters, SOLNOTECApiCons.cxpMode)); return null; }
         }
 
         private sealed class PowerBankCommands
         {
-            public SOLNOTECPowerBank a0_SOLNOTECPowerBank;
-            public CPLLCSDKCapabilities a1_CPLLCSDKCapabilities;
-            public object CyclePower(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerBank.onCyclePower?.Invoke(); return null; }
-            public object Off(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerBank.onOff?.Invoke(); return null; }
-            public object On(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerBank.onOn?.Invoke(); return null; }
-            public object SetControlMode(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerBank.onSetControlMode?.Invoke(getType<SOLNOTECPowerBankControlMode>(parameters, SOLNOTECApiCons.cxpMode)); return null; }
-            public object SetCyclePowerDelay(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerBank.onSetCyclePowerDelay?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpTime)); return null; }
-            public object Toggle(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerBank.onToggle?.Invoke(); return null; }
+            public SOLNOTECPowerBank powerBank;
+            public CPLLCSDKCapabilities capabilities;
+            public object CyclePower(IDictionary<string, DriverEntityValue> parameters) { powerBank.onCyclePower?.Invoke(); return null; }
+            public object Off(IDictionary<string, DriverEntityValue> parameters) { powerBank.onOff?.Invoke(); return null; }
+            public object On(IDictionary<string, DriverEntityValue> parameters) { powerBank.onOn?.Invoke(); return null; }
+            public object SetControlMode(IDictionary<string, DriverEntityValue> parameters) { powerBank.onSetControlMode?.Invoke(getType<SOLNOTECPowerBankControlMode>(parameters, SOLNOTECApiCons.cxpMode)); return null; }
+            public object SetCyclePowerDelay(IDictionary<string, DriverEntityValue> parameters) { powerBank.onSetCyclePowerDelay?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpTime)); return null; }
+            public object Toggle(IDictionary<string, DriverEntityValue> parameters) { powerBank.onToggle?.Invoke(); return null; }
         }
 
         private sealed class PowerBankContainerCommands
         {
-            public SOLNOTECPowerBankContainer a0_SOLNOTECPowerBankContainer;
-            public CPLLCSDKCapabilities a1_CPLLCSDKCapabilities;
-            public object SetPowerOnSequence(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerBankContainer.onSetPowerOnSequence?.Invoke(getType<List<string>>(parameters, SOLNOTECApiCons.cxpSequence)); return null; }
+            public SOLNOTECPowerBankContainer powerBankContainer;
+            public CPLLCSDKCapabilities capabilities;
+            public object SetPowerOnSequence(IDictionary<string, DriverEntityValue> parameters) { powerBankContainer.onSetPowerOnSequence?.Invoke(getType<List<string>>(parameters, SOLNOTECApiCons.cxpSequence)); return null; }
         }
 
         private sealed class PowerFaultsCommands
         {
-            public SOLNOTECPowerFaults a0_SOLNOTECPowerFaults;
-            public CPLLCSDKCapabilities a1_CPLLCSDKCapabilities;
-            public object SetOverCurrentThreshold(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerFaults.onSetOverCurrentThreshold?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpValue)); return null; }
-            public object SetOverHumidityThreshold(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerFaults.onSetOverHumidityThreshold?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpValue)); return null; }
-            public object SetOverTemperatureThreshold(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerFaults.onSetOverTemperatureThreshold?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpValue)); return null; }
-            public object SetOverVoltageThreshold(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerFaults.onSetOverVoltageThreshold?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpValue)); return null; }
-            public object SetUnderVoltageThreshold(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPowerFaults.onSetUnderVoltageThreshold?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpValue)); return null; }
+            public SOLNOTECPowerFaults powerFaults;
+            public CPLLCSDKCapabilities capabilities;
+            public object SetOverCurrentThreshold(IDictionary<string, DriverEntityValue> parameters) { powerFaults.onSetOverCurrentThreshold?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpValue)); return null; }
+            public object SetOverHumidityThreshold(IDictionary<string, DriverEntityValue> parameters) { powerFaults.onSetOverHumidityThreshold?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpValue)); return null; }
+            public object SetOverTemperatureThreshold(IDictionary<string, DriverEntityValue> parameters) { powerFaults.onSetOverTemperatureThreshold?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpValue)); return null; }
+            public object SetOverVoltageThreshold(IDictionary<string, DriverEntityValue> parameters) { powerFaults.onSetOverVoltageThreshold?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpValue)); return null; }
+            public object SetUnderVoltageThreshold(IDictionary<string, DriverEntityValue> parameters) { powerFaults.onSetUnderVoltageThreshold?.Invoke(getType<double>(parameters, SOLNOTECApiCons.cxpValue)); return null; }
         }
 
         private sealed class PlatformEthernetControllerCommands
         {
-            public SOLNOTECPlatformEthernetController a0_SOLNOTECPlatformEthernetController;
-            public object AddDevice(IDictionary<string, DriverEntityValue> parameters) { return a0_SOLNOTECPlatformEthernetController.onAddDevice?.Invoke(getType<string>(parameters, SOLNOTECApiCons.cxpHost)); }
-            public object RemoveDevice(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPlatformEthernetController.onRemoveDevice?.Invoke(getType<string>(parameters, SOLNOTECApiCons.cxpDeviceKey)); return null; }
+            public SOLNOTECPlatformEthernetController platformEthernetController;
+            public object AddDevice(IDictionary<string, DriverEntityValue> parameters) { return platformEthernetController.onAddDevice?.Invoke(getType<string>(parameters, SOLNOTECApiCons.cxpHost)); }
+            public object RemoveDevice(IDictionary<string, DriverEntityValue> parameters) { platformEthernetController.onRemoveDevice?.Invoke(getType<string>(parameters, SOLNOTECApiCons.cxpDeviceKey)); return null; }
         }
 
         private sealed class PlatformPairingCommands
         {
-            public SOLNOTECPlatformPairing a0_SOLNOTECPlatformPairing;
-            public object DisablePairing(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPlatformPairing.onDisablePairing?.Invoke(); return null; }
-            public object EnablePairing(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPlatformPairing.onEnablePairing?.Invoke(); return null; }
+            public SOLNOTECPlatformPairing platformPairing;
+            public object DisablePairing(IDictionary<string, DriverEntityValue> parameters) { platformPairing.onDisablePairing?.Invoke(); return null; }
+            public object EnablePairing(IDictionary<string, DriverEntityValue> parameters) { platformPairing.onEnablePairing?.Invoke(); return null; }
         }
 
         private sealed class PlatformWirelessControllerCommands
         {
-            public SOLNOTECPlatformWirelessController a0_SOLNOTECPlatformWirelessController;
-            public object RemoveDevice(IDictionary<string, DriverEntityValue> parameters) { a0_SOLNOTECPlatformWirelessController.onRemoveDevice?.Invoke(getType<string>(parameters, SOLNOTECApiCons.cxpDeviceKey)); return null; }
+            public SOLNOTECPlatformWirelessController platformWirelessController;
+            public object RemoveDevice(IDictionary<string, DriverEntityValue> parameters) { platformWirelessController.onRemoveDevice?.Invoke(getType<string>(parameters, SOLNOTECApiCons.cxpDeviceKey)); return null; }
         }
 
         private sealed class CachedCommandActions

@@ -6,110 +6,110 @@ namespace SOLNOTEC.SDK.EntityModel {
         /// <summary>
         /// Populate the available 'private' class for 'SOLNOTECPingDeviceMonitoring' entity.
         /// </summary>
-        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPingDeviceMonitoring a0_SOLNOTECPingDeviceMonitoring) {
+        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPingDeviceMonitoring pingDeviceMonitoring) {
             {
                 // Assign parameters to local scope to access inside lambda expressions when required.
                 CPLLCSDKCapabilities.PingDeviceMonitoringCommands c = new CPLLCSDKCapabilities.PingDeviceMonitoringCommands();
-                c.a0_SOLNOTECPingDeviceMonitoring = a0_SOLNOTECPingDeviceMonitoring;
-                c.a1_CPLLCSDKCapabilities = this;
+                c.pingDeviceMonitoring = pingDeviceMonitoring;
+                c.capabilities = this;
                 onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638802258));
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasPingDelay || c.a0_SOLNOTECPingDeviceMonitoring.hasSetPingDelay) {
-                    this.RegisterRange(ac.ji(-1638797456), c.a0_SOLNOTECPingDeviceMonitoring.pingDelayRange);
+                if (c.pingDeviceMonitoring.hasPingDelay || c.pingDeviceMonitoring.hasSetPingDelay) {
+                    this.RegisterRange(ac.ji(-1638797456), c.pingDeviceMonitoring.pingDelayRange);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasPingInterval || c.a0_SOLNOTECPingDeviceMonitoring.hasSetPingInterval) {
-                    this.RegisterRange(ac.ji(-1638797670), c.a0_SOLNOTECPingDeviceMonitoring.pingIntervalRange);
+                if (c.pingDeviceMonitoring.hasPingInterval || c.pingDeviceMonitoring.hasSetPingInterval) {
+                    this.RegisterRange(ac.ji(-1638797670), c.pingDeviceMonitoring.pingIntervalRange);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasPingRetries || c.a0_SOLNOTECPingDeviceMonitoring.hasSetPingRetries) {
-                    this.RegisterRange(ac.ji(-1638797623), c.a0_SOLNOTECPingDeviceMonitoring.pingRetriesRange);
+                if (c.pingDeviceMonitoring.hasPingRetries || c.pingDeviceMonitoring.hasSetPingRetries) {
+                    this.RegisterRange(ac.ji(-1638797623), c.pingDeviceMonitoring.pingRetriesRange);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasPingTimeout || c.a0_SOLNOTECPingDeviceMonitoring.hasSetPingTimeout) {
-                    this.RegisterRange(ac.ji(-1638797821), c.a0_SOLNOTECPingDeviceMonitoring.pingTimeoutRange);
+                if (c.pingDeviceMonitoring.hasPingTimeout || c.pingDeviceMonitoring.hasSetPingTimeout) {
+                    this.RegisterRange(ac.ji(-1638797821), c.pingDeviceMonitoring.pingTimeoutRange);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasRebootAttempts || c.a0_SOLNOTECPingDeviceMonitoring.hasSetRebootAttempts) {
-                    this.RegisterRange(ac.ji(-1638797777), c.a0_SOLNOTECPingDeviceMonitoring.rebootAttemptsRange);
+                if (c.pingDeviceMonitoring.hasRebootAttempts || c.pingDeviceMonitoring.hasSetRebootAttempts) {
+                    this.RegisterRange(ac.ji(-1638797777), c.pingDeviceMonitoring.rebootAttemptsRange);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasFailedPingAttempts) {
+                if (c.pingDeviceMonitoring.hasFailedPingAttempts) {
                     this.RegisterProperty<long>(ac.ji(-1638802220), null, null, null, null, null, CreateRange(new double?(0d), default(double?)));
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasIsEnabled) {
+                if (c.pingDeviceMonitoring.hasIsEnabled) {
                     this.RegisterProperty<bool>(ac.ji(-1638802430), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasNumberOfTargetsSupported) {
+                if (c.pingDeviceMonitoring.hasNumberOfTargetsSupported) {
                     this.RegisterProperty<long>(ac.ji(-1638802391), null, null, null, null, null, CreateRange(new double?(0d), default(double?)));
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasPingDelay) {
+                if (c.pingDeviceMonitoring.hasPingDelay) {
                     this.RegisterProperty<long>(ac.ji(-1638802339), ac.ji(-1638797456), null, null, ac.ji(-1638800233), null, null);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasPingInterval) {
+                if (c.pingDeviceMonitoring.hasPingInterval) {
                     this.RegisterProperty<long>(ac.ji(-1638802560), ac.ji(-1638797670), null, null, ac.ji(-1638800233), null, null);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasPingRetries) {
+                if (c.pingDeviceMonitoring.hasPingRetries) {
                     this.RegisterProperty<long>(ac.ji(-1638802520), ac.ji(-1638797623), null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasPingTargets) {
+                if (c.pingDeviceMonitoring.hasPingTargets) {
                     this.RegisterProperty<System.Collections.Generic.List<string>>(ac.ji(-1638802479), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasPingTimeout) {
+                if (c.pingDeviceMonitoring.hasPingTimeout) {
                     this.RegisterProperty<long>(ac.ji(-1638802442), ac.ji(-1638797821), null, null, ac.ji(-1638815579), null, null);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasRebootAttempts) {
+                if (c.pingDeviceMonitoring.hasRebootAttempts) {
                     this.RegisterProperty<long>(ac.ji(-1638802657), ac.ji(-1638797777), null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasRebootMode) {
+                if (c.pingDeviceMonitoring.hasRebootMode) {
                     this.RegisterProperty<SOLNOTEC.BaseClass.EntityModel.SOLNOTECPingDeviceMonitoringPingTargetRebootMode>(ac.ji(-1638802615), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasClearPingTargets) {
+                if (c.pingDeviceMonitoring.hasClearPingTargets) {
                     this.RegisterCommand(ac.ji(-1638802577), null, new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.ClearPingTargets));
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasDisable) {
+                if (c.pingDeviceMonitoring.hasDisable) {
                     this.RegisterCommand(ac.ji(-1638802789), null, new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.Disable));
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasEnable) {
+                if (c.pingDeviceMonitoring.hasEnable) {
                     this.RegisterCommand(ac.ji(-1638802756), null, new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.Enable));
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasSetPingDelay) {
+                if (c.pingDeviceMonitoring.hasSetPingDelay) {
                     this.RegisterCommand(ac.ji(-1638802722), CachedCommandActions.SetPingDelayAction ?? (CachedCommandActions.SetPingDelayAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetPingDelay)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetPingDelay));
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasSetPingInterval) {
+                if (c.pingDeviceMonitoring.hasSetPingInterval) {
                     this.RegisterCommand(ac.ji(-1638802938), CachedCommandActions.SetPingIntervalAction ?? (CachedCommandActions.SetPingIntervalAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetPingInterval)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetPingInterval));
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasSetPingRetries) {
+                if (c.pingDeviceMonitoring.hasSetPingRetries) {
                     this.RegisterCommand(ac.ji(-1638802893), CachedCommandActions.SetPingRetriesAction ?? (CachedCommandActions.SetPingRetriesAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetPingRetries)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetPingRetries));
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasSetPingTargets) {
+                if (c.pingDeviceMonitoring.hasSetPingTargets) {
                     this.RegisterCommand(ac.ji(-1638802851), CachedCommandActions.SetPingTargetsAction ?? (CachedCommandActions.SetPingTargetsAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetPingTargets)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetPingTargets));
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasSetPingTimeout) {
+                if (c.pingDeviceMonitoring.hasSetPingTimeout) {
                     this.RegisterCommand(ac.ji(-1638803065), CachedCommandActions.SetPingTimeoutAction ?? (CachedCommandActions.SetPingTimeoutAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetPingTimeout)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetPingTimeout));
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasSetRebootAttempts) {
+                if (c.pingDeviceMonitoring.hasSetRebootAttempts) {
                     this.RegisterCommand(ac.ji(-1638803023), CachedCommandActions.SetRebootAttemptsAction ?? (CachedCommandActions.SetRebootAttemptsAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetRebootAttempts)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetRebootAttempts));
                 }
 
-                if (c.a0_SOLNOTECPingDeviceMonitoring.hasSetRebootMode) {
+                if (c.pingDeviceMonitoring.hasSetRebootMode) {
                     this.RegisterCommand(ac.ji(-1638802980), CachedCommandActions.SetRebootModeAction ?? (CachedCommandActions.SetRebootModeAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetRebootMode)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetRebootMode));
                 }
             }
@@ -118,120 +118,120 @@ namespace SOLNOTEC.SDK.EntityModel {
         /// <summary>
         /// Populate the 'SOLNOTECPingDeviceMonitoring' entity values.
         /// </summary>
-        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPingDeviceMonitoring a0_SOLNOTECPingDeviceMonitoring) {
+        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPingDeviceMonitoring pingDeviceMonitoring) {
             onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638803193));
-            if (a0_SOLNOTECPingDeviceMonitoring.hasFailedPingAttempts) {
-                this.UpdateProperty<long>(ac.ji(-1638802220), a0_SOLNOTECPingDeviceMonitoring.failedPingAttempts);
+            if (pingDeviceMonitoring.hasFailedPingAttempts) {
+                this.UpdateProperty<long>(ac.ji(-1638802220), pingDeviceMonitoring.failedPingAttempts);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasIsEnabled) {
-                this.UpdateProperty<bool>(ac.ji(-1638802430), a0_SOLNOTECPingDeviceMonitoring.isEnabled);
+            if (pingDeviceMonitoring.hasIsEnabled) {
+                this.UpdateProperty<bool>(ac.ji(-1638802430), pingDeviceMonitoring.isEnabled);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasNumberOfTargetsSupported) {
-                this.UpdateProperty<long>(ac.ji(-1638802391), a0_SOLNOTECPingDeviceMonitoring.numberOfTargetsSupported);
+            if (pingDeviceMonitoring.hasNumberOfTargetsSupported) {
+                this.UpdateProperty<long>(ac.ji(-1638802391), pingDeviceMonitoring.numberOfTargetsSupported);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasPingDelay) {
-                this.UpdateProperty<long>(ac.ji(-1638802339), a0_SOLNOTECPingDeviceMonitoring.pingDelay);
+            if (pingDeviceMonitoring.hasPingDelay) {
+                this.UpdateProperty<long>(ac.ji(-1638802339), pingDeviceMonitoring.pingDelay);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasPingDelay || a0_SOLNOTECPingDeviceMonitoring.hasSetPingDelay) {
-                this.UpdateRange(ac.ji(-1638797456), a0_SOLNOTECPingDeviceMonitoring.pingDelayRange);
+            if (pingDeviceMonitoring.hasPingDelay || pingDeviceMonitoring.hasSetPingDelay) {
+                this.UpdateRange(ac.ji(-1638797456), pingDeviceMonitoring.pingDelayRange);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasPingInterval) {
-                this.UpdateProperty<long>(ac.ji(-1638802560), a0_SOLNOTECPingDeviceMonitoring.pingInterval);
+            if (pingDeviceMonitoring.hasPingInterval) {
+                this.UpdateProperty<long>(ac.ji(-1638802560), pingDeviceMonitoring.pingInterval);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasPingInterval || a0_SOLNOTECPingDeviceMonitoring.hasSetPingInterval) {
-                this.UpdateRange(ac.ji(-1638797670), a0_SOLNOTECPingDeviceMonitoring.pingIntervalRange);
+            if (pingDeviceMonitoring.hasPingInterval || pingDeviceMonitoring.hasSetPingInterval) {
+                this.UpdateRange(ac.ji(-1638797670), pingDeviceMonitoring.pingIntervalRange);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasPingRetries) {
-                this.UpdateProperty<long>(ac.ji(-1638802520), a0_SOLNOTECPingDeviceMonitoring.pingRetries);
+            if (pingDeviceMonitoring.hasPingRetries) {
+                this.UpdateProperty<long>(ac.ji(-1638802520), pingDeviceMonitoring.pingRetries);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasPingRetries || a0_SOLNOTECPingDeviceMonitoring.hasSetPingRetries) {
-                this.UpdateRange(ac.ji(-1638797623), a0_SOLNOTECPingDeviceMonitoring.pingRetriesRange);
+            if (pingDeviceMonitoring.hasPingRetries || pingDeviceMonitoring.hasSetPingRetries) {
+                this.UpdateRange(ac.ji(-1638797623), pingDeviceMonitoring.pingRetriesRange);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasPingTargets) {
-                this.UpdateProperty<System.Collections.Generic.List<string>>(ac.ji(-1638802479), a0_SOLNOTECPingDeviceMonitoring.pingTargets);
+            if (pingDeviceMonitoring.hasPingTargets) {
+                this.UpdateProperty<System.Collections.Generic.List<string>>(ac.ji(-1638802479), pingDeviceMonitoring.pingTargets);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasPingTimeout) {
-                this.UpdateProperty<long>(ac.ji(-1638802442), a0_SOLNOTECPingDeviceMonitoring.pingTimeout);
+            if (pingDeviceMonitoring.hasPingTimeout) {
+                this.UpdateProperty<long>(ac.ji(-1638802442), pingDeviceMonitoring.pingTimeout);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasPingTimeout || a0_SOLNOTECPingDeviceMonitoring.hasSetPingTimeout) {
-                this.UpdateRange(ac.ji(-1638797821), a0_SOLNOTECPingDeviceMonitoring.pingTimeoutRange);
+            if (pingDeviceMonitoring.hasPingTimeout || pingDeviceMonitoring.hasSetPingTimeout) {
+                this.UpdateRange(ac.ji(-1638797821), pingDeviceMonitoring.pingTimeoutRange);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasRebootAttempts) {
-                this.UpdateProperty<long>(ac.ji(-1638802657), a0_SOLNOTECPingDeviceMonitoring.rebootAttempts);
+            if (pingDeviceMonitoring.hasRebootAttempts) {
+                this.UpdateProperty<long>(ac.ji(-1638802657), pingDeviceMonitoring.rebootAttempts);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasRebootAttempts || a0_SOLNOTECPingDeviceMonitoring.hasSetRebootAttempts) {
-                this.UpdateRange(ac.ji(-1638797777), a0_SOLNOTECPingDeviceMonitoring.rebootAttemptsRange);
+            if (pingDeviceMonitoring.hasRebootAttempts || pingDeviceMonitoring.hasSetRebootAttempts) {
+                this.UpdateRange(ac.ji(-1638797777), pingDeviceMonitoring.rebootAttemptsRange);
             }
 
-            if (a0_SOLNOTECPingDeviceMonitoring.hasRebootMode) {
-                this.UpdateProperty<SOLNOTEC.BaseClass.EntityModel.SOLNOTECPingDeviceMonitoringPingTargetRebootMode>(ac.ji(-1638802615), a0_SOLNOTECPingDeviceMonitoring.rebootMode);
+            if (pingDeviceMonitoring.hasRebootMode) {
+                this.UpdateProperty<SOLNOTEC.BaseClass.EntityModel.SOLNOTECPingDeviceMonitoringPingTargetRebootMode>(ac.ji(-1638802615), pingDeviceMonitoring.rebootMode);
             }
         }
 
         /// <summary>
         /// Populate the available 'private' class for 'SOLNOTECPowerBank' entity.
         /// </summary>
-        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerBank a0_SOLNOTECPowerBank) {
+        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerBank powerBank) {
             {
                 // Assign parameters to local scope to access inside lambda expressions when required.
                 CPLLCSDKCapabilities.PowerBankCommands c = new CPLLCSDKCapabilities.PowerBankCommands();
-                c.a0_SOLNOTECPowerBank = a0_SOLNOTECPowerBank;
-                c.a1_CPLLCSDKCapabilities = this;
+                c.powerBank = powerBank;
+                c.capabilities = this;
                 onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638803160));
-                if (c.a0_SOLNOTECPowerBank.hasCyclePowerDelay || c.a0_SOLNOTECPowerBank.hasSetCyclePowerDelay) {
-                    this.RegisterRange(ac.ji(-1638797732), c.a0_SOLNOTECPowerBank.cyclePowerDelayRange);
+                if (c.powerBank.hasCyclePowerDelay || c.powerBank.hasSetCyclePowerDelay) {
+                    this.RegisterRange(ac.ji(-1638797732), c.powerBank.cyclePowerDelayRange);
                 }
 
-                if (c.a0_SOLNOTECPowerBank.hasControlMode) {
+                if (c.powerBank.hasControlMode) {
                     this.RegisterProperty<SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerBankControlMode>(ac.ji(-1638803131), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerBank.hasCyclePowerDelay) {
+                if (c.powerBank.hasCyclePowerDelay) {
                     this.RegisterProperty<double>(ac.ji(-1638803103), ac.ji(-1638797732), null, null, ac.ji(-1638815579), null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerBank.hasIsOn) {
+                if (c.powerBank.hasIsOn) {
                     this.RegisterProperty<bool>(ac.ji(-1638803327), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerBank.hasNumberOfLoads) {
+                if (c.powerBank.hasNumberOfLoads) {
                     this.RegisterProperty<long>(ac.ji(-1638803308), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerBank.hasCyclePower) {
+                if (c.powerBank.hasCyclePower) {
                     this.RegisterCommand(ac.ji(-1638803278), null, new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.CyclePower));
                 }
 
-                if (c.a0_SOLNOTECPowerBank.hasOff) {
+                if (c.powerBank.hasOff) {
                     this.RegisterCommand(ac.ji(-1638803249), null, new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.Off));
                 }
 
-                if (c.a0_SOLNOTECPowerBank.hasOn) {
+                if (c.powerBank.hasOn) {
                     this.RegisterCommand(ac.ji(-1638803229), null, new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.On));
                 }
 
-                if (c.a0_SOLNOTECPowerBank.hasSetControlMode) {
+                if (c.powerBank.hasSetControlMode) {
                     this.RegisterCommand(ac.ji(-1638803212), CachedCommandActions.SetControlModeAction ?? (CachedCommandActions.SetControlModeAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetControlMode)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetControlMode));
                 }
 
-                if (c.a0_SOLNOTECPowerBank.hasSetCyclePowerDelay) {
+                if (c.powerBank.hasSetCyclePowerDelay) {
                     this.RegisterCommand(ac.ji(-1638803435), CachedCommandActions.SetCyclePowerDelayAction ?? (CachedCommandActions.SetCyclePowerDelayAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetCyclePowerDelay)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetCyclePowerDelay));
                 }
 
-                if (c.a0_SOLNOTECPowerBank.hasToggle) {
+                if (c.powerBank.hasToggle) {
                     this.RegisterCommand(ac.ji(-1638803402), null, new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.Toggle));
                 }
             }
@@ -240,48 +240,48 @@ namespace SOLNOTEC.SDK.EntityModel {
         /// <summary>
         /// Populate the 'SOLNOTECPowerBank' entity values.
         /// </summary>
-        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerBank a0_SOLNOTECPowerBank) {
+        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerBank powerBank) {
             onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638803377));
-            if (a0_SOLNOTECPowerBank.hasControlMode) {
-                this.UpdateProperty<SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerBankControlMode>(ac.ji(-1638803131), a0_SOLNOTECPowerBank.controlMode);
+            if (powerBank.hasControlMode) {
+                this.UpdateProperty<SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerBankControlMode>(ac.ji(-1638803131), powerBank.controlMode);
             }
 
-            if (a0_SOLNOTECPowerBank.hasCyclePowerDelay) {
-                this.UpdateProperty<double>(ac.ji(-1638803103), a0_SOLNOTECPowerBank.cyclePowerDelay);
+            if (powerBank.hasCyclePowerDelay) {
+                this.UpdateProperty<double>(ac.ji(-1638803103), powerBank.cyclePowerDelay);
             }
 
-            if (a0_SOLNOTECPowerBank.hasCyclePowerDelay || a0_SOLNOTECPowerBank.hasSetCyclePowerDelay) {
-                this.UpdateRange(ac.ji(-1638797732), a0_SOLNOTECPowerBank.cyclePowerDelayRange);
+            if (powerBank.hasCyclePowerDelay || powerBank.hasSetCyclePowerDelay) {
+                this.UpdateRange(ac.ji(-1638797732), powerBank.cyclePowerDelayRange);
             }
 
-            if (a0_SOLNOTECPowerBank.hasIsOn) {
-                this.UpdateProperty<bool>(ac.ji(-1638803327), a0_SOLNOTECPowerBank.isOn);
+            if (powerBank.hasIsOn) {
+                this.UpdateProperty<bool>(ac.ji(-1638803327), powerBank.isOn);
             }
 
-            if (a0_SOLNOTECPowerBank.hasNumberOfLoads) {
-                this.UpdateProperty<long>(ac.ji(-1638803308), a0_SOLNOTECPowerBank.numberOfLoads);
+            if (powerBank.hasNumberOfLoads) {
+                this.UpdateProperty<long>(ac.ji(-1638803308), powerBank.numberOfLoads);
             }
         }
 
         /// <summary>
         /// Populate the available 'private' class for 'SOLNOTECPowerBankContainer' entity.
         /// </summary>
-        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerBankContainer a0_SOLNOTECPowerBankContainer) {
+        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerBankContainer powerBankContainer) {
             {
                 // Assign parameters to local scope to access inside lambda expressions when required.
                 CPLLCSDKCapabilities.PowerBankContainerCommands c = new CPLLCSDKCapabilities.PowerBankContainerCommands();
-                c.a0_SOLNOTECPowerBankContainer = a0_SOLNOTECPowerBankContainer;
-                c.a1_CPLLCSDKCapabilities = this;
+                c.powerBankContainer = powerBankContainer;
+                c.capabilities = this;
                 onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638803353));
-                if (c.a0_SOLNOTECPowerBankContainer.hasBanks) {
-                    this.RegisterChildren(ac.ji(-1638914165), c.a0_SOLNOTECPowerBankContainer.banks);
+                if (c.powerBankContainer.hasBanks) {
+                    this.RegisterChildren(ac.ji(-1638914165), c.powerBankContainer.banks);
                 }
 
-                if (c.a0_SOLNOTECPowerBankContainer.hasPowerOnSequence) {
+                if (c.powerBankContainer.hasPowerOnSequence) {
                     this.RegisterProperty<System.Collections.Generic.List<string>>(ac.ji(-1638914136), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerBankContainer.hasSetPowerOnSequence) {
+                if (c.powerBankContainer.hasSetPowerOnSequence) {
                     this.RegisterCommand(ac.ji(-1638914093), CachedCommandActions.SetPowerOnSequenceAction ?? (CachedCommandActions.SetPowerOnSequenceAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetPowerOnSequence)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetPowerOnSequence));
                 }
             }
@@ -290,92 +290,92 @@ namespace SOLNOTEC.SDK.EntityModel {
         /// <summary>
         /// Populate the 'SOLNOTECPowerBankContainer' entity values.
         /// </summary>
-        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerBankContainer a0_SOLNOTECPowerBankContainer) {
+        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerBankContainer powerBankContainer) {
             onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638914049));
-            if (a0_SOLNOTECPowerBankContainer.hasBanks) {
-                this.UpdateChildren(ac.ji(-1638914165), a0_SOLNOTECPowerBankContainer.banks);
+            if (powerBankContainer.hasBanks) {
+                this.UpdateChildren(ac.ji(-1638914165), powerBankContainer.banks);
             }
 
-            if (a0_SOLNOTECPowerBankContainer.hasPowerOnSequence) {
-                this.UpdateProperty<System.Collections.Generic.List<string>>(ac.ji(-1638914136), a0_SOLNOTECPowerBankContainer.powerOnSequence);
+            if (powerBankContainer.hasPowerOnSequence) {
+                this.UpdateProperty<System.Collections.Generic.List<string>>(ac.ji(-1638914136), powerBankContainer.powerOnSequence);
             }
         }
 
         /// <summary>
         /// Populate the available 'private' class for 'SOLNOTECPowerFaults' entity.
         /// </summary>
-        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerFaults a0_SOLNOTECPowerFaults) {
+        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerFaults powerFaults) {
             {
                 // Assign parameters to local scope to access inside lambda expressions when required.
                 CPLLCSDKCapabilities.PowerFaultsCommands c = new CPLLCSDKCapabilities.PowerFaultsCommands();
-                c.a0_SOLNOTECPowerFaults = a0_SOLNOTECPowerFaults;
-                c.a1_CPLLCSDKCapabilities = this;
+                c.powerFaults = powerFaults;
+                c.capabilities = this;
                 onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638914274));
-                if (c.a0_SOLNOTECPowerFaults.hasIsDisabledByFault) {
+                if (c.powerFaults.hasIsDisabledByFault) {
                     this.RegisterProperty<bool>(ac.ji(-1638914243), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasIsHighDcOffset) {
+                if (c.powerFaults.hasIsHighDcOffset) {
                     this.RegisterProperty<bool>(ac.ji(-1638914207), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasIsOverCurrent) {
+                if (c.powerFaults.hasIsOverCurrent) {
                     this.RegisterProperty<bool>(ac.ji(-1638914432), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasIsOverHumidity) {
+                if (c.powerFaults.hasIsOverHumidity) {
                     this.RegisterProperty<bool>(ac.ji(-1638914400), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasIsOverTemperature) {
+                if (c.powerFaults.hasIsOverTemperature) {
                     this.RegisterProperty<bool>(ac.ji(-1638914365), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasIsOverVoltage) {
+                if (c.powerFaults.hasIsOverVoltage) {
                     this.RegisterProperty<bool>(ac.ji(-1638914329), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasIsUnderVoltage) {
+                if (c.powerFaults.hasIsUnderVoltage) {
                     this.RegisterProperty<bool>(ac.ji(-1638914553), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasOverCurrentThreshold) {
+                if (c.powerFaults.hasOverCurrentThreshold) {
                     this.RegisterProperty<double>(ac.ji(-1638914522), null, null, null, ac.ji(-1638810919), null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasOverHumidityThreshold) {
+                if (c.powerFaults.hasOverHumidityThreshold) {
                     this.RegisterProperty<double>(ac.ji(-1638914481), null, null, null, ac.ji(-1638845232), null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasOverTemperatureThreshold) {
+                if (c.powerFaults.hasOverTemperatureThreshold) {
                     this.RegisterProperty<double>(ac.ji(-1638914441), null, null, null, ac.ji(-1638845125), null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasOverVoltageThreshold) {
+                if (c.powerFaults.hasOverVoltageThreshold) {
                     this.RegisterProperty<double>(ac.ji(-1638914656), null, null, null, ac.ji(-1638810962), null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasUnderVoltageThreshold) {
+                if (c.powerFaults.hasUnderVoltageThreshold) {
                     this.RegisterProperty<double>(ac.ji(-1638914615), null, null, null, ac.ji(-1638810962), null, null);
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasSetOverCurrentThreshold) {
+                if (c.powerFaults.hasSetOverCurrentThreshold) {
                     this.RegisterCommand(ac.ji(-1638914575), CachedCommandActions.SetOverCurrentThresholdAction ?? (CachedCommandActions.SetOverCurrentThresholdAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetOverCurrentThreshold)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetOverCurrentThreshold));
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasSetOverHumidityThreshold) {
+                if (c.powerFaults.hasSetOverHumidityThreshold) {
                     this.RegisterCommand(ac.ji(-1638914789), CachedCommandActions.SetOverHumidityThresholdAction ?? (CachedCommandActions.SetOverHumidityThresholdAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetOverHumidityThreshold)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetOverHumidityThreshold));
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasSetOverTemperatureThreshold) {
+                if (c.powerFaults.hasSetOverTemperatureThreshold) {
                     this.RegisterCommand(ac.ji(-1638914748), CachedCommandActions.SetOverTemperatureThresholdAction ?? (CachedCommandActions.SetOverTemperatureThresholdAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetOverTemperatureThreshold)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetOverTemperatureThreshold));
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasSetOverVoltageThreshold) {
+                if (c.powerFaults.hasSetOverVoltageThreshold) {
                     this.RegisterCommand(ac.ji(-1638914702), CachedCommandActions.SetOverVoltageThresholdAction ?? (CachedCommandActions.SetOverVoltageThresholdAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetOverVoltageThreshold)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetOverVoltageThreshold));
                 }
 
-                if (c.a0_SOLNOTECPowerFaults.hasSetUnderVoltageThreshold) {
+                if (c.powerFaults.hasSetUnderVoltageThreshold) {
                     this.RegisterCommand(ac.ji(-1638914916), CachedCommandActions.SetUnderVoltageThresholdAction ?? (CachedCommandActions.SetUnderVoltageThresholdAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnSetUnderVoltageThreshold)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.SetUnderVoltageThreshold));
                 }
             }
@@ -384,71 +384,71 @@ namespace SOLNOTEC.SDK.EntityModel {
         /// <summary>
         /// Populate the 'SOLNOTECPowerFaults' entity values.
         /// </summary>
-        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerFaults a0_SOLNOTECPowerFaults) {
+        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerFaults powerFaults) {
             onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638914871));
-            if (a0_SOLNOTECPowerFaults.hasIsDisabledByFault) {
-                this.UpdateProperty<bool>(ac.ji(-1638914243), a0_SOLNOTECPowerFaults.isDisabledByFault);
+            if (powerFaults.hasIsDisabledByFault) {
+                this.UpdateProperty<bool>(ac.ji(-1638914243), powerFaults.isDisabledByFault);
             }
 
-            if (a0_SOLNOTECPowerFaults.hasIsHighDcOffset) {
-                this.UpdateProperty<bool>(ac.ji(-1638914207), a0_SOLNOTECPowerFaults.isHighDcOffset);
+            if (powerFaults.hasIsHighDcOffset) {
+                this.UpdateProperty<bool>(ac.ji(-1638914207), powerFaults.isHighDcOffset);
             }
 
-            if (a0_SOLNOTECPowerFaults.hasIsOverCurrent) {
-                this.UpdateProperty<bool>(ac.ji(-1638914432), a0_SOLNOTECPowerFaults.isOverCurrent);
+            if (powerFaults.hasIsOverCurrent) {
+                this.UpdateProperty<bool>(ac.ji(-1638914432), powerFaults.isOverCurrent);
             }
 
-            if (a0_SOLNOTECPowerFaults.hasIsOverHumidity) {
-                this.UpdateProperty<bool>(ac.ji(-1638914400), a0_SOLNOTECPowerFaults.isOverHumidity);
+            if (powerFaults.hasIsOverHumidity) {
+                this.UpdateProperty<bool>(ac.ji(-1638914400), powerFaults.isOverHumidity);
             }
 
-            if (a0_SOLNOTECPowerFaults.hasIsOverTemperature) {
-                this.UpdateProperty<bool>(ac.ji(-1638914365), a0_SOLNOTECPowerFaults.isOverTemperature);
+            if (powerFaults.hasIsOverTemperature) {
+                this.UpdateProperty<bool>(ac.ji(-1638914365), powerFaults.isOverTemperature);
             }
 
-            if (a0_SOLNOTECPowerFaults.hasIsOverVoltage) {
-                this.UpdateProperty<bool>(ac.ji(-1638914329), a0_SOLNOTECPowerFaults.isOverVoltage);
+            if (powerFaults.hasIsOverVoltage) {
+                this.UpdateProperty<bool>(ac.ji(-1638914329), powerFaults.isOverVoltage);
             }
 
-            if (a0_SOLNOTECPowerFaults.hasIsUnderVoltage) {
-                this.UpdateProperty<bool>(ac.ji(-1638914553), a0_SOLNOTECPowerFaults.isUnderVoltage);
+            if (powerFaults.hasIsUnderVoltage) {
+                this.UpdateProperty<bool>(ac.ji(-1638914553), powerFaults.isUnderVoltage);
             }
 
-            if (a0_SOLNOTECPowerFaults.hasOverCurrentThreshold) {
-                this.UpdateProperty<double>(ac.ji(-1638914522), a0_SOLNOTECPowerFaults.overCurrentThreshold);
+            if (powerFaults.hasOverCurrentThreshold) {
+                this.UpdateProperty<double>(ac.ji(-1638914522), powerFaults.overCurrentThreshold);
             }
 
-            if (a0_SOLNOTECPowerFaults.hasOverHumidityThreshold) {
-                this.UpdateProperty<double>(ac.ji(-1638914481), a0_SOLNOTECPowerFaults.overHumidityThreshold);
+            if (powerFaults.hasOverHumidityThreshold) {
+                this.UpdateProperty<double>(ac.ji(-1638914481), powerFaults.overHumidityThreshold);
             }
 
-            if (a0_SOLNOTECPowerFaults.hasOverTemperatureThreshold) {
-                this.UpdateProperty<double>(ac.ji(-1638914441), a0_SOLNOTECPowerFaults.overTemperatureThreshold);
+            if (powerFaults.hasOverTemperatureThreshold) {
+                this.UpdateProperty<double>(ac.ji(-1638914441), powerFaults.overTemperatureThreshold);
             }
 
-            if (a0_SOLNOTECPowerFaults.hasOverVoltageThreshold) {
-                this.UpdateProperty<double>(ac.ji(-1638914656), a0_SOLNOTECPowerFaults.overVoltageThreshold);
+            if (powerFaults.hasOverVoltageThreshold) {
+                this.UpdateProperty<double>(ac.ji(-1638914656), powerFaults.overVoltageThreshold);
             }
 
-            if (a0_SOLNOTECPowerFaults.hasUnderVoltageThreshold) {
-                this.UpdateProperty<double>(ac.ji(-1638914615), a0_SOLNOTECPowerFaults.underVoltageThreshold);
+            if (powerFaults.hasUnderVoltageThreshold) {
+                this.UpdateProperty<double>(ac.ji(-1638914615), powerFaults.underVoltageThreshold);
             }
         }
 
         /// <summary>
         /// Populate the available 'private' class for 'SOLNOTECPowerOverEthernetPort' entity.
         /// </summary>
-        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerOverEthernetPort a0_SOLNOTECPowerOverEthernetPort) {
+        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerOverEthernetPort powerOverEthernetPort) {
             onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638914845));
-            if (a0_SOLNOTECPowerOverEthernetPort.hasDeviceAttached) {
+            if (powerOverEthernetPort.hasDeviceAttached) {
                 this.RegisterProperty<SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerOverEthernetPortAttachmentStatus>(ac.ji(-1638915064), null, null, null, null, null, null);
             }
 
-            if (a0_SOLNOTECPowerOverEthernetPort.hasEffectivePowerAllocation) {
+            if (powerOverEthernetPort.hasEffectivePowerAllocation) {
                 this.RegisterProperty<double>(ac.ji(-1638915019), null, null, null, ac.ji(-1638810884), null, null);
             }
 
-            if (a0_SOLNOTECPowerOverEthernetPort.hasPowerClass) {
+            if (powerOverEthernetPort.hasPowerClass) {
                 this.RegisterProperty<long>(ac.ji(-1638914968), null, null, null, null, null, null);
             }
         }
@@ -456,35 +456,35 @@ namespace SOLNOTEC.SDK.EntityModel {
         /// <summary>
         /// Populate the 'SOLNOTECPowerOverEthernetPort' entity values.
         /// </summary>
-        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerOverEthernetPort a0_SOLNOTECPowerOverEthernetPort) {
+        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerOverEthernetPort powerOverEthernetPort) {
             onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638915183));
-            if (a0_SOLNOTECPowerOverEthernetPort.hasDeviceAttached) {
-                this.UpdateProperty<SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerOverEthernetPortAttachmentStatus>(ac.ji(-1638915064), a0_SOLNOTECPowerOverEthernetPort.deviceAttached);
+            if (powerOverEthernetPort.hasDeviceAttached) {
+                this.UpdateProperty<SOLNOTEC.BaseClass.EntityModel.SOLNOTECPowerOverEthernetPortAttachmentStatus>(ac.ji(-1638915064), powerOverEthernetPort.deviceAttached);
             }
 
-            if (a0_SOLNOTECPowerOverEthernetPort.hasEffectivePowerAllocation) {
-                this.UpdateProperty<double>(ac.ji(-1638915019), a0_SOLNOTECPowerOverEthernetPort.effectivePowerAllocation);
+            if (powerOverEthernetPort.hasEffectivePowerAllocation) {
+                this.UpdateProperty<double>(ac.ji(-1638915019), powerOverEthernetPort.effectivePowerAllocation);
             }
 
-            if (a0_SOLNOTECPowerOverEthernetPort.hasPowerClass) {
-                this.UpdateProperty<long>(ac.ji(-1638914968), a0_SOLNOTECPowerOverEthernetPort.powerClass);
+            if (powerOverEthernetPort.hasPowerClass) {
+                this.UpdateProperty<long>(ac.ji(-1638914968), powerOverEthernetPort.powerClass);
             }
         }
 
         /// <summary>
         /// Populate the available 'private' class for 'SOLNOTECPlatformEthernetController' entity.
         /// </summary>
-        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformEthernetController a0_SOLNOTECPlatformEthernetController) {
+        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformEthernetController platformEthernetController) {
             {
                 // Assign parameters to local scope to access inside lambda expressions when required.
                 CPLLCSDKCapabilities.PlatformEthernetControllerCommands c = new CPLLCSDKCapabilities.PlatformEthernetControllerCommands();
-                c.a0_SOLNOTECPlatformEthernetController = a0_SOLNOTECPlatformEthernetController;
+                c.platformEthernetController = platformEthernetController;
                 onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638915147));
-                if (c.a0_SOLNOTECPlatformEthernetController.hasAddDevice) {
+                if (c.platformEthernetController.hasAddDevice) {
                     this.RegisterCommand(ac.ji(-1638915103), CachedCommandActions.EthernetAddDeviceAction ?? (CachedCommandActions.EthernetAddDeviceAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnEthernetAddDevice)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.AddDevice));
                 }
 
-                if (c.a0_SOLNOTECPlatformEthernetController.hasRemoveDevice) {
+                if (c.platformEthernetController.hasRemoveDevice) {
                     this.RegisterCommand(ac.ji(-1638915318), CachedCommandActions.EthernetRemoveDeviceAction ?? (CachedCommandActions.EthernetRemoveDeviceAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnEthernetRemoveDevice)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.RemoveDevice));
                 }
             }
@@ -493,28 +493,28 @@ namespace SOLNOTEC.SDK.EntityModel {
         /// <summary>
         /// Populate the 'SOLNOTECPlatformEthernetController' entity values.
         /// </summary>
-        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformEthernetController a0_SOLNOTECPlatformEthernetController) {
+        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformEthernetController platformEthernetController) {
             onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638915272));
         }
 
         /// <summary>
         /// Populate the available 'private' class for 'SOLNOTECPlatformPairing' entity.
         /// </summary>
-        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformPairing a0_SOLNOTECPlatformPairing) {
+        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformPairing platformPairing) {
             {
                 // Assign parameters to local scope to access inside lambda expressions when required.
                 CPLLCSDKCapabilities.PlatformPairingCommands c = new CPLLCSDKCapabilities.PlatformPairingCommands();
-                c.a0_SOLNOTECPlatformPairing = a0_SOLNOTECPlatformPairing;
+                c.platformPairing = platformPairing;
                 onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638915229));
-                if (c.a0_SOLNOTECPlatformPairing.hasIsPairing) {
+                if (c.platformPairing.hasIsPairing) {
                     this.RegisterProperty<bool>(ac.ji(-1638915454), null, null, null, null, null, null);
                 }
 
-                if (c.a0_SOLNOTECPlatformPairing.hasDisablePairing) {
+                if (c.platformPairing.hasDisablePairing) {
                     this.RegisterCommand(ac.ji(-1638915422), null, new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.DisablePairing));
                 }
 
-                if (c.a0_SOLNOTECPlatformPairing.hasEnablePairing) {
+                if (c.platformPairing.hasEnablePairing) {
                     this.RegisterCommand(ac.ji(-1638915383), null, new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.EnablePairing));
                 }
             }
@@ -523,23 +523,23 @@ namespace SOLNOTEC.SDK.EntityModel {
         /// <summary>
         /// Populate the 'SOLNOTECPlatformPairing' entity values.
         /// </summary>
-        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformPairing a0_SOLNOTECPlatformPairing) {
+        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformPairing platformPairing) {
             onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638915347));
-            if (a0_SOLNOTECPlatformPairing.hasIsPairing) {
-                this.UpdateProperty<bool>(ac.ji(-1638915454), a0_SOLNOTECPlatformPairing.isPairing);
+            if (platformPairing.hasIsPairing) {
+                this.UpdateProperty<bool>(ac.ji(-1638915454), platformPairing.isPairing);
             }
         }
 
         /// <summary>
         /// Populate the available 'private' class for 'SOLNOTECPlatformWirelessController' entity.
         /// </summary>
-        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformWirelessController a0_SOLNOTECPlatformWirelessController) {
+        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformWirelessController platformWirelessController) {
             {
                 // Assign parameters to local scope to access inside lambda expressions when required.
                 CPLLCSDKCapabilities.PlatformWirelessControllerCommands c = new CPLLCSDKCapabilities.PlatformWirelessControllerCommands();
-                c.a0_SOLNOTECPlatformWirelessController = a0_SOLNOTECPlatformWirelessController;
+                c.platformWirelessController = platformWirelessController;
                 onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638915573));
-                if (c.a0_SOLNOTECPlatformWirelessController.hasRemoveDevice) {
+                if (c.platformWirelessController.hasRemoveDevice) {
                     this.RegisterCommand(ac.ji(-1638915529), CachedCommandActions.WirelessRemoveDeviceAction ?? (CachedCommandActions.WirelessRemoveDeviceAction = new System.Action<SOLNOTECAction>(CachedCommandActions.Instance.OnWirelessRemoveDevice)), new System.Func<System.Collections.Generic.IDictionary<string, Crestron.DeviceDrivers.EntityModel.Data.DriverEntityValue>, object>(c.RemoveDevice));
                 }
             }
@@ -548,28 +548,28 @@ namespace SOLNOTEC.SDK.EntityModel {
         /// <summary>
         /// Populate the 'SOLNOTECPlatformWirelessController' entity values.
         /// </summary>
-        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformWirelessController a0_SOLNOTECPlatformWirelessController) {
+        private void UpdateValues(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPlatformWirelessController platformWirelessController) {
             onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638915483));
         }
 
         /// <summary>
         /// Populate the available 'private' class for 'SOLNOTECPool' entity.
         /// </summary>
-        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPool a0_SOLNOTECPool) {
+        private void RegisterCapabilities(SOLNOTEC.BaseClass.EntityModel.SOLNOTECPool pool) {
             onConsole?.Invoke(ac.ji(-1638798223) + Name + ac.ji(-1638915700));
-            if (a0_SOLNOTECPool.hasIsEnabled) {
+            if (pool.hasIsEnabled) {
                 this.RegisterProperty<bool>(ac.ji(-1638915678), null, null, null, null, null, null);
             }
 
-            if (a0_SOLNOTECPool.hasParts) {
-                this.RegisterChildren(ac.ji(-1638915655), a0_SOLNOTECPool.parts);
+            if (pool.hasParts) {
+                this.RegisterChildren(ac.ji(-1638915655), pool.parts);
             }
 
-            if (a0_SOLNOTECPool.hasSections) {
+            if (pool.hasSections) {
                 this.RegisterProperty<System.Collections.Generic.Dictionary<string, SOLNOTEC.BaseClass.EntityModel.SOLNOTECPoolSection>>(ac.ji(-1638915640), null, null, null, null, null, null);
             }
 
-            if (a0_SOLNOTECPool.hasType) {
+            if (pool.hasType) {
                 this.RegisterProperty<SOLNOTEC.BaseClass.EntityModel.SOLNOTECPoolType>(ac.ji(-1638915620), null, null, null, null, null, null);
             }
         }
