@@ -7,440 +7,440 @@ namespace SOLNOTEC.SDK.EntityModel
 {
     public partial class CPLLCSDKCapabilities
     {
-        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECMediaStream b)
+        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECMediaStream capability)
         {
             this.onConsole?.Invoke("Setup(" + Name + ") Setting Up SOLNOTECMediaStream");
-            if (b.hasDecoders)
+            if (capability.hasDecoders)
             {
                 this.ComponentInterface<System.Collections.Generic.Dictionary<System.String, SOLNOTEC.BaseClass.EntityModel.SOLNOTECMediaStreamDecoder>>("decoders");
             }
-            if (b.hasEncoders)
+            if (capability.hasEncoders)
             {
                 this.ComponentInterface<System.Collections.Generic.Dictionary<System.String, SOLNOTEC.BaseClass.EntityModel.SOLNOTECMediaStreamEncoder>>("encoders");
             }
-            if (b.hasSetDecodingLocation)
+            if (capability.hasSetDecodingLocation)
             {
-                this.MethodInterface("SetDecodingLocation", new Action<SOLNOTECAction>(Documentation.SetDecodingLocation), dicttoobj => b.SetDecodingLocation(
-                    dicttoobj["channelName"].StringValue
-                    , dicttoobj["streamName"].StringValue
-                    , dicttoobj["destinationLocation"].StringValue
-                    , dicttoobj["media"].StringValue
+                this.MethodInterface("SetDecodingLocation", new Action<SOLNOTECAction>(Documentation.SetDecodingLocation), parameters => capability.SetDecodingLocation(
+                    parameters["channelName"].StringValue
+                    , parameters["streamName"].StringValue
+                    , parameters["destinationLocation"].StringValue
+                    , parameters["media"].StringValue
                  ));
             }
-            if (b.hasSetEncoderName)
+            if (capability.hasSetEncoderName)
             {
-                this.MethodInterface("SetEncoderName", new Action<SOLNOTECAction>(Documentation.SetEncoderName), dicttoobj => b.SetEncoderName(
-                    dicttoobj["name"].StringValue
+                this.MethodInterface("SetEncoderName", new Action<SOLNOTECAction>(Documentation.SetEncoderName), parameters => capability.SetEncoderName(
+                    parameters["name"].StringValue
                  ));
             }
-            if (b.hasSetEncodingLocation)
+            if (capability.hasSetEncodingLocation)
             {
-                this.MethodInterface("SetEncodingLocation", new Action<SOLNOTECAction>(Documentation.SetEncodingLocation), dicttoobj => b.SetEncodingLocation(
-                    dicttoobj["channelName"].StringValue
-                    , dicttoobj["streamName"].StringValue
-                    , dicttoobj["destinationLocation"].StringValue
-                    , dicttoobj["media"].StringValue
+                this.MethodInterface("SetEncodingLocation", new Action<SOLNOTECAction>(Documentation.SetEncodingLocation), parameters => capability.SetEncodingLocation(
+                    parameters["channelName"].StringValue
+                    , parameters["streamName"].StringValue
+                    , parameters["destinationLocation"].StringValue
+                    , parameters["media"].StringValue
                  ));
             }
-            if (b.hasStartDecoding)
+            if (capability.hasStartDecoding)
             {
-                this.MethodInterface("StartDecoding", new Action<SOLNOTECAction>(Documentation.StartDecoding), dicttoobj => b.StartDecoding(
-                    dicttoobj["channelName"].StringValue
-                    , dicttoobj["streamName"].StringValue
-                    , dicttoobj["media"].StringValue
+                this.MethodInterface("StartDecoding", new Action<SOLNOTECAction>(Documentation.StartDecoding), parameters => capability.StartDecoding(
+                    parameters["channelName"].StringValue
+                    , parameters["streamName"].StringValue
+                    , parameters["media"].StringValue
                  ));
             }
-            if (b.hasStartEncoding)
+            if (capability.hasStartEncoding)
             {
-                this.MethodInterface("StartEncoding", new Action<SOLNOTECAction>(Documentation.StartEncoding), dicttoobj => b.StartEncoding(
-                    dicttoobj["channelName"].StringValue
-                    , dicttoobj["streamName"].StringValue
-                    , dicttoobj["destinationLocation"].StringValue
-                    , dicttoobj["media"].StringValue
+                this.MethodInterface("StartEncoding", new Action<SOLNOTECAction>(Documentation.StartEncoding), parameters => capability.StartEncoding(
+                    parameters["channelName"].StringValue
+                    , parameters["streamName"].StringValue
+                    , parameters["destinationLocation"].StringValue
+                    , parameters["media"].StringValue
                  ));
             }
-            if (b.hasStopDecoding)
+            if (capability.hasStopDecoding)
             {
-                this.MethodInterface("StopDecoding", new Action<SOLNOTECAction>(Documentation.StopDecoding), dicttoobj => b.StopDecoding(
-                    dicttoobj["channelName"].StringValue
-                    , dicttoobj["streamName"].StringValue
-                    , dicttoobj["media"].StringValue
+                this.MethodInterface("StopDecoding", new Action<SOLNOTECAction>(Documentation.StopDecoding), parameters => capability.StopDecoding(
+                    parameters["channelName"].StringValue
+                    , parameters["streamName"].StringValue
+                    , parameters["media"].StringValue
                  ));
             }
-            if (b.hasStopEncoding)
+            if (capability.hasStopEncoding)
             {
-                this.MethodInterface("StopEncoding", new Action<SOLNOTECAction>(Documentation.StopEncoding), dicttoobj => b.StopEncoding(
-                    dicttoobj["channelName"].StringValue
-                    , dicttoobj["streamName"].StringValue
-                    , dicttoobj["destinationLocation"].StringValue
-                    , dicttoobj["media"].StringValue
+                this.MethodInterface("StopEncoding", new Action<SOLNOTECAction>(Documentation.StopEncoding), parameters => capability.StopEncoding(
+                    parameters["channelName"].StringValue
+                    , parameters["streamName"].StringValue
+                    , parameters["destinationLocation"].StringValue
+                    , parameters["media"].StringValue
                  ));
             }
         }
-        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECMediaStream b)
+        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECMediaStream capability)
         {
             this.onConsole?.Invoke("Update(" + Name + ") Setting SOLNOTECMediaStream");
-            if (b.hasDecoders)
+            if (capability.hasDecoders)
             {
-                this.ComponentInterface<System.Collections.Generic.Dictionary<System.String, SOLNOTEC.BaseClass.EntityModel.SOLNOTECMediaStreamDecoder>>("decoders", b.decoders);
+                this.ComponentInterface<System.Collections.Generic.Dictionary<System.String, SOLNOTEC.BaseClass.EntityModel.SOLNOTECMediaStreamDecoder>>("decoders", capability.decoders);
             }
-            if (b.hasEncoders)
+            if (capability.hasEncoders)
             {
-                this.ComponentInterface<System.Collections.Generic.Dictionary<System.String, SOLNOTEC.BaseClass.EntityModel.SOLNOTECMediaStreamEncoder>>("encoders", b.encoders);
+                this.ComponentInterface<System.Collections.Generic.Dictionary<System.String, SOLNOTEC.BaseClass.EntityModel.SOLNOTECMediaStreamEncoder>>("encoders", capability.encoders);
             }
         }
-        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECMenuButton b)
+        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECMenuButton capability)
         {
             this.onConsole?.Invoke("Setup(" + Name + ") Setting Up SOLNOTECMenuButton");
-            if (b.hasBack)
+            if (capability.hasBack)
             {
-                this.MethodInterface("Back", new Action<SOLNOTECAction>(Documentation.Back), dicttoobj => b.Back());
+                this.MethodInterface("Back", new Action<SOLNOTECAction>(Documentation.Back), parameters => capability.Back());
             }
-            if (b.hasClear)
+            if (capability.hasClear)
             {
-                this.MethodInterface("Clear", new Action<SOLNOTECAction>(Documentation.Clear), dicttoobj => b.Clear());
+                this.MethodInterface("Clear", new Action<SOLNOTECAction>(Documentation.Clear), parameters => capability.Clear());
             }
-            if (b.hasDown)
+            if (capability.hasDown)
             {
-                this.MethodInterface("Down", new Action<SOLNOTECAction>(Documentation.Down), dicttoobj => b.Down());
+                this.MethodInterface("Down", new Action<SOLNOTECAction>(Documentation.Down), parameters => capability.Down());
             }
-            if (b.hasExit)
+            if (capability.hasExit)
             {
-                this.MethodInterface("Exit", new Action<SOLNOTECAction>(Documentation.Exit), dicttoobj => b.Exit());
+                this.MethodInterface("Exit", new Action<SOLNOTECAction>(Documentation.Exit), parameters => capability.Exit());
             }
-            if (b.hasHome)
+            if (capability.hasHome)
             {
-                this.MethodInterface("Home", new Action<SOLNOTECAction>(Documentation.Home), dicttoobj => b.Home());
+                this.MethodInterface("Home", new Action<SOLNOTECAction>(Documentation.Home), parameters => capability.Home());
             }
-            if (b.hasInfo)
+            if (capability.hasInfo)
             {
-                this.MethodInterface("Info", new Action<SOLNOTECAction>(Documentation.Info), dicttoobj => b.Info());
+                this.MethodInterface("Info", new Action<SOLNOTECAction>(Documentation.Info), parameters => capability.Info());
             }
-            if (b.hasLeft)
+            if (capability.hasLeft)
             {
-                this.MethodInterface("Left", new Action<SOLNOTECAction>(Documentation.Left), dicttoobj => b.Left());
+                this.MethodInterface("Left", new Action<SOLNOTECAction>(Documentation.Left), parameters => capability.Left());
             }
-            if (b.hasMenu)
+            if (capability.hasMenu)
             {
-                this.MethodInterface("Menu", new Action<SOLNOTECAction>(Documentation.Menu), dicttoobj => b.Menu());
+                this.MethodInterface("Menu", new Action<SOLNOTECAction>(Documentation.Menu), parameters => capability.Menu());
             }
-            if (b.hasOptions)
+            if (capability.hasOptions)
             {
-                this.MethodInterface("Options", new Action<SOLNOTECAction>(Documentation.Options), dicttoobj => b.Options());
+                this.MethodInterface("Options", new Action<SOLNOTECAction>(Documentation.Options), parameters => capability.Options());
             }
-            if (b.hasPageDown)
+            if (capability.hasPageDown)
             {
-                this.MethodInterface("PageDown", new Action<SOLNOTECAction>(Documentation.PageDown), dicttoobj => b.PageDown());
+                this.MethodInterface("PageDown", new Action<SOLNOTECAction>(Documentation.PageDown), parameters => capability.PageDown());
             }
-            if (b.hasPageUp)
+            if (capability.hasPageUp)
             {
-                this.MethodInterface("PageUp", new Action<SOLNOTECAction>(Documentation.PageUp), dicttoobj => b.PageUp());
+                this.MethodInterface("PageUp", new Action<SOLNOTECAction>(Documentation.PageUp), parameters => capability.PageUp());
             }
-            if (b.hasPopupMenu)
+            if (capability.hasPopupMenu)
             {
-                this.MethodInterface("PopupMenu", new Action<SOLNOTECAction>(Documentation.PopupMenu), dicttoobj => b.PopupMenu());
+                this.MethodInterface("PopupMenu", new Action<SOLNOTECAction>(Documentation.PopupMenu), parameters => capability.PopupMenu());
             }
-            if (b.hasRight)
+            if (capability.hasRight)
             {
-                this.MethodInterface("Right", new Action<SOLNOTECAction>(Documentation.Right), dicttoobj => b.Right());
+                this.MethodInterface("Right", new Action<SOLNOTECAction>(Documentation.Right), parameters => capability.Right());
             }
-            if (b.hasSearch)
+            if (capability.hasSearch)
             {
-                this.MethodInterface("Search", new Action<SOLNOTECAction>(Documentation.Search), dicttoobj => b.Search());
+                this.MethodInterface("Search", new Action<SOLNOTECAction>(Documentation.Search), parameters => capability.Search());
             }
-            if (b.hasSelect)
+            if (capability.hasSelect)
             {
-                this.MethodInterface("Select", new Action<SOLNOTECAction>(Documentation.Select), dicttoobj => b.Select());
+                this.MethodInterface("Select", new Action<SOLNOTECAction>(Documentation.Select), parameters => capability.Select());
             }
-            if (b.hasSettings)
+            if (capability.hasSettings)
             {
-                this.MethodInterface("Settings", new Action<SOLNOTECAction>(Documentation.Settings), dicttoobj => b.Settings());
+                this.MethodInterface("Settings", new Action<SOLNOTECAction>(Documentation.Settings), parameters => capability.Settings());
             }
-            if (b.hasTopMenu)
+            if (capability.hasTopMenu)
             {
-                this.MethodInterface("TopMenu", new Action<SOLNOTECAction>(Documentation.TopMenu), dicttoobj => b.TopMenu());
+                this.MethodInterface("TopMenu", new Action<SOLNOTECAction>(Documentation.TopMenu), parameters => capability.TopMenu());
             }
-            if (b.hasUp)
+            if (capability.hasUp)
             {
-                this.MethodInterface("Up", new Action<SOLNOTECAction>(Documentation.Up), dicttoobj => b.Up());
+                this.MethodInterface("Up", new Action<SOLNOTECAction>(Documentation.Up), parameters => capability.Up());
             }
         }
-        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECMenuButton b)
+        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECMenuButton capability)
         {
             this.onConsole?.Invoke("Update(" + Name + ") Setting SOLNOTECMenuButton");
         }
-        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNumericKeypad b)
+        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNumericKeypad capability)
         {
             this.onConsole?.Invoke("Setup(" + Name + ") Setting Up SOLNOTECNumericKeypad");
-            if (b.hasText)
+            if (capability.hasText)
             {
                 this.ComponentInterface<System.String>("text");
             }
-            if (b.hasAsterisk)
+            if (capability.hasAsterisk)
             {
-                this.MethodInterface("Asterisk", new Action<SOLNOTECAction>(Documentation.Asterisk), dicttoobj => b.Asterisk());
+                this.MethodInterface("Asterisk", new Action<SOLNOTECAction>(Documentation.Asterisk), parameters => capability.Asterisk());
             }
-            if (b.hasBackspace)
+            if (capability.hasBackspace)
             {
-                this.MethodInterface("Backspace", new Action<SOLNOTECAction>(Documentation.Backspace), dicttoobj => b.Backspace());
+                this.MethodInterface("Backspace", new Action<SOLNOTECAction>(Documentation.Backspace), parameters => capability.Backspace());
             }
-            if (b.hasClear)
+            if (capability.hasClear)
             {
-                this.MethodInterface("Clear", new Action<SOLNOTECAction>(Documentation.Clear), dicttoobj => b.Clear());
+                this.MethodInterface("Clear", new Action<SOLNOTECAction>(Documentation.Clear), parameters => capability.Clear());
             }
-            if (b.hasComma)
+            if (capability.hasComma)
             {
-                this.MethodInterface("Comma", new Action<SOLNOTECAction>(Documentation.Comma), dicttoobj => b.Comma());
+                this.MethodInterface("Comma", new Action<SOLNOTECAction>(Documentation.Comma), parameters => capability.Comma());
             }
-            if (b.hasEnter)
+            if (capability.hasEnter)
             {
-                this.MethodInterface("Enter", new Action<SOLNOTECAction>(Documentation.Enter), dicttoobj => b.Enter());
+                this.MethodInterface("Enter", new Action<SOLNOTECAction>(Documentation.Enter), parameters => capability.Enter());
             }
-            if (b.hasHyphen)
+            if (capability.hasHyphen)
             {
-                this.MethodInterface("Hyphen", new Action<SOLNOTECAction>(Documentation.Hyphen), dicttoobj => b.Hyphen());
+                this.MethodInterface("Hyphen", new Action<SOLNOTECAction>(Documentation.Hyphen), parameters => capability.Hyphen());
             }
-            if (b.hasNumber)
+            if (capability.hasNumber)
             {
-                this.MethodInterface("Number", new Action<SOLNOTECAction>(Documentation.Number), dicttoobj => b.Number(
-                    dicttoobj["number"].StringValue
+                this.MethodInterface("Number", new Action<SOLNOTECAction>(Documentation.Number), parameters => capability.Number(
+                    parameters["number"].StringValue
                  ));
             }
-            if (b.hasPeriod)
+            if (capability.hasPeriod)
             {
-                this.MethodInterface("Period", new Action<SOLNOTECAction>(Documentation.Period), dicttoobj => b.Period());
+                this.MethodInterface("Period", new Action<SOLNOTECAction>(Documentation.Period), parameters => capability.Period());
             }
-            if (b.hasPound)
+            if (capability.hasPound)
             {
-                this.MethodInterface("Pound", new Action<SOLNOTECAction>(Documentation.Pound), dicttoobj => b.Pound());
+                this.MethodInterface("Pound", new Action<SOLNOTECAction>(Documentation.Pound), parameters => capability.Pound());
             }
         }
-        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNumericKeypad b)
+        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNumericKeypad capability)
         {
             this.onConsole?.Invoke("Update(" + Name + ") Setting SOLNOTECNumericKeypad");
-            if (b.hasText)
+            if (capability.hasText)
             {
-                this.ComponentInterface<System.String>("text", b.text);
+                this.ComponentInterface<System.String>("text", capability.text);
             }
         }
-        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECLightDimmerConfiguration b)
+        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECLightDimmerConfiguration capability)
         {
             this.onConsole?.Invoke("Setup(" + Name + ") Setting Up SOLNOTECLightDimmerConfiguration");
-            if (b.hasMaximumLevel || b.hasSetMaximumLevel) /// Ranging for maximumLevel
+            if (capability.hasMaximumLevel || capability.hasSetMaximumLevel) /// Ranging for maximumLevel
             {
-                this.RangeInterface("maximumLevelRange", b.maximumLevelRange);
+                this.RangeInterface("maximumLevelRange", capability.maximumLevelRange);
             }
-            if (b.hasMinimumLevel || b.hasSetMinimumLevel) /// Ranging for minimumLevel
+            if (capability.hasMinimumLevel || capability.hasSetMinimumLevel) /// Ranging for minimumLevel
             {
-                this.RangeInterface("minimumLevelRange", b.minimumLevelRange);
+                this.RangeInterface("minimumLevelRange", capability.minimumLevelRange);
             }
-            if (b.hasMaximumLevel)
+            if (capability.hasMaximumLevel)
             {
                 this.ComponentInterface<System.Double>("maximumLevel", "maximumLevelRange", null, null, null, null, null);
             }
-            if (b.hasMinimumLevel)
+            if (capability.hasMinimumLevel)
             {
                 this.ComponentInterface<System.Double>("minimumLevel", "minimumLevelRange", null, null, null, null, null);
             }
-            if (b.hasRaiseLowerTime)
+            if (capability.hasRaiseLowerTime)
             {
                 this.ComponentInterface<System.Int64>("raiseLowerTime", null, null, null, null, null, null);
             }
-            if (b.hasSetMaximumLevel)
+            if (capability.hasSetMaximumLevel)
             {
-                this.MethodInterface("SetMaximumLevel", new Action<SOLNOTECAction>(Documentation.SetMaximumLevel), dicttoobj => b.SetMaximumLevel(
-                    dicttoobj["level"].GetValueAs<double>()
+                this.MethodInterface("SetMaximumLevel", new Action<SOLNOTECAction>(Documentation.SetMaximumLevel), parameters => capability.SetMaximumLevel(
+                    parameters["level"].GetValueAs<double>()
                  ));
             }
-            if (b.hasSetMinimumLevel)
+            if (capability.hasSetMinimumLevel)
             {
-                this.MethodInterface("SetMinimumLevel", new Action<SOLNOTECAction>(Documentation.SetMinimumLevel), dicttoobj => b.SetMinimumLevel(
-                    dicttoobj["level"].GetValueAs<double>()
+                this.MethodInterface("SetMinimumLevel", new Action<SOLNOTECAction>(Documentation.SetMinimumLevel), parameters => capability.SetMinimumLevel(
+                    parameters["level"].GetValueAs<double>()
                  ));
             }
-            if (b.hasSetRaiseLowerTime)
+            if (capability.hasSetRaiseLowerTime)
             {
-                this.MethodInterface("SetRaiseLowerTime", new Action<SOLNOTECAction>(Documentation.SetRaiseLowerTime), dicttoobj => b.SetRaiseLowerTime(
-                    dicttoobj["raiseLowerTime"].NumberLongValue
+                this.MethodInterface("SetRaiseLowerTime", new Action<SOLNOTECAction>(Documentation.SetRaiseLowerTime), parameters => capability.SetRaiseLowerTime(
+                    parameters["raiseLowerTime"].NumberLongValue
                  ));
             }
         }
-        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECLightDimmerConfiguration b)
+        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECLightDimmerConfiguration capability)
         {
             this.onConsole?.Invoke("Update(" + Name + ") Setting SOLNOTECLightDimmerConfiguration");
-            if (b.hasMaximumLevel)
+            if (capability.hasMaximumLevel)
             {
-                this.ComponentInterface<System.Double>("maximumLevel", b.maximumLevel);
+                this.ComponentInterface<System.Double>("maximumLevel", capability.maximumLevel);
             }
-            if (b.hasMaximumLevel || b.hasSetMaximumLevel) /// Ranging for maximumLevel
+            if (capability.hasMaximumLevel || capability.hasSetMaximumLevel) /// Ranging for maximumLevel
             {
-                Ranger("maximumLevelRange", b.maximumLevelRange);
+                Ranger("maximumLevelRange", capability.maximumLevelRange);
             }
-            if (b.hasMinimumLevel)
+            if (capability.hasMinimumLevel)
             {
-                this.ComponentInterface<System.Double>("minimumLevel", b.minimumLevel);
+                this.ComponentInterface<System.Double>("minimumLevel", capability.minimumLevel);
             }
-            if (b.hasMinimumLevel || b.hasSetMinimumLevel) /// Ranging for minimumLevel
+            if (capability.hasMinimumLevel || capability.hasSetMinimumLevel) /// Ranging for minimumLevel
             {
-                Ranger("minimumLevelRange", b.minimumLevelRange);
+                Ranger("minimumLevelRange", capability.minimumLevelRange);
             }
-            if (b.hasRaiseLowerTime)
+            if (capability.hasRaiseLowerTime)
             {
-                this.ComponentInterface<System.Int64>("raiseLowerTime", b.raiseLowerTime);
+                this.ComponentInterface<System.Int64>("raiseLowerTime", capability.raiseLowerTime);
             }
         }
-        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkAdapterInformation b)
+        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkAdapterInformation capability)
         {
             this.onConsole?.Invoke("Setup(" + Name + ") Setting Up SOLNOTECNetworkAdapterInformation");
-            if (b.hasAdapters)
+            if (capability.hasAdapters)
             {
                 this.ComponentInterface<System.Collections.Generic.Dictionary<System.String, SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkAdapterInformationAdapter>>("adapters");
             }
         }
-        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkAdapterInformation b)
+        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkAdapterInformation capability)
         {
             this.onConsole?.Invoke("Update(" + Name + ") Setting SOLNOTECNetworkAdapterInformation");
-            if (b.hasAdapters)
+            if (capability.hasAdapters)
             {
-                this.ComponentInterface<System.Collections.Generic.Dictionary<System.String, SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkAdapterInformationAdapter>>("adapters", b.adapters);
+                this.ComponentInterface<System.Collections.Generic.Dictionary<System.String, SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkAdapterInformationAdapter>>("adapters", capability.adapters);
             }
         }
-        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkPort b)
+        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkPort capability)
         {
             this.onConsole?.Invoke("Setup(" + Name + ") Setting Up SOLNOTECNetworkPort");
-            if (b.hasIsEnabled)
+            if (capability.hasIsEnabled)
             {
                 this.ComponentInterface<System.Boolean>("isEnabled");
             }
-            if (b.hasIsLinkUp)
+            if (capability.hasIsLinkUp)
             {
                 this.ComponentInterface<System.Boolean>("isLinkUp");
             }
-            if (b.hasNumber)
+            if (capability.hasNumber)
             {
                 this.ComponentInterface<System.Int64>("number");
             }
-            if (b.hasPhysicalStatus)
+            if (capability.hasPhysicalStatus)
             {
                 this.ComponentInterface<SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkPortEthernetPhysicalProperties>("physicalStatus");
             }
-            if (b.hasDisable)
+            if (capability.hasDisable)
             {
-                this.MethodInterface("Disable", null, dicttoobj => b.Disable());
+                this.MethodInterface("Disable", null, parameters => capability.Disable());
             }
-            if (b.hasEnable)
+            if (capability.hasEnable)
             {
-                this.MethodInterface("Enable", null, dicttoobj => b.Enable());
+                this.MethodInterface("Enable", null, parameters => capability.Enable());
             }
         }
-        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkPort b)
+        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkPort capability)
         {
             this.onConsole?.Invoke("Update(" + Name + ") Setting SOLNOTECNetworkPort");
-            if (b.hasIsEnabled)
+            if (capability.hasIsEnabled)
             {
-                this.ComponentInterface<System.Boolean>("isEnabled", b.isEnabled);
+                this.ComponentInterface<System.Boolean>("isEnabled", capability.isEnabled);
             }
-            if (b.hasIsLinkUp)
+            if (capability.hasIsLinkUp)
             {
-                this.ComponentInterface<System.Boolean>("isLinkUp", b.isLinkUp);
+                this.ComponentInterface<System.Boolean>("isLinkUp", capability.isLinkUp);
             }
-            if (b.hasNumber)
+            if (capability.hasNumber)
             {
-                this.ComponentInterface<System.Int64>("number", b.number);
+                this.ComponentInterface<System.Int64>("number", capability.number);
             }
-            if (b.hasPhysicalStatus)
+            if (capability.hasPhysicalStatus)
             {
-                this.ComponentInterface<SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkPortEthernetPhysicalProperties>("physicalStatus", b.physicalStatus);
+                this.ComponentInterface<SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkPortEthernetPhysicalProperties>("physicalStatus", capability.physicalStatus);
             }
         }
-        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkPortContainer b)
+        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkPortContainer capability)
         {
             this.onConsole?.Invoke("Setup(" + Name + ") Setting Up SOLNOTECNetworkPortContainer");
-            if (b.hasPorts)
+            if (capability.hasPorts)
             {
-                this.MergeListing("ports", b.ports);
+                this.MergeListing("ports", capability.ports);
             }
         }
-        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkPortContainer b)
+        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECNetworkPortContainer capability)
         {
             this.onConsole?.Invoke("Update(" + Name + ") Setting SOLNOTECNetworkPortContainer");
-            if (b.hasPorts)
+            if (capability.hasPorts)
             {
-                this.Merger("ports", b.ports);
+                this.Merger("ports", capability.ports);
             }
         }
-        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfiguration b)
+        private void Setup(SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfiguration capability)
         {
             this.onConsole?.Invoke("Setup(" + Name + ") Setting Up SOLNOTECOccupancySensorConfiguration");
-            if (b.hasProgrammaticTimeout || b.hasSetProgrammaticTimeout) /// Ranging for programmaticTimeout
+            if (capability.hasProgrammaticTimeout || capability.hasSetProgrammaticTimeout) /// Ranging for programmaticTimeout
             {
-                this.RangeInterface("programmaticTimeoutRange", b.programmaticTimeoutRange);
+                this.RangeInterface("programmaticTimeoutRange", capability.programmaticTimeoutRange);
             }
-            if (b.hasIndicatorOperation)
+            if (capability.hasIndicatorOperation)
             {
                 this.ComponentInterface<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationIndicatorOperation>("indicatorOperation");
             }
-            if (b.hasLocalTimeout)
+            if (capability.hasLocalTimeout)
             {
                 this.ComponentInterface<System.String>("localTimeout");
             }
-            if (b.hasProgrammaticTimeout)
+            if (capability.hasProgrammaticTimeout)
             {
                 this.ComponentInterface<System.Int64>("programmaticTimeout", "programmaticTimeoutRange", null, null, null, null, null);
             }
-            if (b.hasSupportedIndicatorOperations)
+            if (capability.hasSupportedIndicatorOperations)
             {
                 this.ComponentInterface<System.Collections.Generic.List<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationIndicatorOperation>>("supportedIndicatorOperations");
             }
-            if (b.hasTimeoutType)
+            if (capability.hasTimeoutType)
             {
                 this.ComponentInterface<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationTimeoutType>("timeoutType");
             }
-            if (b.hasSetIndicatorOperation)
+            if (capability.hasSetIndicatorOperation)
             {
-                this.MethodInterface("SetIndicatorOperation", new Action<SOLNOTECAction>(Documentation.SetIndicatorOperation), dicttoobj => b.SetIndicatorOperation(
-                    dicttoobj["operation"].ObjectValue.ToValue<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationIndicatorOperation>()
+                this.MethodInterface("SetIndicatorOperation", new Action<SOLNOTECAction>(Documentation.SetIndicatorOperation), parameters => capability.SetIndicatorOperation(
+                    parameters["operation"].ObjectValue.ToValue<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationIndicatorOperation>()
                  ));
             }
-            if (b.hasSetProgrammaticTimeout)
+            if (capability.hasSetProgrammaticTimeout)
             {
-                this.MethodInterface("SetProgrammaticTimeout", new Action<SOLNOTECAction>(Documentation.SetProgrammaticTimeout), dicttoobj => b.SetProgrammaticTimeout(
-                    dicttoobj["timeout"].NumberLongValue
+                this.MethodInterface("SetProgrammaticTimeout", new Action<SOLNOTECAction>(Documentation.SetProgrammaticTimeout), parameters => capability.SetProgrammaticTimeout(
+                    parameters["timeout"].NumberLongValue
                  ));
             }
-            if (b.hasSetTimeoutType)
+            if (capability.hasSetTimeoutType)
             {
-                this.MethodInterface("SetTimeoutType", new Action<SOLNOTECAction>(Documentation.SetTimeoutType), dicttoobj => b.SetTimeoutType(
-                    dicttoobj["type"].ObjectValue.ToValue<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationTimeoutType>()
+                this.MethodInterface("SetTimeoutType", new Action<SOLNOTECAction>(Documentation.SetTimeoutType), parameters => capability.SetTimeoutType(
+                    parameters["type"].ObjectValue.ToValue<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationTimeoutType>()
                  ));
             }
         }
-        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfiguration b)
+        private void Update(SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfiguration capability)
         {
             this.onConsole?.Invoke("Update(" + Name + ") Setting SOLNOTECOccupancySensorConfiguration");
-            if (b.hasIndicatorOperation)
+            if (capability.hasIndicatorOperation)
             {
-                this.ComponentInterface<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationIndicatorOperation>("indicatorOperation", b.indicatorOperation);
+                this.ComponentInterface<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationIndicatorOperation>("indicatorOperation", capability.indicatorOperation);
             }
-            if (b.hasLocalTimeout)
+            if (capability.hasLocalTimeout)
             {
-                this.ComponentInterface<System.String>("localTimeout", b.localTimeout);
+                this.ComponentInterface<System.String>("localTimeout", capability.localTimeout);
             }
-            if (b.hasProgrammaticTimeout)
+            if (capability.hasProgrammaticTimeout)
             {
-                this.ComponentInterface<System.Int64>("programmaticTimeout", b.programmaticTimeout);
+                this.ComponentInterface<System.Int64>("programmaticTimeout", capability.programmaticTimeout);
             }
-            if (b.hasProgrammaticTimeout || b.hasSetProgrammaticTimeout) /// Ranging for programmaticTimeout
+            if (capability.hasProgrammaticTimeout || capability.hasSetProgrammaticTimeout) /// Ranging for programmaticTimeout
             {
-                Ranger("programmaticTimeoutRange", b.programmaticTimeoutRange);
+                Ranger("programmaticTimeoutRange", capability.programmaticTimeoutRange);
             }
-            if (b.hasSupportedIndicatorOperations)
+            if (capability.hasSupportedIndicatorOperations)
             {
-                this.ComponentInterface<System.Collections.Generic.List<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationIndicatorOperation>>("supportedIndicatorOperations", b.supportedIndicatorOperations);
+                this.ComponentInterface<System.Collections.Generic.List<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationIndicatorOperation>>("supportedIndicatorOperations", capability.supportedIndicatorOperations);
             }
-            if (b.hasTimeoutType)
+            if (capability.hasTimeoutType)
             {
-                this.ComponentInterface<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationTimeoutType>("timeoutType", b.timeoutType);
+                this.ComponentInterface<SOLNOTEC.BaseClass.EntityModel.SOLNOTECOccupancySensorConfigurationTimeoutType>("timeoutType", capability.timeoutType);
             }
         }
     }
