@@ -60,7 +60,7 @@ namespace SOLNOTEC.SDK.EntityModel
             }
             if (entity.hasReboot)
             {
-                PublishCallback ("reboot", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("reboot", parameters: null, asyncCallback: (values) => {
                         entity.onReboot?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
@@ -93,8 +93,8 @@ namespace SOLNOTEC.SDK.EntityModel
             }
             if (entity.hasConfigureProperty)
             {
-                PublishCallback ("configureProperty", parameters: null, asyncCallback: (a) => {
-                        entity.onConfigureProperty?.Invoke(getType<String>(a, "property"), getType<bool?>(a, "disabled"), getType<long?>(a, "interval"), getType<double?>(a, "changeThreshold"));
+                PublishCallback ("configureProperty", parameters: null, asyncCallback: (values) => {
+                        entity.onConfigureProperty?.Invoke(getType<String>(values, "property"), getType<bool?>(values, "disabled"), getType<long?>(values, "interval"), getType<double?>(values, "changeThreshold"));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
@@ -134,28 +134,28 @@ namespace SOLNOTEC.SDK.EntityModel
             }
             if (entity.hasRecallScene)
             {
-                PublishCallback ("recallScene", parameters: null, asyncCallback: (a) => {
-                        entity.RecallScene(SOLNOTECActionHelpers.GetActionValues<String>(a["sceneId"]));
+                PublishCallback ("recallScene", parameters: null, asyncCallback: (values) => {
+                        entity.RecallScene(SOLNOTECActionHelpers.GetActionValues<String>(values["sceneId"]));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasSaveScene)
             {
-                PublishCallback ("saveScene", parameters: null, asyncCallback: (a) => {
-                        entity.SaveScene(SOLNOTECActionHelpers.GetActionValues<String>(a["sceneId"]));
+                PublishCallback ("saveScene", parameters: null, asyncCallback: (values) => {
+                        entity.SaveScene(SOLNOTECActionHelpers.GetActionValues<String>(values["sceneId"]));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasStartCycling)
             {
-                PublishCallback ("startCycling", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("startCycling", parameters: null, asyncCallback: (values) => {
                         entity.onStartCycling?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasStopCycling)
             {
-                PublishCallback ("stopCycling", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("stopCycling", parameters: null, asyncCallback: (values) => {
                         entity.onStopCycling?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
@@ -242,14 +242,14 @@ namespace SOLNOTEC.SDK.EntityModel
             }
             if (entity.hasDisableAutoUpdate)
             {
-                PublishCallback ("disableAutoUpdate", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("disableAutoUpdate", parameters: null, asyncCallback: (values) => {
                         entity.onDisableAutoUpdate?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasEnableAutoUpdate)
             {
-                PublishCallback ("enableAutoUpdate", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("enableAutoUpdate", parameters: null, asyncCallback: (values) => {
                         entity.onEnableAutoUpdate?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
@@ -362,36 +362,36 @@ namespace SOLNOTEC.SDK.EntityModel
             }
             if (entity.hasDisableAutoAdjust)
             {
-                PublishCallback ("disableAutoAdjust", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("disableAutoAdjust", parameters: null, asyncCallback: (values) => {
                         entity.onDisableAutoAdjust?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasEnableAutoAdjust)
             {
-                PublishCallback ("enableAutoAdjust", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("enableAutoAdjust", parameters: null, asyncCallback: (values) => {
                         entity.onEnableAutoAdjust?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasLower)
             {
-                PublishCallback ("lower", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("lower", parameters: null, asyncCallback: (values) => {
                         entity.Lower();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasRaise)
             {
-                PublishCallback ("raise", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("raise", parameters: null, asyncCallback: (values) => {
                         entity.Raise();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasSet)
             {
-                PublishCallback ("set", parameters: null, asyncCallback: (a) => {
-                        entity.Set(SOLNOTECActionHelpers.GetActionValues<Double>(a["level"]));
+                PublishCallback ("set", parameters: null, asyncCallback: (values) => {
+                        entity.Set(SOLNOTECActionHelpers.GetActionValues<Double>(values["level"]));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
@@ -466,106 +466,106 @@ namespace SOLNOTEC.SDK.EntityModel
             }
             if (entity.hasDisableExposureCompensation)
             {
-                PublishCallback ("disableExposureCompensation", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("disableExposureCompensation", parameters: null, asyncCallback: (values) => {
                         entity.onDisableExposureCompensation?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasEnableExposureCompensation)
             {
-                PublishCallback ("enableExposureCompensation", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("enableExposureCompensation", parameters: null, asyncCallback: (values) => {
                         entity.onEnableExposureCompensation?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasLowerExposureCompensation)
             {
-                PublishCallback ("lowerExposureCompensation", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("lowerExposureCompensation", parameters: null, asyncCallback: (values) => {
                         entity.LowerExposureCompensation();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasLowerGain)
             {
-                PublishCallback ("lowerGain", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("lowerGain", parameters: null, asyncCallback: (values) => {
                         entity.LowerGain();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasLowerIris)
             {
-                PublishCallback ("lowerIris", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("lowerIris", parameters: null, asyncCallback: (values) => {
                         entity.LowerIris();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasLowerShutterSpeed)
             {
-                PublishCallback ("lowerShutterSpeed", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("lowerShutterSpeed", parameters: null, asyncCallback: (values) => {
                         entity.LowerShutterSpeed();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasRaiseExposureCompensation)
             {
-                PublishCallback ("raiseExposureCompensation", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("raiseExposureCompensation", parameters: null, asyncCallback: (values) => {
                         entity.RaiseExposureCompensation();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasRaiseGain)
             {
-                PublishCallback ("raiseGain", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("raiseGain", parameters: null, asyncCallback: (values) => {
                         entity.RaiseGain();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasRaiseIris)
             {
-                PublishCallback ("raiseIris", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("raiseIris", parameters: null, asyncCallback: (values) => {
                         entity.RaiseIris();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasRaiseShutterSpeed)
             {
-                PublishCallback ("raiseShutterSpeed", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("raiseShutterSpeed", parameters: null, asyncCallback: (values) => {
                         entity.RaiseShutterSpeed();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasSetExposureCompensation)
             {
-                PublishCallback ("setExposureCompensation", parameters: null, asyncCallback: (a) => {
-                        entity.SetExposureCompensation(SOLNOTECActionHelpers.GetActionValues<Int64>(a["exposureCompensation"]));
+                PublishCallback ("setExposureCompensation", parameters: null, asyncCallback: (values) => {
+                        entity.SetExposureCompensation(SOLNOTECActionHelpers.GetActionValues<Int64>(values["exposureCompensation"]));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasSetExposureMode)
             {
-                PublishCallback ("setExposureMode", parameters: null, asyncCallback: (a) => {
-                        entity.SetExposureMode(SOLNOTECActionHelpers.GetActionValues<SOLNOTECCameraExposureExposureMode>(a["exposureMode"]));
+                PublishCallback ("setExposureMode", parameters: null, asyncCallback: (values) => {
+                        entity.SetExposureMode(SOLNOTECActionHelpers.GetActionValues<SOLNOTECCameraExposureExposureMode>(values["exposureMode"]));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasSetGain)
             {
-                PublishCallback ("setGain", parameters: null, asyncCallback: (a) => {
-                        entity.SetGain(SOLNOTECActionHelpers.GetActionValues<Double>(a["gain"]));
+                PublishCallback ("setGain", parameters: null, asyncCallback: (values) => {
+                        entity.SetGain(SOLNOTECActionHelpers.GetActionValues<Double>(values["gain"]));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasSetIris)
             {
-                PublishCallback ("setIris", parameters: null, asyncCallback: (a) => {
-                        entity.SetIris(SOLNOTECActionHelpers.GetActionValues<Double>(a["iris"]));
+                PublishCallback ("setIris", parameters: null, asyncCallback: (values) => {
+                        entity.SetIris(SOLNOTECActionHelpers.GetActionValues<Double>(values["iris"]));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasSetShutterSpeed)
             {
-                PublishCallback ("setShutterSpeed", parameters: null, asyncCallback: (a) => {
-                        entity.SetShutterSpeed(SOLNOTECActionHelpers.GetActionValues<Double>(a["shutterSpeed"]));
+                PublishCallback ("setShutterSpeed", parameters: null, asyncCallback: (values) => {
+                        entity.SetShutterSpeed(SOLNOTECActionHelpers.GetActionValues<Double>(values["shutterSpeed"]));
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
@@ -637,28 +637,28 @@ namespace SOLNOTEC.SDK.EntityModel
             }
             if (entity.hasDisable)
             {
-                PublishCallback ("disable", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("disable", parameters: null, asyncCallback: (values) => {
                         entity.onDisable?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasDisableAutoMode)
             {
-                PublishCallback ("disableAutoMode", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("disableAutoMode", parameters: null, asyncCallback: (values) => {
                         entity.onDisableAutoMode?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasEnable)
             {
-                PublishCallback ("enable", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("enable", parameters: null, asyncCallback: (values) => {
                         entity.onEnable?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
             }
             if (entity.hasEnableAutoMode)
             {
-                PublishCallback ("enableAutoMode", parameters: null, asyncCallback: (a) => {
+                PublishCallback ("enableAutoMode", parameters: null, asyncCallback: (values) => {
                         entity.onEnableAutoMode?.Invoke();
                         return SOLNOTECActionHelpers.GetResultSuccess();
                 });
