@@ -130,25 +130,25 @@ namespace SOLNOTEC.SDK.EntityModel
             {
                 RegisterAction(Entities.AdvancedMotorControls.SetJogTime,
                     null,
-                    (a) => entity.setJogTime?.Invoke(a));
+                    (values) => entity.setJogTime?.Invoke(values));
             }
             if (entity.hasSetLockoutTime)
             {
                 RegisterAction(Entities.AdvancedMotorControls.SetLockoutTime,
                     null,
-                    (a) => entity.setLockoutTime?.Invoke(a));
+                    (values) => entity.setLockoutTime?.Invoke(values));
             }
             if (entity.hasSetMaximumMovementTime)
             {
                 RegisterAction(Entities.AdvancedMotorControls.SetMaximumMovementTime,
                     null,
-                    (a) => entity.setMaximumMovementTime?.Invoke(a));
+                    (values) => entity.setMaximumMovementTime?.Invoke(values));
             }
             if (entity.hasSetRemoteSwitchType)
             {
                 RegisterAction(Entities.AdvancedMotorControls.SetRemoteSwitchType,
                     null,
-                    (a) => entity.setRemoteSwitchType?.Invoke(a));
+                    (values) => entity.setRemoteSwitchType?.Invoke(values));
             }
         }
 
@@ -312,7 +312,7 @@ namespace SOLNOTEC.SDK.EntityModel
             {
                 RegisterAction(Entities.LimitAutomaticAdjustment.FindLimits,
                     null,
-                    (a) => entity.findLimits?.Invoke());
+                    (values) => entity.findLimits?.Invoke());
             }
         }
 
@@ -337,13 +337,13 @@ namespace SOLNOTEC.SDK.EntityModel
             {
                 RegisterAction(Entities.LimitJog.Close,
                     null,
-                    (a) => entity.close?.Invoke());
+                    (values) => entity.close?.Invoke());
             }
             if (entity.hasOpen)
             {
                 RegisterAction(Entities.LimitJog.Open,
                     null,
-                    (a) => entity.open?.Invoke());
+                    (values) => entity.open?.Invoke());
             }
         }
 
@@ -376,49 +376,49 @@ namespace SOLNOTEC.SDK.EntityModel
             {
                 RegisterAction(Entities.LimitSettings.ClearCloseLimit,
                     null,
-                    (a) => entity.clearCloseLimit?.Invoke());
+                    (values) => entity.clearCloseLimit?.Invoke());
             }
             if (entity.hasClearOpenLimit)
             {
                 RegisterAction(Entities.LimitSettings.ClearOpenLimit,
                     null,
-                    (a) => entity.clearOpenLimit?.Invoke());
+                    (values) => entity.clearOpenLimit?.Invoke());
             }
             if (entity.hasCloseIgnoringLimit)
             {
                 RegisterAction(Entities.LimitSettings.CloseIgnoringLimit,
                     null,
-                    (a) => entity.closeIgnoringLimit?.Invoke());
+                    (values) => entity.closeIgnoringLimit?.Invoke());
             }
             if (entity.hasOpenIgnoringLimit)
             {
                 RegisterAction(Entities.LimitSettings.OpenIgnoringLimit,
                     null,
-                    (a) => entity.openIgnoringLimit?.Invoke());
+                    (values) => entity.openIgnoringLimit?.Invoke());
             }
             if (entity.hasSetCloseLimit)
             {
                 RegisterAction(Entities.LimitSettings.SetCloseLimit,
                     null,
-                    (a) => entity.setCloseLimit?.Invoke());
+                    (values) => entity.setCloseLimit?.Invoke());
             }
             if (entity.hasSetOpenDirection)
             {
                 RegisterAction(Entities.LimitSettings.SetOpenDirection,
                     null,
-                    (a) => entity.setOpenDirection?.Invoke(a));
+                    (values) => entity.setOpenDirection?.Invoke(values));
             }
             if (entity.hasSetOpenLimit)
             {
                 RegisterAction(Entities.LimitSettings.SetOpenLimit,
                     null,
-                    (a) => entity.setOpenLimit?.Invoke());
+                    (values) => entity.setOpenLimit?.Invoke());
             }
             if (entity.hasStopLimit)
             {
                 RegisterAction(Entities.LimitSettings.StopLimit,
                     null,
-                    (a) => entity.stopLimit?.Invoke());
+                    (values) => entity.stopLimit?.Invoke());
             }
         }
 
@@ -451,13 +451,13 @@ namespace SOLNOTEC.SDK.EntityModel
             {
                 RegisterAction(Entities.TiltLimitJog.TiltDown,
                     null,
-                    (a) => entity.tiltDown?.Invoke());
+                    (values) => entity.tiltDown?.Invoke());
             }
             if (entity.hasTiltUp)
             {
                 RegisterAction(Entities.TiltLimitJog.TiltUp,
                     null,
-                    (a) => entity.tiltUp?.Invoke());
+                    (values) => entity.tiltUp?.Invoke());
             }
         }
 
@@ -482,31 +482,31 @@ namespace SOLNOTEC.SDK.EntityModel
             {
                 RegisterAction(Entities.TiltLimitSettings.ClearUpperLimit,
                     null,
-                    (a) => entity.clearUpperLimit?.Invoke());
+                    (values) => entity.clearUpperLimit?.Invoke());
             }
             if (entity.hasSetUpperLimit)
             {
                 RegisterAction(Entities.TiltLimitSettings.SetUpperLimit,
                     null,
-                    (a) => entity.setUpperLimit?.Invoke());
+                    (values) => entity.setUpperLimit?.Invoke());
             }
             if (entity.hasStartTiltDown)
             {
                 RegisterAction(Entities.TiltLimitSettings.StartTiltDown,
                     null,
-                    (a) => entity.startTiltDown?.Invoke());
+                    (values) => entity.startTiltDown?.Invoke());
             }
             if (entity.hasStartTiltUp)
             {
                 RegisterAction(Entities.TiltLimitSettings.StartTiltUp,
                     null,
-                    (a) => entity.startTiltUp?.Invoke());
+                    (values) => entity.startTiltUp?.Invoke());
             }
             if (entity.hasStopTilt)
             {
                 RegisterAction(Entities.TiltLimitSettings.StopTilt,
                     null,
-                    (a) => entity.stopTilt?.Invoke());
+                    (values) => entity.stopTilt?.Invoke());
             }
         }
 
@@ -567,67 +567,67 @@ namespace SOLNOTEC.SDK.EntityModel
             {
                 RegisterAction(Entities.TiltPosition.Close,
                     null,
-                    (a) => entity.close?.Invoke());
+                    (values) => entity.close?.Invoke());
             }
             if (entity.hasJogClosed)
             {
                 RegisterAction(Entities.TiltPosition.JogClosed,
                     null,
-                    (a) => entity.jogClosed?.Invoke());
+                    (values) => entity.jogClosed?.Invoke());
             }
             if (entity.hasJogDown)
             {
                 RegisterAction(Entities.TiltPosition.JogDown,
                     null,
-                    (a) => entity.jogDown?.Invoke());
+                    (values) => entity.jogDown?.Invoke());
             }
             if (entity.hasJogOpen)
             {
                 RegisterAction(Entities.TiltPosition.JogOpen,
                     null,
-                    (a) => entity.jogOpen?.Invoke());
+                    (values) => entity.jogOpen?.Invoke());
             }
             if (entity.hasJogUp)
             {
                 RegisterAction(Entities.TiltPosition.JogUp,
                     null,
-                    (a) => entity.jogUp?.Invoke());
+                    (values) => entity.jogUp?.Invoke());
             }
             if (entity.hasOpen)
             {
                 RegisterAction(Entities.TiltPosition.Open,
                     null,
-                    (a) => entity.open?.Invoke());
+                    (values) => entity.open?.Invoke());
             }
             if (entity.hasSetPosition)
             {
                 RegisterAction(Entities.TiltPosition.SetPosition,
                     null,
-                    (a) => entity.setPosition?.Invoke(a));
+                    (values) => entity.setPosition?.Invoke(values));
             }
             if (entity.hasSetTiltAmount)
             {
                 RegisterAction(Entities.TiltPosition.SetTiltAmount,
                     null,
-                    (a) => entity.setTiltAmount?.Invoke(a));
+                    (values) => entity.setTiltAmount?.Invoke(values));
             }
             if (entity.hasStop)
             {
                 RegisterAction(Entities.TiltPosition.Stop,
                     null,
-                    (a) => entity.stop?.Invoke());
+                    (values) => entity.stop?.Invoke());
             }
             if (entity.hasTiltDown)
             {
                 RegisterAction(Entities.TiltPosition.TiltDown,
                     null,
-                    (a) => entity.tiltDown?.Invoke());
+                    (values) => entity.tiltDown?.Invoke());
             }
             if (entity.hasTiltUp)
             {
                 RegisterAction(Entities.TiltPosition.TiltUp,
                     null,
-                    (a) => entity.tiltUp?.Invoke());
+                    (values) => entity.tiltUp?.Invoke());
             }
         }
 
