@@ -283,11 +283,11 @@ namespace SOLNOTEC.SDK
         ///  Provides a <see cref="DriverEntityValue"/> instance to send to the subscribers.
         /// </summary>
         private DriverEntityValue getValue() { 
-            List<T> vs;
+            List<T> copy;
             lock(itemsLock)
-                vs = new List<T>(items);
+                copy = new List<T>(items);
 
-            return SOLNOTECEntityConvert.toValue(vs,
+            return SOLNOTECEntityConvert.toValue(copy,
                 SOLNOTECEntityConvert.lookupFor(this.owner));
         }
 
