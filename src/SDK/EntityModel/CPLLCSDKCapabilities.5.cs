@@ -113,7 +113,7 @@ public partial class CPLLCSDKCapabilities : IDisposable
 		}
 		List<SOLNOTECBaseDevice> devices = (from it in (controller.pools ?? new List<SOLNOTECBaseDevice>())
 										  select it).ToList();
-		if (hasChanged("managedDevices", (object)devices))
+		if (hasChanged("managedDevices", devices))
 		{
 			setChildDevices("managedDevices", devices);
 		}
