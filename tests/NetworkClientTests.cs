@@ -83,6 +83,21 @@ public class NetworkClientTests : IClassFixture<TrustedCertificate>
         Assert.Equal(HttpStatusCode.RequestTimeout, http.Response.StatusCode);
     }
 
+    [Fact]
+    public void HttpInstancesLinkedToOneClientKeepTheirOwnCredentials()
+    {
+        using var server = new EchoServer("token");
+        var shared = SOLNOTECHttp.establishClient();
+        using var first = new SOLNOTECHttp();
+        using var second = new SOLNOTECHttp();
+        first.Link(shared, server.Address);
+        second.Link(shared, server.Address);
+        first.AddBearerAuthentication("token");
+        second.AddBearerAuthentication("other");
+        Assert.NotNull(first.getJSON<JObject>("secure", 1));
+        Assert.Null(second.getJSON<JObject>("secure", 1));
+    }
+
     [Theory]
     [InlineData(false)]
     [InlineData(true)]

@@ -89,6 +89,7 @@ namespace SOLNOTEC.Support
         private HttpClient _httpClient;
         private HttpClientHandler _httpClientHandler;
         private bool _ownsClient = false;
+        private readonly HttpRequestMessage _defaults = new HttpRequestMessage(); // this instance's default headers, added to each of its requests, as a linked client is shared
         private bool _followRedirects = true;
         private CancellationTokenSource _streamCts;
         private HttpResponseMessage _streamResponse;
@@ -350,6 +351,7 @@ namespace SOLNOTEC.Support
                     }
                 }
             }
+            addDefaultHeaders(request);
 
             int seconds = TimeOut > 0 ? TimeOut : 30;
             var cts = new CancellationTokenSource(TimeSpan.FromSeconds(seconds));
@@ -465,6 +467,7 @@ namespace SOLNOTEC.Support
                     foreach (var kvp in headers)
                         request.Headers.TryAddWithoutValidation(kvp.Key, kvp.Value);
                 }
+                addDefaultHeaders(request);
 
                 Task<HttpResponseMessage> sendTask = _httpClient.SendAsync(request,
                     HttpCompletionOption.ResponseHeadersRead,
@@ -844,12 +847,12 @@ namespace SOLNOTEC.Support
                 return;
 
             // Clear any existing value first
-            _httpClient.DefaultRequestHeaders.Remove(key);
+            _defaults.Headers.Remove(key);
 
             if (string.IsNullOrEmpty(value))
                 return;
 
-            _httpClient.DefaultRequestHeaders.TryAddWithoutValidation(key, value);
+            _defaults.Headers.TryAddWithoutValidation(key, value);
         }
 
         /// <summary>
@@ -858,8 +861,8 @@ namespace SOLNOTEC.Support
         /// <param name="value">Defaults to "application/json"</param>
         public void AddAcceptHeader(string value = "application/json")
         {
-            _httpClient.DefaultRequestHeaders.Accept.Clear();
-            _httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue(value));
+            _defaults.Headers.Accept.Clear();
+            _defaults.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue(value));
         }
 
         /// <summary>
@@ -867,7 +870,19 @@ namespace SOLNOTEC.Support
         /// </summary>
         public void ClearDefaultHeaders()
         {
-            _httpClient.DefaultRequestHeaders.Clear();
+            _defaults.Headers.Clear();
+        }
+
+        /// <summary>
+        /// Adds this instance's default headers that the request does not set itself.
+        /// </summary>
+        private void addDefaultHeaders(HttpRequestMessage request)
+        {
+            foreach (var header in _defaults.Headers)
+            {
+                if (!request.Headers.Contains(header.Key))
+                    request.Headers.TryAddWithoutValidation(header.Key, header.Value);
+            }
         }
 
         #endregion
