@@ -608,7 +608,7 @@ namespace SOLNOTEC.SDK
                     valuetype = ValueTypes.Values.int_;
                     break;
 
-                case ValueTypes.Values.bool_:
+                case "Boolean":
                     valuetype = ValueTypes.Values.bool_;
                     break;
 
