@@ -44,7 +44,7 @@ namespace SOLNOTEC.Support {
         private static readonly TimeSpan fslipMax   = TimeSpan.FromMinutes(2);           // Past-due / clock drift detection window      
         
         /// <summary>
-        /// Clear the schedule of pending events.  Leaves schedule running but with an empty list
+        /// Clear the schedule of pending events and stop it; scheduleStart runs it again (scheduleReset empties it and leaves it running)
         /// </summary>
         public void scheduleClear() {
             onConsole?.Invoke("SOLNOTECScheduler.scheduleClear()");
