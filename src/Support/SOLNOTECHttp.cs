@@ -171,8 +171,8 @@ namespace SOLNOTEC.Support
         }
 
         /// <summary>
-        /// Builds the instance's own client and handler, carrying over the default
-        /// headers of a previously owned client, which is then disposed.
+        /// Builds the instance's own client and handler; a previously owned client
+        /// is then disposed (the default headers stay on the instance).
         /// </summary>
         private void createClient()
         {
@@ -193,13 +193,6 @@ namespace SOLNOTEC.Support
             var client = new HttpClient(handler) { Timeout = Timeout.InfiniteTimeSpan };
 
             HttpClient previous = _ownsClient ? _httpClient : null;
-            if (previous != null)
-            {
-                foreach (var header in previous.DefaultRequestHeaders)
-                {
-                    client.DefaultRequestHeaders.TryAddWithoutValidation(header.Key, header.Value);
-                }
-            }
 
             _httpClientHandler = handler;
             _httpClient = client;
